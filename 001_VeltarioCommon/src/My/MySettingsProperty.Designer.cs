@@ -1,0 +1,15 @@
+namespace Veltario.Common.My {
+    
+    
+    [global::Microsoft.VisualBasic.HideModuleName()]
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+    [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute()]
+    internal sealed class MySettingsProperty {
+        [global::System.ComponentModel.Design.HelpKeywordAttribute("My.Settings")]
+        internal static global::Veltario.Common.My.MySettings Settings {
+            get {
+                return global::Veltario.Common.My.MySettings.Default;
+            }
+        }
+    }
+}
