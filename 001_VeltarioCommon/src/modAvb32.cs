@@ -2,7 +2,7 @@ using System;
 using Microsoft.VisualBasic;
 using System.Runtime.InteropServices;
 
-namespace Veltario.Common
+namespace VeltaRio.Common
 {
     /// <summary>
     /// Static P/Invoke wrapper over avb32.dll, with one file-maintenance entry from afh32.dll and

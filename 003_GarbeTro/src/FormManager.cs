@@ -2,7 +2,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 
-using Veltario.Common;
+using VeltaRio.Common;
 
 namespace GarbeTro
 {

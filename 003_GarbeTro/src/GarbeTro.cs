@@ -208,7 +208,7 @@ namespace GarbeTro
 		private string GetAccountNumber()
 		{
 			string accountNumber = null;
-			Veltario.Common.ApgFile oApg = new Veltario.Common.ApgFile();
+			VeltaRio.Common.ApgFile oApg = new VeltaRio.Common.ApgFile();
 							
 			try 
 			{
@@ -216,7 +216,7 @@ namespace GarbeTro
 				oApg.FILENUM = 1;
 				oApg.FIDFILE = _mstrAd + @"AD\FF\adm.fid";
 				oApg.DATFILE = _mstrData + @"adm.dat";
-				oApg.FILEMODE = Veltario.Common.AVBFILEMODES.aAPGLOCKNONE + Veltario.Common.AVBFILEMODES.aAPGLOCKREAD;
+				oApg.FILEMODE = VeltaRio.Common.AVBFILEMODES.aAPGLOCKNONE + VeltaRio.Common.AVBFILEMODES.aAPGLOCKREAD;
 				oApg.Open();
 				oApg.FirstRecord(-1);
 				// Assumes SER holds at least six characters. A shorter value makes Substring
@@ -235,7 +235,7 @@ namespace GarbeTro
 		private string GetDealerState()
 		{
 			string dealerState = null;
-			Veltario.Common.ApgFile oApg = new Veltario.Common.ApgFile();
+			VeltaRio.Common.ApgFile oApg = new VeltaRio.Common.ApgFile();
 							
 			try 
 			{
@@ -243,7 +243,7 @@ namespace GarbeTro
 				oApg.FILENUM = 1;
 				oApg.FIDFILE = _mstrAd + @"AD\FF\adm.fid";
 				oApg.DATFILE = _mstrData + @"adm.dat";
-				oApg.FILEMODE = Veltario.Common.AVBFILEMODES.aAPGLOCKNONE + Veltario.Common.AVBFILEMODES.aAPGLOCKREAD;
+				oApg.FILEMODE = VeltaRio.Common.AVBFILEMODES.aAPGLOCKNONE + VeltaRio.Common.AVBFILEMODES.aAPGLOCKREAD;
 				oApg.Open();
 				oApg.FirstRecord(-1);
 				string address = oApg.FidGet("cs", 0).Trim();

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.Windows.Forms;
 using System.Xml;
-using Veltario.Utilities.Logging;
 
 namespace GarbeTro
 {
@@ -692,7 +691,7 @@ namespace GarbeTro
                             {
                                 // The third argument "T" is passed as it stands. What the lookup
                                 // returns is decided by clsGCla.
-                                lTime.AddTech(clsGCla.GetLanromexID(LaborTechs.Rows[k]["TechID_DMS"].ToString(), LaborTechs.Rows[k]["BAC"].ToString(), "T"));
+                                lTime.AddTech(clsGCla.GetFordID(LaborTechs.Rows[k]["TechID_DMS"].ToString(), LaborTechs.Rows[k]["BAC"].ToString(), "T"));
                             }
                         }
                     }

@@ -8,7 +8,6 @@ using Infragistics.Win.UltraWinGrid;
 using Infragistics.Win.UltraWinMaskedEdit;
 using Microsoft.Win32;
 using VeltaRio.Common;
-using VeltaRio.DatabaseManager.DBManager;
 using Infragistics.Shared;
 using Infragistics.Win.Misc;
 

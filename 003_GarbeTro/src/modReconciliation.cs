@@ -4,7 +4,7 @@ using System.Data.SqlClient;
 using System.Windows.Forms;
 using GarbeTro.Common;
 using DMS = GarbeTro.DMS;
-using Veltario.Common;
+using VeltaRio.Common;
 
 namespace GarbeTro
 {

@@ -7,7 +7,7 @@ using System.Text;
 using GarbeTro.Common;
 using System.Drawing;
 using System.Drawing.Printing;
-using Veltario.Common;
+using VeltaRio.Common;
 #endregion
 
 namespace GarbeTro
@@ -100,11 +100,11 @@ namespace GarbeTro
         /// Returns null when no claim-paid date was set, so the caller must check before printing.
         /// All rows and the reconciliation total are loaded here, once, before any page is drawn.
         /// </summary>
-        internal PrintDocument PrintOrPreview(GarbeTro.Common.CacheManager.PrintPreview PVOption)
+        internal PrintDocument PrintOrPreview(CacheManager.PrintPreview PVOption)
         {
             try
             {
-                if (PVOption == Common.CacheManager.PrintPreview.Preview)
+                if (PVOption == CacheManager.PrintPreview.Preview)
                 {
                     _Preview = true;
                 }

@@ -1,6 +1,3 @@
-using AFS_Windows_Service;
-using AFS_Windows_Service.Common;
-using CacheManager;
 using GarbeTro.Common;
 using System;
 using System.Data;

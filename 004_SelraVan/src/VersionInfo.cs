@@ -307,6 +307,8 @@ namespace SelraVan
                     else
                     {
                         string[] arrFiles = Directory.GetFiles(SqlDir);
+                        // Mono joins folder and name with '/'; name the files as SqlDir + file name, as Windows does
+                        arrFiles = Array.ConvertAll(arrFiles, file => SqlDir + Path.GetFileName(file));
                         Array.Sort(arrFiles);
                         int index = Array.IndexOf(arrFiles, SqlDir + _dbVer.ToString("yyyy-MM-dd") + ".txt");
 

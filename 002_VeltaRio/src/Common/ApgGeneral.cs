@@ -1,5 +1,6 @@
 using System;
 using Microsoft.VisualBasic;
+using Veltario.APG.Framework.APG;
 
 namespace VeltaRio.Common
 {

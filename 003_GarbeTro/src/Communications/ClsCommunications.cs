@@ -64,6 +64,9 @@ namespace GarbeTro.Communications
                     transmitter.STARMSURL = "https://starms.vendor.example/starms/default.aspx";
                 else
                     transmitter.STARMSURL = "https://203.0.113.10:30006/starms/default.aspx";
+                // A StarmsUrl setting sends the messages to that address instead.
+                if (!string.IsNullOrEmpty(System.Configuration.ConfigurationManager.AppSettings["StarmsUrl"]))
+                    transmitter.STARMSURL = System.Configuration.ConfigurationManager.AppSettings["StarmsUrl"];
 
                 transmitter.AcceptGzip = false;
 

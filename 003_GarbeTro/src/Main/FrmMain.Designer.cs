@@ -1,0 +1,108 @@
+namespace GarbeTro.Main
+{
+	partial class FrmMain
+	{
+		private System.ComponentModel.IContainer components = null;
+
+		protected override void Dispose(bool disposing)
+		{
+			if (disposing && (components != null))
+			{
+				components.Dispose();
+			}
+			base.Dispose(disposing);
+		}
+
+		#region Windows Form Designer generated code
+
+		private void InitializeComponent()
+		{
+			this.mnuMain = new System.Windows.Forms.MenuStrip();
+			this.mnuFile = new System.Windows.Forms.ToolStripMenuItem();
+			this.mnuExit = new System.Windows.Forms.ToolStripMenuItem();
+			this.splitMain = new System.Windows.Forms.SplitContainer();
+			this.grdROs = new System.Windows.Forms.DataGridView();
+			this.grdJobs = new System.Windows.Forms.DataGridView();
+			this.mnuMain.SuspendLayout();
+			this.splitMain.Panel1.SuspendLayout();
+			this.splitMain.Panel2.SuspendLayout();
+			this.splitMain.SuspendLayout();
+			this.SuspendLayout();
+			// 
+			// mnuMain
+			// 
+			this.mnuMain.Items.AddRange(new System.Windows.Forms.ToolStripItem[] { this.mnuFile });
+			this.mnuMain.Name = "mnuMain";
+			// 
+			// mnuFile
+			// 
+			this.mnuFile.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] { this.mnuExit });
+			this.mnuFile.Name = "mnuFile";
+			this.mnuFile.Text = "&File";
+			// 
+			// mnuExit
+			// 
+			this.mnuExit.Name = "mnuExit";
+			this.mnuExit.Text = "E&xit";
+			this.mnuExit.Click += new System.EventHandler(this.mnuExit_Click);
+			// 
+			// splitMain
+			// 
+			this.splitMain.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.splitMain.Name = "splitMain";
+			this.splitMain.Orientation = System.Windows.Forms.Orientation.Horizontal;
+			this.splitMain.Panel1.Controls.Add(this.grdROs);
+			this.splitMain.Panel2.Controls.Add(this.grdJobs);
+			this.splitMain.SplitterDistance = 260;
+			// 
+			// grdROs
+			// 
+			this.grdROs.AllowUserToAddRows = false;
+			this.grdROs.AllowUserToDeleteRows = false;
+			this.grdROs.AutoSizeColumnsMode = System.Windows.Forms.DataGridViewAutoSizeColumnsMode.Fill;
+			this.grdROs.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.grdROs.MultiSelect = false;
+			this.grdROs.Name = "grdROs";
+			this.grdROs.ReadOnly = true;
+			this.grdROs.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;
+			this.grdROs.SelectionChanged += new System.EventHandler(this.grdROs_SelectionChanged);
+			// 
+			// grdJobs
+			// 
+			this.grdJobs.AllowUserToAddRows = false;
+			this.grdJobs.AllowUserToDeleteRows = false;
+			this.grdJobs.AutoSizeColumnsMode = System.Windows.Forms.DataGridViewAutoSizeColumnsMode.Fill;
+			this.grdJobs.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.grdJobs.MultiSelect = false;
+			this.grdJobs.Name = "grdJobs";
+			this.grdJobs.ReadOnly = true;
+			this.grdJobs.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;
+			// 
+			// FrmMain
+			// 
+			this.ClientSize = new System.Drawing.Size(800, 560);
+			this.Controls.Add(this.splitMain);
+			this.Controls.Add(this.mnuMain);
+			this.MainMenuStrip = this.mnuMain;
+			this.Name = "FrmMain";
+			this.Text = "GarbeTro";
+			this.Load += new System.EventHandler(this.FrmMain_Load);
+			this.mnuMain.ResumeLayout(false);
+			this.mnuMain.PerformLayout();
+			this.splitMain.Panel1.ResumeLayout(false);
+			this.splitMain.Panel2.ResumeLayout(false);
+			this.splitMain.ResumeLayout(false);
+			this.ResumeLayout(false);
+			this.PerformLayout();
+		}
+
+		#endregion
+
+		private System.Windows.Forms.MenuStrip mnuMain;
+		private System.Windows.Forms.ToolStripMenuItem mnuFile;
+		private System.Windows.Forms.ToolStripMenuItem mnuExit;
+		private System.Windows.Forms.SplitContainer splitMain;
+		internal System.Windows.Forms.DataGridView grdROs;
+		internal System.Windows.Forms.DataGridView grdJobs;
+	}
+}
