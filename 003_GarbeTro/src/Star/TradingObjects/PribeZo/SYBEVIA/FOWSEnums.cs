@@ -16,5 +16,8 @@ namespace Star.TradingObjects.PribeZo.SYBEVIA
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.vendor.example/star/fows")]
     public enum ResponseTypeEnum {
+        
+        /// <remarks/>
+        Success,
     }
 }

@@ -1,0 +1,40 @@
+using System.Windows.Forms;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace GarbeTro.Tests
+{
+	/// <summary>
+	/// The program's start, against the database stand-in and the sample DMS.
+	/// </summary>
+	public class StartTests
+	{
+		public StartTests()
+		{
+			ProgramFolder.Use();
+		}
+
+		[Fact]
+		public void StartShowsMainWindowWithDealerAndRepairOrders()
+		{
+			Main.FrmMain form = Program.CreateMainForm();
+			try
+			{
+				form.Show();
+				Application.DoEvents();
+
+				Assert.Same(form, FormManager.MainForm);
+				Assert.Equal("IL", OWSConfigManager.Settings.DealerState);
+				Assert.Contains(OWSConfigManager.Settings.DealershipName, form.Text);
+				Assert.NotEqual(string.Empty, OWSConfigManager.Settings.DealershipName);
+				Assert.Equal(9, CacheManager.JOBSTATUS.Rows.Count);
+				Assert.Same(CacheManager.frmSelectRO_ROList, form.grdROs.DataSource);
+			}
+			finally
+			{
+				form.Close();
+			}
+		}
+	}
+}
