@@ -1,3 +1,4 @@
+using System;
 using System.Windows.Forms;
 using Xunit;
 
@@ -8,11 +9,18 @@ namespace GarbeTro.Tests
 	/// <summary>
 	/// The program's start, against the database stand-in and the sample DMS.
 	/// </summary>
-	public class StartTests
+	public class StartTests : IDisposable
 	{
+		private readonly DialogWatch _dialogs = new DialogWatch();
+
 		public StartTests()
 		{
 			ProgramFolder.Use();
+		}
+
+		public void Dispose()
+		{
+			_dialogs.Dispose();
 		}
 
 		[Fact]
@@ -24,6 +32,7 @@ namespace GarbeTro.Tests
 				form.Show();
 				Application.DoEvents();
 
+				Assert.Equal(string.Empty, _dialogs.Messages);
 				Assert.Same(form, FormManager.MainForm);
 				Assert.Equal("IL", OWSConfigManager.Settings.DealerState);
 				Assert.Contains(OWSConfigManager.Settings.DealershipName, form.Text);

@@ -3,7 +3,7 @@
 set -u
 top=$(cd "$(dirname "$0")/.." && pwd)
 source "$top/scripts/services.sh" start || { services_stop; exit 1; }
-xvfb-run -a dotnet test "$top/tests/GarbeTro.Tests.csproj" --logger "console;verbosity=normal"
+timeout 1800 xvfb-run -a dotnet test "$top/tests/GarbeTro.Tests.csproj" --logger "console;verbosity=normal"
 status=$?
 services_stop
 exit $status

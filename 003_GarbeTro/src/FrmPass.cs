@@ -10,8 +10,8 @@ namespace GarbeTro
 	internal class FrmPass : Form
 	{
 		private Label lblPassword;
-		private TextBox txtPassword;
-		private Button btnOK;
+		internal TextBox txtPassword;
+		internal Button btnOK;
 		private Button btnCancel;
 
 		internal FrmPass()

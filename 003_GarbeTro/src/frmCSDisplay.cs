@@ -192,7 +192,7 @@ namespace GarbeTro
 			Visible = false;
 			
 			// open up the edits screen
-			GarbeTro.EditClaims.FrmJobHe frm = new GarbeTro.EditClaims.FrmJobHe();
+			GarbeTro.EditClaims.FrmJob frm = new GarbeTro.EditClaims.FrmJob();
 
 			// set the jobcardnum so it goes to the correct job
 			CacheManager.FromSummary = true;

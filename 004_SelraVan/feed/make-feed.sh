@@ -9,6 +9,7 @@
 #                DB_VERSION (default: DB_VERSION - 3 days)
 #   FEED_DIR     folder to write (default /tmp/selravan-feed, the folder App.config's
 #                AppVersionUrl points at)
+#   WITHOUT_FAILING_SCRIPT=1 (environment): leave out the failing script (its message box needs an answer)
 #
 # Writes into FEED_DIR:
 #   OWSVersion.xml   the version document VersionInfo.GetVersionData reads: <Application> entries
@@ -20,11 +21,12 @@
 #                      <DB_CURRENT>.txt          already applied, not run (would create UpdaterAlreadyApplied)
 #                      <DB_CURRENT + 1 day>.txt  creates table UpdaterSample with one row
 #                      <DB_CURRENT + 2 days>.txt fails (table UpdaterMissing does not exist): logged, next runs
+#                                                (left out with WITHOUT_FAILING_SCRIPT=1)
 #                      <DB_VERSION>.txt          sets the database version to DB_VERSION (VERSION_SQL below)
 set -euo pipefail
 
 if [ $# -lt 2 ]; then
-	sed -n '4,11p' "$0" | sed 's/^# \{0,1\}//'
+	sed -n '4,12p' "$0" | sed 's/^# \{0,1\}//'
 	exit 2
 fi
 
@@ -34,7 +36,7 @@ DB_CURRENT="${3:-$(date -d "$DB_VERSION - 3 days" +%F)}"
 FEED_DIR="${4:-/tmp/selravan-feed}"
 
 # statement of the last script: how the database records its version (Select_VersionData reads it)
-VERSION_SQL="UPDATE VersionData SET DBVersion = '$DB_VERSION' WHERE AppName = 'GarbeTro';"
+VERSION_SQL="UPDATE VersionData SET VersionDate = '$DB_VERSION' WHERE AppName = 'GarbeTro';"
 
 if ! [[ "$APP_VERSION" =~ ^[0-9]+(\.[0-9]+){1,3}$ ]]; then
 	echo "APP_VERSION must be digits and dots, e.g. 1.0.0.1" >&2
@@ -88,8 +90,10 @@ printf '%s\r\n' "-- $DB_CURRENT: already applied to a database at version $DB_CU
 printf '%s\r\n' "-- $STEP1: creates a table" \
 	"CREATE TABLE UpdaterSample (Id int NOT NULL, Note varchar(50) NULL);" \
 	"INSERT INTO UpdaterSample (Id, Note) VALUES (1, 'from $STEP1.txt');" > "$WORK/sql/$STEP1.txt"
-printf '%s\r\n' "-- $STEP2: fails (no such table); the updater logs it and runs the next script" \
-	"INSERT INTO UpdaterMissing (Id) VALUES (1);" > "$WORK/sql/$STEP2.txt"
+if [ "${WITHOUT_FAILING_SCRIPT:-}" != 1 ]; then
+	printf '%s\r\n' "-- $STEP2: fails (no such table); the updater logs it and runs the next script" \
+		"INSERT INTO UpdaterMissing (Id) VALUES (1);" > "$WORK/sql/$STEP2.txt"
+fi
 printf '%s\r\n' "-- $DB_VERSION: records the new database version" \
 	"$VERSION_SQL" > "$WORK/sql/$DB_VERSION.txt"
 make_zip "$FEED_DIR/GarbeTroSQL.zip" "$WORK/sql"

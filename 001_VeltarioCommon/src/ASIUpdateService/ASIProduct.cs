@@ -4,7 +4,7 @@ using System.ComponentModel;
 using System.Diagnostics;
 using System.Xml.Serialization;
 
-namespace Veltario.Common.ASIUpdateService
+namespace VeltaRio.Common.ASIUpdateService
 {
 	[System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "2.0.50727.42")]
 	[System.SerializableAttribute()]

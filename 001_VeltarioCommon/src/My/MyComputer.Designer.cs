@@ -1,4 +1,4 @@
-namespace Veltario.Common.My {
+namespace VeltaRio.Common.My {
     [
     global::System.CodeDom.Compiler.GeneratedCodeAttribute("MyTemplate", "8.0.0.0"),
     global::System.ComponentModel.EditorBrowsableAttribute(global::System.ComponentModel.EditorBrowsableState.Never)

@@ -1,4 +1,4 @@
-namespace Veltario.Common.My {
+namespace VeltaRio.Common.My {
     
     
     [global::Microsoft.VisualBasic.HideModuleName()]
@@ -6,9 +6,9 @@ namespace Veltario.Common.My {
     [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute()]
     internal sealed class MySettingsProperty {
         [global::System.ComponentModel.Design.HelpKeywordAttribute("My.Settings")]
-        internal static global::Veltario.Common.My.MySettings Settings {
+        internal static global::VeltaRio.Common.My.MySettings Settings {
             get {
-                return global::Veltario.Common.My.MySettings.Default;
+                return global::VeltaRio.Common.My.MySettings.Default;
             }
         }
     }

@@ -1,4 +1,4 @@
-namespace Veltario.Common.My {
+namespace VeltaRio.Common.My {
     using System;
     internal sealed partial class MyProject {
         [
@@ -8,8 +8,8 @@ namespace Veltario.Common.My {
         ]
         internal sealed partial class MyWebServices {
             
-            public Veltario.Common.ASIUpdateService.Service m_Service;
-            public Veltario.Common.ASIUpdateService.Service Service {
+            public VeltaRio.Common.ASIUpdateService.Service m_Service;
+            public VeltaRio.Common.ASIUpdateService.Service Service {
                 [System.Diagnostics.DebuggerNonUserCodeAttribute()]
                 get {
                     this.m_Service = Create__Instance__(this.m_Service);

@@ -271,6 +271,10 @@ namespace VeltaRio.Common
             var url = default(string);
 
             url = "http://post.example/webrequests/default.aspx";
+            // The appSettings key ASIErrorSubmitUrl, when set, sends the report elsewhere instead,
+            // e.g. to the local receiver stubs/ErrorReceiver.
+            if (!string.IsNullOrEmpty(System.Configuration.ConfigurationManager.AppSettings["ASIErrorSubmitUrl"]))
+                url = System.Configuration.ConfigurationManager.AppSettings["ASIErrorSubmitUrl"];
 
             webRequest = new System.Net.WebClient();
 

@@ -126,16 +126,15 @@ namespace VeltaRio.Common
                 throw new Exception("Invalid file type");
 
             byte[] b = brDat.ReadBytes(2);
-            // Two bytes little-endian: high byte padded to two hex digits, then the low byte, e.g.
-            // 0x34,0x12 gives "12"+"34" = 0x1234 = 4660. The low byte is unpadded, so a low byte
-            // under 0x10 loses a digit (0x05,0x01 reads as 0x15).
+            // Two bytes little-endian: high byte then low byte, each padded to two hex digits, e.g.
+            // 0x34,0x12 gives "12"+"34" = 0x1234 = 4660.
             buffer = Conversion.Hex(b[1]).PadLeft(2, '0');
-            buffer += Conversion.Hex(b[0]);
+            buffer += Conversion.Hex(b[0]).PadLeft(2, '0');
             recordLength = System.Convert.ToInt32(buffer, 16);
 
             b = brDat.ReadBytes(2);
             buffer = Conversion.Hex(b[1]).PadLeft(2, '0');
-            buffer += Conversion.Hex(b[0]);
+            buffer += Conversion.Hex(b[0]).PadLeft(2, '0');
             fieldCount = System.Convert.ToInt32(buffer, 16);
 
             g = brDat.ReadByte();
@@ -222,7 +221,7 @@ namespace VeltaRio.Common
                     offset = System.Convert.ToByte(12 + (j - 1) * 4);
 
                     buffer = Conversion.Hex(b[offset + 1]).PadLeft(2, '0');
-                    buffer += Conversion.Hex(b[offset]);
+                    buffer += Conversion.Hex(b[offset]).PadLeft(2, '0');
                     ifld.OFFSET = System.Convert.ToInt32(buffer, 16);
                     ifld.LENGTH = b[offset + 2];
                     ifld.DESCENDING = (b[offset + 3] & 1) != 0;

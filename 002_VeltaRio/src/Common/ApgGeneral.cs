@@ -50,7 +50,7 @@ namespace VeltaRio.Common
             if (TapePath.Length < 2) return "";
             // A drive letter is dropped, so "D:\TAPE" resolves under the data root as
             // "C:\APG\TAPE" for data folder "C:\APG\DATA".
-            if (((string)(TapePath.Substring(1, 2))) == ":\\") TapePath = TapePath.Substring(2);
+            if (TapePath.Length > 2 && ((string)(TapePath.Substring(1, 2))) == ":\\") TapePath = TapePath.Substring(2);
             if (((string)(TapePath.Substring(0, 1))) == "\\")
             {
                 return GetRootPath(DataPath) + TapePath.Substring(1, TapePath.Length - 1);

@@ -123,7 +123,6 @@ namespace VeltaRio.Common
                 if (objApg.Encrypt("ASI") != 0)
                 {
                     strErrorMessage = objApg.ERRORMESSAGE;
-                    objApg = null;
                     throw new Exception("Error loading dealer information. " + strErrorMessage + " (" + strDmsDat + ")");
                 }
 
@@ -144,8 +143,7 @@ namespace VeltaRio.Common
             }
             finally
             {
-                // Runs after a failed Encrypt too; objApg has been set to null there, so Close
-                // would then throw a NullReferenceException that replaces the intended message.
+                // Runs after a failed Encrypt or Read too, so the file is closed on every path.
                 objApg.Close();
                 objApg = null;
             }

@@ -183,9 +183,12 @@ namespace GarbeTro.DMS
 				Execute(SqlConstants.Execute_Command.Insert.JOB_LABOR, Key(ro, openDate, bac), Prm(P.JOB_NUM, SqlDbType.Int, 0, jobNum),
 					Prm(P.LABOR_AUTO_ID, SqlDbType.Int, 0, 1),
 					Prm(P.LABOR_OP, SqlDbType.VarChar, 13, Field(_asrofwd, "LOP")),
+					Prm(P.APPEAL_CODE, SqlDbType.VarChar, 10, null),
 					Prm(P.LABOR_TIME, SqlDbType.Decimal, 0, hours),
+					Prm(P.LABOR_LEVEL, SqlDbType.VarChar, 1, null),
 					Prm(P.LABOR_RATE, SqlDbType.Money, 0, hours == 0 ? 0 : Math.Round(laborAmt / hours, 2)),
-					Prm(P.LABOR_AMT, SqlDbType.Money, 0, laborAmt));
+					Prm(P.LABOR_AMT, SqlDbType.Money, 0, laborAmt),
+					Prm(P.FLEET_DISCOUNT, SqlDbType.Decimal, 0, 0m));
 				Execute(SqlConstants.Execute_Command.Insert.JOB_LABOR_TECH, Key(ro, openDate, bac), Prm(P.JOB_NUM, SqlDbType.Int, 0, jobNum),
 					Prm(P.LABOR_AUTO_ID, SqlDbType.Int, 0, 1),
 					Prm(P.TECH_ID_DMS, SqlDbType.VarChar, 5, Field(_asrofwd, "TECC")));
@@ -202,7 +205,16 @@ namespace GarbeTro.DMS
 					Prm(P.ITEM_BASE, SqlDbType.VarChar, 10, partNum[1]),
 					Prm(P.ITEM_SUFFIX, SqlDbType.VarChar, 10, partNum[2].TrimEnd('-')),
 					Prm(P.QTY, SqlDbType.Decimal, 0, qty),
+					Prm(P.ORIGINAL_SERIAL, SqlDbType.VarChar, 20, null),
+					Prm(P.NEW_SERIAL, SqlDbType.VarChar, 20, null),
+					Prm(P.INVOICE_NUM, SqlDbType.VarChar, 20, null),
+					Prm(P.CAUSAL_PART, SqlDbType.Bit, 0, false),
+					Prm(P.CONDITION_CODE, SqlDbType.VarChar, 2, null),
+					Prm(P.DISCOUNT_PERCENT, SqlDbType.Decimal, 0, 0m),
+					Prm(P.CORE_AMT, SqlDbType.Money, 0, 0m),
 					Prm(P.UNIT_PRICE, SqlDbType.Money, 0, qty == 0 ? 0 : Math.Round(amount / qty, 2)),
+					Prm(P.UNIT_COST, SqlDbType.Money, 0, 0m),
+					Prm(P.ACTION_CODE, SqlDbType.VarChar, 10, null),
 					Prm(P.PART_EXTENDED_AMT, SqlDbType.Money, 0, amount));
 			}
 		}

@@ -12,19 +12,8 @@ using Infragistics.Win.UltraWinGrid;
 using Infragistics.Win.UltraWinToolTip;
 using Infragistics.Win.UltraWinTabControl;
 
-using BeltaNo;
-using VeltaRio.CommonInterfaces;
-using VeltaRio.DataService;
-using VeltaRio.DataService.SrvObjects;
-using VeltaRio.FtpUtilities;
-using VeltaRio.PDFUtilities;
-using VeltaRio.ZipHelper;
 
 using GarbeTro.Common;
-using GarbeTro.Common.SrvObjects;
-using GarbeTro.Common.ModComm;
-using GarbeTro.Common.Claims;
-using GarbeTro.Common.DradeFen;
 
 namespace GarbeTro.EditClaims
 {
@@ -41,10 +30,8 @@ namespace GarbeTro.EditClaims
         /// </summary>
         private void Update_Parts(ref SqlConnection conn, ref SqlConnection deleteconn, ref SqlTransaction trans)
 		{
-            // The delete runs on deleteconn with no transaction set, so it is not enlisted in
-            // trans; only the inserts below are.
             SqlCommand deletecomm = new SqlCommand(
-                "EXECUTE Delete_Job_Parts @RO_NUM = @RONUM, @OPEN_DATE = @OPENDATE, @BAC_CODE = @BAC, @JOB_NUMBER = @JOBNUM", deleteconn);
+                "EXECUTE Delete_Job_Parts @RO_NUM = @RONUM, @OPEN_DATE = @OPENDATE, @BAC_CODE = @BAC, @JOB_NUMBER = @JOBNUM", conn, trans);
             deletecomm.Parameters.Add(MSSQLDbHelper.CreateSqlParameter("@RONUM", SqlDbType.VarChar, 10, Ro));
             deletecomm.Parameters.Add(MSSQLDbHelper.CreateSqlParameter("@OPENDATE", SqlDbType.DateTime, 0, OpenDate));
             deletecomm.Parameters.Add(MSSQLDbHelper.CreateSqlParameter("@BAC", SqlDbType.VarChar, 15, Bac));
@@ -91,9 +78,8 @@ namespace GarbeTro.EditClaims
         /// </summary>
         private void Update_Misc(ref SqlConnection conn, ref SqlConnection deleteconn, ref SqlTransaction trans)
 		{
-            // As with parts, this delete runs on deleteconn outside trans.
             SqlCommand deletecomm = new SqlCommand(
-                "EXECUTE Delete_Job_MiscExpenses @RO_NUM = @RONUM, @OPEN_DATE = @OPENDATE, @BAC_CODE = @BAC, @JOB_NUMBER = @JOBNUM", deleteconn);
+                "EXECUTE Delete_Job_MiscExpenses @RO_NUM = @RONUM, @OPEN_DATE = @OPENDATE, @BAC_CODE = @BAC, @JOB_NUMBER = @JOBNUM", conn, trans);
             deletecomm.Parameters.Add(MSSQLDbHelper.CreateSqlParameter("@RONUM", SqlDbType.VarChar, 10, Ro));
             deletecomm.Parameters.Add(MSSQLDbHelper.CreateSqlParameter("@OPENDATE", SqlDbType.DateTime, 0, OpenDate));
             deletecomm.Parameters.Add(MSSQLDbHelper.CreateSqlParameter("@BAC", SqlDbType.VarChar, 15, Bac));
@@ -134,7 +120,7 @@ namespace GarbeTro.EditClaims
         private void Update_Splits(ref SqlConnection conn, ref SqlConnection deleteconn, ref SqlTransaction trans)
 		{
             SqlCommand deletecomm = new SqlCommand(
-                "EXECUTE Delete_Job_Splits @RO_NUM = @RONUM, @OPEN_DATE = @OPENDATE, @BAC_CODE = @BAC, @JOB_NUMBER = @JOBNUM", deleteconn);
+                "EXECUTE Delete_Job_Splits @RO_NUM = @RONUM, @OPEN_DATE = @OPENDATE, @BAC_CODE = @BAC, @JOB_NUMBER = @JOBNUM", conn, trans);
             deletecomm.Parameters.Add(MSSQLDbHelper.CreateSqlParameter("@RONUM", SqlDbType.VarChar, 10, Ro));
             deletecomm.Parameters.Add(MSSQLDbHelper.CreateSqlParameter("@OPENDATE", SqlDbType.DateTime, 0, OpenDate));
             deletecomm.Parameters.Add(MSSQLDbHelper.CreateSqlParameter("@BAC", SqlDbType.VarChar, 15, Bac));
@@ -407,12 +393,12 @@ namespace GarbeTro.EditClaims
             txtLT_SubletInvoice.Text = string.Empty;
             // The '&' makes N the Alt-key mnemonic of the button.
             btnLT_NewLaborOp.Text = "&New Labor Op";
-            Set_Default_Tech();
 
             for (int i = 0; i < clboLT_Techs.Items.Count; i++)
             {
                 clboLT_Techs.SetItemChecked(i, false);
             }
+            Set_Default_Tech();
 
             //delete any sublets created for this labor row
             _tempSubletTable.Clear();

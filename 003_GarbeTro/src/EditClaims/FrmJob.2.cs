@@ -3,9 +3,8 @@ using System.Collections.Generic;
 using System.Data;
 using System.Text;
 using System.Windows.Forms;
-using Veltario.Common;
+using VeltaRio.Common;
 using AsiFTP;
-using GarbeTro_BSI;
 using Infragistics.Win.UltraWinTabControl;
 
 namespace GarbeTro.EditClaims
@@ -272,11 +271,15 @@ namespace GarbeTro.EditClaims
         }
 
         /// <summary>
-        /// This clears only the invoice box. It leaves the temporary sublet table untouched.
+        /// This clears the sublet entry and leaves edit mode. It leaves the temporary sublet table
+        /// untouched.
         /// </summary>
         private void BtnLtClearSubletClick(object sender, System.EventArgs e)
         {
             txtLT_SubletInvoice.Text = "";
+            txtLT_SubletAmt.Text = "";
+            btnLT_AddSublet.Tag = "";
+            btnLT_AddSublet.Text = "&New Sublet";
         }
 
         private void BtnLtClearClick(object sender, System.EventArgs e)
@@ -693,6 +696,11 @@ namespace GarbeTro.EditClaims
             Clear_Parts();
         }
 
+        private void BtnMClearExpenseClick(object sender, System.EventArgs e)
+        {
+            Clear_Misc();
+        }
+
         private void BtnMNewExpenseClick(object sender, System.EventArgs e)
         {
             if (this.btnM_NewExpense.Text == "New Expense")
@@ -750,11 +758,10 @@ namespace GarbeTro.EditClaims
                     drMisc["Invoice_Num"] = this.txtM_InvoiceNum.Text;
                     // Days are stored as raw text, with no empty-to-0 fallback.
                     drMisc["Expense_Days"] = this.txtM_Days.Text;
-                    // The fleet discount for misc expenses is read from the parts tab's discount
-                    // box, txtP_FleetDiscount. No claim-type check is applied here.
-                    if (this.txtP_FleetDiscount.Value.ToString().Replace('%', ' ').Trim() != string.Empty)
+                    // No claim-type check is applied to the fleet discount here.
+                    if (this.txtM_FleetDiscount.Value.ToString().Replace('%', ' ').Trim() != string.Empty)
                     {
-                        drMisc["Fleet_Discount"] = this.txtP_FleetDiscount.Value.ToString().Replace('%', ' ');
+                        drMisc["Fleet_Discount"] = this.txtM_FleetDiscount.Value.ToString().Replace('%', ' ');
                     }
                     else
                     {
@@ -806,9 +813,9 @@ namespace GarbeTro.EditClaims
                         }
                         _miscExpensesTable.Rows[pID]["Invoice_Num"] = this.txtM_InvoiceNum.Text;
                         _miscExpensesTable.Rows[pID]["Expense_Days"] = this.txtM_Days.Text;
-                        if (this.txtP_FleetDiscount.Value.ToString().Replace('%', ' ').Trim() != string.Empty)
+                        if (this.txtM_FleetDiscount.Value.ToString().Replace('%', ' ').Trim() != string.Empty)
                         {
-                            _miscExpensesTable.Rows[pID]["Fleet_Discount"] = this.txtP_FleetDiscount.Value.ToString().Replace('%', ' ');
+                            _miscExpensesTable.Rows[pID]["Fleet_Discount"] = this.txtM_FleetDiscount.Value.ToString().Replace('%', ' ');
                         }
                         else
                         {

@@ -310,7 +310,7 @@ namespace GarbeTro.EditClaims
                     case "Required Measurement or Results":
                     case "Batt Code":
                     case "Replaced Tire Dot Code":
-                    case "Replacement Trie Dot Code":
+                    case "Replacement Tire Dot Code":
                         txtC_Code.MaxLength = 15;
                         break;
                     default:
@@ -372,12 +372,17 @@ namespace GarbeTro.EditClaims
 
         private void TxtPQtyValueChanged(object sender, EventArgs e)
         {
-            // Quantity, unit cost and core amount all feed the extended part amount, so each of
-            // these handlers triggers the recalculation.
+            // Quantity, unit cost, unit price and core amount changes each trigger the
+            // recalculation of the extended part amount.
             Calculate_Part_Extended_Amt();
         }
 
         private void TxtPUnitCostValueChanged(object sender, EventArgs e)
+        {
+            Calculate_Part_Extended_Amt();
+        }
+
+        private void TxtPUnitPriceValueChanged(object sender, EventArgs e)
         {
             Calculate_Part_Extended_Amt();
         }

@@ -168,11 +168,11 @@ namespace GarbeTro.EditClaims
                     // which row the index points at.
                     btnG_AddTransport.Tag = rowId;
                     // Damage_Code is read by position: characters 0-1 select the area, 2-3 the
-                    // type, and everything from index 5 on the severity, so character 4 is
-                    // skipped. A code shorter than 5 characters makes Substring throw.
+                    // type and 4 the severity. A code shorter than 5 characters makes Substring
+                    // throw.
                     cmbG_DamageAreaCode.SelectedIndex = cmbG_DamageAreaCode.FindString(grdG_DamageCodes.Rows[rowId].Cells["Damage_Code"].Text.Substring(0, 2));
                     cmbG_DamageTypeCode.SelectedIndex = cmbG_DamageTypeCode.FindString(grdG_DamageCodes.Rows[rowId].Cells["Damage_Code"].Text.Substring(2, 2));
-                    cmbG_DamageSeverityCode.SelectedIndex = cmbG_DamageSeverityCode.FindString(grdG_DamageCodes.Rows[rowId].Cells["Damage_Code"].Text.Substring(5));
+                    cmbG_DamageSeverityCode.SelectedIndex = cmbG_DamageSeverityCode.FindString(grdG_DamageCodes.Rows[rowId].Cells["Damage_Code"].Text.Substring(4, 1));
                     break;
                 case "btnDelete":
                     // Remove from the source table and then rebind. The grid shows a copy, so it
@@ -269,7 +269,7 @@ namespace GarbeTro.EditClaims
                     }
 
                     txtLT_LaborAmt.Text = grdLaborOps.Rows[rowId].Cells["Labor_Amt"].Text;
-                    txtLT_Hours.Text = grdLaborOps.Rows[rowId].Cells["Time"].Text;
+                    txtLT_Hours.Text = grdLaborOps.Rows[rowId].Cells["Time"].Value.ToString();
                     if (grdLaborOps.Rows[rowId].Cells["Appeal_Code"].Text != string.Empty)
                     {
                         // Single-letter appeal codes map to combo item text. A code other than A,

@@ -4,16 +4,9 @@ using System.Web;
 using System.Web.Services.Description;
 using System.Windows.Forms;
 using System.Data.SqlClient;
-using Veltario.Metrics;
-using FORDTBLOEM;
-using FormClaimSplits;
 using Infragistics.Win;
 using Infragistics.Win.UltraWinEditors;
 using Infragistics.Win.UltraWinGrid;
-using ProgressBarcs;
-using ProcessUpload;
-using SQLCommandHelper;
-using BasePaymentSupport;
 
 namespace GarbeTro.EditClaims
 {

@@ -5,7 +5,7 @@ using Infragistics.Win;
 using Infragistics.Win.UltraWinEditors;
 using Infragistics.Win.UltraWinGrid;
 using VeltaRio.Utilities.ZipHelper;
-using Veltario.Common;
+using VeltaRio.Common;
 
 
 namespace GarbeTro.EditClaims

@@ -9,11 +9,9 @@ using Infragistics.Win.UltraWinGrid;
 using Infragistics.Win.UltraWinTabControl;
 using Infragistics.Win.UltraWinEditors;
 
-using Veltario.Utilities.ZipHelper;
+using VeltaRio.Utilities.ZipHelper;
 
-using VeltaRio.AsiFTP;
 using GarbeTro.Common;
-using GarbeTro.ClaimLookups;
 using System.Data.SqlClient;
 
 namespace GarbeTro.EditClaims
@@ -45,9 +43,10 @@ namespace GarbeTro.EditClaims
 
 		/// <summary>
 		/// Copies the form into the in-memory tables first, then writes every table to the database
-		/// on one transaction, so a failure in any Update_ step rolls back all of them.
+		/// on one transaction, so a failure in any Update_ step rolls back all of them. Returns
+		/// false when the save failed.
 		/// </summary>
-		private void SaveData()
+		private bool SaveData()
 		{
 			// Save_RO_Jobs_Data must run first, because the other Save_ methods branch on the
 			// Claim_Type it writes into row 0.
@@ -76,6 +75,7 @@ namespace GarbeTro.EditClaims
 				Update_Splits(ref sqlConn, ref sqlConn1, ref trans);
 				// Commit is reached only if every Update_ step returns without throwing.
 				trans.Commit();
+				return true;
 			}
 			catch(Exception exc)
 			{
@@ -83,9 +83,8 @@ namespace GarbeTro.EditClaims
 				// nothing to roll back.
 				if (trans != null)
 					trans.Rollback();
-				// The error is reported and not rethrown, so the caller gets no sign that the save
-				// failed.
 				ModComm.HandleException(exc,"Update_Repair");
+				return false;
 			}
 			finally
 			{

@@ -4,10 +4,6 @@ using System.Data;
 using System.Text;
 using System.Windows.Forms;
 using VeltaRio.Utilities;
-using GarbeTro.Administration;
-using GarbeTro.Dialogs;
-using GarbeTro.Portal;
-using GarbeTro.PrintPreview;
 using GarbeTro.Common;
 using Infragistics.Shared;
 using Infragistics.Win;
@@ -364,7 +360,9 @@ namespace GarbeTro.EditClaims
 
         private void BtnSaveClick(object sender, EventArgs e)
         {
-            SaveData();
+            // A failed save has been reported already; the form stays open with the edits.
+            if (!SaveData())
+                return;
             // The status is read after SaveData, so the message reflects whatever status the save
             // left on the row. It is compared untrimmed, so only an exact "R" counts as ready to
             // send.
@@ -378,7 +376,7 @@ namespace GarbeTro.EditClaims
                 FormManager.ShowMessageDialog("Saved Sucessfully",
                                               false, true, "The job has been successfully saved.", this);
             }
-            // The form closes after either message, so a save always ends the edit session.
+            // The form closes after either message, so a successful save ends the edit session.
             Close();
         }
 
@@ -496,11 +494,15 @@ namespace GarbeTro.EditClaims
             cmbG_DamageAreaCode.SelectedIndex = -1;
             cmbG_DamageTypeCode.SelectedIndex = -1;
             cmbG_DamageSeverityCode.SelectedIndex = -1;
+            btnG_AddTransport.Tag = "";
+            btnG_AddTransport.Text = "&New Code";
         }
 
         private void BtnGClearFsaCodeClick(object sender, EventArgs e)
         {
             txtG_FieldServiceActionCode.Text = string.Empty;
+            btnG_NewFSACode.Tag = "";
+            btnG_NewFSACode.Text = "&New Code";
         }
 
         private void BtnGNewFsaCodeClick(object sender, EventArgs e)

@@ -20,6 +20,12 @@ namespace GarbeTro.Main
 			this.mnuMain = new System.Windows.Forms.MenuStrip();
 			this.mnuFile = new System.Windows.Forms.ToolStripMenuItem();
 			this.mnuExit = new System.Windows.Forms.ToolStripMenuItem();
+			this.mnuDms = new System.Windows.Forms.ToolStripMenuItem();
+			this.mnuLoadRos = new System.Windows.Forms.ToolStripMenuItem();
+			this.mnuReloadRo = new System.Windows.Forms.ToolStripMenuItem();
+			this.mnuAdvisorTech = new System.Windows.Forms.ToolStripMenuItem();
+			this.mnuLaborRates = new System.Windows.Forms.ToolStripMenuItem();
+			this.mnuCleanup = new System.Windows.Forms.ToolStripMenuItem();
 			this.splitMain = new System.Windows.Forms.SplitContainer();
 			this.grdROs = new System.Windows.Forms.DataGridView();
 			this.grdJobs = new System.Windows.Forms.DataGridView();
@@ -31,7 +37,7 @@ namespace GarbeTro.Main
 			// 
 			// mnuMain
 			// 
-			this.mnuMain.Items.AddRange(new System.Windows.Forms.ToolStripItem[] { this.mnuFile });
+			this.mnuMain.Items.AddRange(new System.Windows.Forms.ToolStripItem[] { this.mnuFile, this.mnuDms });
 			this.mnuMain.Name = "mnuMain";
 			// 
 			// mnuFile
@@ -45,6 +51,42 @@ namespace GarbeTro.Main
 			this.mnuExit.Name = "mnuExit";
 			this.mnuExit.Text = "E&xit";
 			this.mnuExit.Click += new System.EventHandler(this.mnuExit_Click);
+			// 
+			// mnuDms
+			// 
+			this.mnuDms.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] { this.mnuLoadRos, this.mnuReloadRo, this.mnuAdvisorTech, this.mnuLaborRates, this.mnuCleanup });
+			this.mnuDms.Name = "mnuDms";
+			this.mnuDms.Text = "&DMS";
+			// 
+			// mnuLoadRos
+			// 
+			this.mnuLoadRos.Name = "mnuLoadRos";
+			this.mnuLoadRos.Text = "&Load New Repair Orders";
+			this.mnuLoadRos.Click += new System.EventHandler(this.mnuLoadRos_Click);
+			// 
+			// mnuReloadRo
+			// 
+			this.mnuReloadRo.Name = "mnuReloadRo";
+			this.mnuReloadRo.Text = "&Reload Repair Order";
+			this.mnuReloadRo.Click += new System.EventHandler(this.mnuReloadRo_Click);
+			// 
+			// mnuAdvisorTech
+			// 
+			this.mnuAdvisorTech.Name = "mnuAdvisorTech";
+			this.mnuAdvisorTech.Text = "&Advisors and Technicians";
+			this.mnuAdvisorTech.Click += new System.EventHandler(this.mnuAdvisorTech_Click);
+			// 
+			// mnuLaborRates
+			// 
+			this.mnuLaborRates.Name = "mnuLaborRates";
+			this.mnuLaborRates.Text = "La&bor Rates";
+			this.mnuLaborRates.Click += new System.EventHandler(this.mnuLaborRates_Click);
+			// 
+			// mnuCleanup
+			// 
+			this.mnuCleanup.Name = "mnuCleanup";
+			this.mnuCleanup.Text = "&Cleanup Warranty Files";
+			this.mnuCleanup.Click += new System.EventHandler(this.mnuCleanup_Click);
 			// 
 			// splitMain
 			// 
@@ -101,6 +143,12 @@ namespace GarbeTro.Main
 		private System.Windows.Forms.MenuStrip mnuMain;
 		private System.Windows.Forms.ToolStripMenuItem mnuFile;
 		private System.Windows.Forms.ToolStripMenuItem mnuExit;
+		private System.Windows.Forms.ToolStripMenuItem mnuDms;
+		internal System.Windows.Forms.ToolStripMenuItem mnuLoadRos;
+		private System.Windows.Forms.ToolStripMenuItem mnuReloadRo;
+		internal System.Windows.Forms.ToolStripMenuItem mnuAdvisorTech;
+		private System.Windows.Forms.ToolStripMenuItem mnuLaborRates;
+		private System.Windows.Forms.ToolStripMenuItem mnuCleanup;
 		private System.Windows.Forms.SplitContainer splitMain;
 		internal System.Windows.Forms.DataGridView grdROs;
 		internal System.Windows.Forms.DataGridView grdJobs;

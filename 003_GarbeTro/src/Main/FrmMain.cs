@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Reflection;
 using System.Windows.Forms;
 using GarbeTro.Common;
 
@@ -57,13 +58,113 @@ namespace GarbeTro.Main
 				jobs.Columns.Add("Status");
 				foreach (DataRow job in roData.REPAIRORDERJOB.Rows)
 				{
-					jobs.Rows.Add(job["jobnum"], job["complaintdesc"], CacheManager.GetJobStatusDisplayByCode(job["Repair_Download_Status"].ToString()));
+					jobs.Rows.Add(job["Line_Number"], job["Complaint_Description"], CacheManager.GetJobStatusDisplayByCode(job["Repair_Download_Status"].ToString()));
 				}
 				grdJobs.DataSource = jobs;
 			}
 			catch (Exception ex)
 			{
 				ModComm.HandleException(ex, "FrmMain.LoadJobs");
+			}
+		}
+
+		#endregion
+
+		#region DMS
+
+		/// <summary>
+		/// Runs a call on a Worker in its own AppDomain, as the program's DMS readers do, and
+		/// unloads the domain afterwards.
+		/// </summary>
+		internal static void WithWorker(Action<Worker> call)
+		{
+			AppDomain domain = AppDomain.CreateDomain("Read DMS Files");
+			try
+			{
+				call((Worker)domain.CreateInstanceAndUnwrap(Assembly.GetExecutingAssembly().FullName, typeof(Worker).FullName));
+			}
+			finally
+			{
+				AppDomain.Unload(domain);
+			}
+		}
+
+		private void mnuLoadRos_Click(object sender, EventArgs e)
+		{
+			FormManager.ShowWaitForm();
+			try
+			{
+				WithWorker(worker => worker.LoadNewRosFromDms());
+			}
+			finally
+			{
+				FormManager.CloseWaitForm();
+			}
+			RefreshRoList();
+		}
+
+		private void mnuAdvisorTech_Click(object sender, EventArgs e)
+		{
+			try
+			{
+				WithWorker(worker => worker.Fill_AdvisorTechInfo());
+			}
+			catch (Exception ex)
+			{
+				ModComm.HandleException(ex, "Fill_AdvisorTechInfo");
+			}
+		}
+
+		private void mnuLaborRates_Click(object sender, EventArgs e)
+		{
+			DataTable laborRates = null;
+			WithWorker(worker =>
+			{
+				worker.GetLaborRates();
+				laborRates = worker.LaborRates;
+			});
+			using (Form ratesForm = new Form())
+			{
+				DataGridView grid = new DataGridView();
+				grid.Dock = DockStyle.Fill;
+				grid.ReadOnly = true;
+				grid.DataSource = laborRates;
+				ratesForm.Controls.Add(grid);
+				ratesForm.Text = "Labor Rates";
+				ratesForm.StartPosition = FormStartPosition.CenterParent;
+				ratesForm.ShowDialog(this);
+			}
+		}
+
+		/// <summary>
+		/// Pulls the chosen repair order from the DMS again when the DMS still holds it.
+		/// </summary>
+		private void mnuReloadRo_Click(object sender, EventArgs e)
+		{
+			string ro = CacheManager.frmSelectRO_RONum;
+			string openDate = CacheManager.frmSelectRO_OpenDate;
+			string bac = CacheManager.frmSelectRO_BAC;
+			bool reloaded = false;
+			WithWorker(worker =>
+			{
+				reloaded = worker.ReloadPossible(ro, openDate);
+				if (reloaded)
+				{
+					worker.ReloadData(ro, openDate, bac);
+				}
+			});
+			if (!reloaded)
+			{
+				FormManager.ShowMessageDialog("Reload", true, true, "Repair order " + ro + " can not be reloaded from the DMS.", this);
+			}
+			RefreshRoList();
+		}
+
+		private void mnuCleanup_Click(object sender, EventArgs e)
+		{
+			using (frmCleanup cleanup = new frmCleanup())
+			{
+				cleanup.ShowDialog(this);
 			}
 		}
 
