@@ -1,4 +1,5 @@
 using System;
+using System.Configuration;
 using System.IO;
 using System.Reflection;
 
@@ -7,7 +8,7 @@ namespace GarbeTro.Tests
 	/// <summary>
 	/// Makes the test process look like GarbeTro.exe started from its own folder: the application
 	/// base (which the DMS worker's AppDomain inherits under Mono) is the tests' output folder,
-	/// and the configuration file is the program's GarbeTro.exe.config.
+	/// and the configuration is the program's GarbeTro.exe.config.
 	/// </summary>
 	internal static class ProgramFolder
 	{
@@ -18,6 +19,9 @@ namespace GarbeTro.Tests
 			AppDomainSetup setup = (AppDomainSetup)setupProperty.GetValue(AppDomain.CurrentDomain);
 			setup.ApplicationBase = folder;
 			setup.ConfigurationFile = folder + "GarbeTro.exe.config";
+			// The configuration was read before the file was changed: start it anew.
+			FieldInfo configSystem = typeof(ConfigurationManager).GetField("configSystem", BindingFlags.NonPublic | BindingFlags.Static);
+			configSystem.SetValue(null, Activator.CreateInstance(configSystem.FieldType.Assembly.GetType("System.Configuration.ClientConfigurationSystem"), true));
 		}
 
 		internal static void Use()

@@ -253,6 +253,9 @@ namespace GarbeTro
 				try
 				{
 					ftpClient.Server = FTP_SERVER;
+					// An FtpServer setting sends the upload to that server instead.
+					if (!string.IsNullOrEmpty(System.Configuration.ConfigurationManager.AppSettings["FtpServer"]))
+						ftpClient.Server = System.Configuration.ConfigurationManager.AppSettings["FtpServer"];
 					ftpClient.Username = FTP_USERNAME;
 					ftpClient.Password = FTP_PASSWORD;
 					// Timeout value of 180, passed to the FTP client as it stands.

@@ -26,10 +26,11 @@ namespace GarbeTro
 
         internal static void VerifyXmlDirectory()
         {
-            // make sure processing directory exists
+            // make sure processing directory exists; created without the closing '\', which Mono
+            // would keep as part of the folder's name while it maps the files' '\' to '/'
             if (!System.IO.Directory.Exists(XMLDIR))
             {
-                System.IO.Directory.CreateDirectory(XMLDIR);
+                System.IO.Directory.CreateDirectory(XMLDIR.TrimEnd('\\'));
             }
         }
 	}

@@ -20,11 +20,13 @@ namespace GarbeTro
 		}
 
 		/// <summary>
-		/// Reads the setup file, connects to the database, loads the cached code tables and
+		/// Makes the folder of the message files, reads the setup file, connects to the database,
+		/// loads the cached code tables and
 		/// creates the main window, set as FormManager.MainForm.
 		/// </summary>
 		internal static Main.FrmMain CreateMainForm()
 		{
+			XmlFileNames.VerifyXmlDirectory();
 			MSSQLDbHelper.CONNECTIONSTRING = OWSConfigManager.ConnectionString;
 			try
 			{

@@ -20,6 +20,12 @@ namespace GarbeTro.Main
 			this.mnuMain = new System.Windows.Forms.MenuStrip();
 			this.mnuFile = new System.Windows.Forms.ToolStripMenuItem();
 			this.mnuExit = new System.Windows.Forms.ToolStripMenuItem();
+			this.mnuSendErrors = new System.Windows.Forms.ToolStripMenuItem();
+			this.mnuClaims = new System.Windows.Forms.ToolStripMenuItem();
+			this.mnuEditJob = new System.Windows.Forms.ToolStripMenuItem();
+			this.mnuPrintClaim = new System.Windows.Forms.ToolStripMenuItem();
+			this.mnuPrintReady = new System.Windows.Forms.ToolStripMenuItem();
+			this.mnuSubmit = new System.Windows.Forms.ToolStripMenuItem();
 			this.mnuDms = new System.Windows.Forms.ToolStripMenuItem();
 			this.mnuLoadRos = new System.Windows.Forms.ToolStripMenuItem();
 			this.mnuReloadRo = new System.Windows.Forms.ToolStripMenuItem();
@@ -37,12 +43,12 @@ namespace GarbeTro.Main
 			// 
 			// mnuMain
 			// 
-			this.mnuMain.Items.AddRange(new System.Windows.Forms.ToolStripItem[] { this.mnuFile, this.mnuDms });
+			this.mnuMain.Items.AddRange(new System.Windows.Forms.ToolStripItem[] { this.mnuFile, this.mnuClaims, this.mnuDms });
 			this.mnuMain.Name = "mnuMain";
 			// 
 			// mnuFile
 			// 
-			this.mnuFile.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] { this.mnuExit });
+			this.mnuFile.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] { this.mnuSendErrors, this.mnuExit });
 			this.mnuFile.Name = "mnuFile";
 			this.mnuFile.Text = "&File";
 			// 
@@ -51,6 +57,42 @@ namespace GarbeTro.Main
 			this.mnuExit.Name = "mnuExit";
 			this.mnuExit.Text = "E&xit";
 			this.mnuExit.Click += new System.EventHandler(this.mnuExit_Click);
+			// 
+			// mnuSendErrors
+			// 
+			this.mnuSendErrors.Name = "mnuSendErrors";
+			this.mnuSendErrors.Text = "&Send Error Logs";
+			this.mnuSendErrors.Click += new System.EventHandler(this.mnuSendErrors_Click);
+			// 
+			// mnuClaims
+			// 
+			this.mnuClaims.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] { this.mnuEditJob, this.mnuPrintClaim, this.mnuPrintReady, this.mnuSubmit });
+			this.mnuClaims.Name = "mnuClaims";
+			this.mnuClaims.Text = "&Claims";
+			// 
+			// mnuEditJob
+			// 
+			this.mnuEditJob.Name = "mnuEditJob";
+			this.mnuEditJob.Text = "&Edit Job";
+			this.mnuEditJob.Click += new System.EventHandler(this.mnuEditJob_Click);
+			// 
+			// mnuPrintClaim
+			// 
+			this.mnuPrintClaim.Name = "mnuPrintClaim";
+			this.mnuPrintClaim.Text = "&Print Claim";
+			this.mnuPrintClaim.Click += new System.EventHandler(this.mnuPrintClaim_Click);
+			// 
+			// mnuPrintReady
+			// 
+			this.mnuPrintReady.Name = "mnuPrintReady";
+			this.mnuPrintReady.Text = "Print Claims &Ready to Submit";
+			this.mnuPrintReady.Click += new System.EventHandler(this.mnuPrintReady_Click);
+			// 
+			// mnuSubmit
+			// 
+			this.mnuSubmit.Name = "mnuSubmit";
+			this.mnuSubmit.Text = "&Submit Claims";
+			this.mnuSubmit.Click += new System.EventHandler(this.mnuSubmit_Click);
 			// 
 			// mnuDms
 			// 
@@ -119,6 +161,7 @@ namespace GarbeTro.Main
 			this.grdJobs.Name = "grdJobs";
 			this.grdJobs.ReadOnly = true;
 			this.grdJobs.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;
+			this.grdJobs.CellDoubleClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.grdJobs_CellDoubleClick);
 			// 
 			// FrmMain
 			// 
@@ -143,6 +186,12 @@ namespace GarbeTro.Main
 		private System.Windows.Forms.MenuStrip mnuMain;
 		private System.Windows.Forms.ToolStripMenuItem mnuFile;
 		private System.Windows.Forms.ToolStripMenuItem mnuExit;
+		private System.Windows.Forms.ToolStripMenuItem mnuSendErrors;
+		private System.Windows.Forms.ToolStripMenuItem mnuClaims;
+		internal System.Windows.Forms.ToolStripMenuItem mnuEditJob;
+		internal System.Windows.Forms.ToolStripMenuItem mnuPrintClaim;
+		internal System.Windows.Forms.ToolStripMenuItem mnuPrintReady;
+		internal System.Windows.Forms.ToolStripMenuItem mnuSubmit;
 		private System.Windows.Forms.ToolStripMenuItem mnuDms;
 		internal System.Windows.Forms.ToolStripMenuItem mnuLoadRos;
 		private System.Windows.Forms.ToolStripMenuItem mnuReloadRo;

@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Drawing.Printing;
 using System.Reflection;
 using System.Windows.Forms;
 using GarbeTro.Common;
@@ -65,6 +66,128 @@ namespace GarbeTro.Main
 			catch (Exception ex)
 			{
 				ModComm.HandleException(ex, "FrmMain.LoadJobs");
+			}
+		}
+
+		#endregion
+
+		#region Claims
+
+		/// <summary>
+		/// Opens the chosen job of the chosen repair order for editing.
+		/// </summary>
+		private void mnuEditJob_Click(object sender, EventArgs e)
+		{
+			if (grdJobs.CurrentRow == null || grdJobs.CurrentRow.DataBoundItem == null)
+			{
+				return;
+			}
+			DataRow job = ((DataRowView)grdJobs.CurrentRow.DataBoundItem).Row;
+			using (EditClaims.FrmJob frmJob = new EditClaims.FrmJob())
+			{
+				frmJob.Ro = CacheManager.frmSelectRO_RONum;
+				frmJob.Bac = CacheManager.frmSelectRO_BAC;
+				frmJob.OpenDate = DateTime.Parse(CacheManager.frmSelectRO_OpenDate);
+				frmJob.LINENUMBER = int.Parse(job["Job"].ToString());
+				frmJob.ShowDialog(this);
+			}
+			grdROs_SelectionChanged(grdROs, EventArgs.Empty);
+		}
+
+		private void grdJobs_CellDoubleClick(object sender, DataGridViewCellEventArgs e)
+		{
+			mnuEditJob_Click(sender, e);
+		}
+
+		/// <summary>
+		/// Previews the claim of the chosen repair order, with its cover page from the repair
+		/// order's header.
+		/// </summary>
+		private void mnuPrintClaim_Click(object sender, EventArgs e)
+		{
+			RepairOrderData roData = new RepairOrderData();
+			roData.LoadBasicLineData(CacheManager.frmSelectRO_RONum, CacheManager.frmSelectRO_OpenDate, CacheManager.frmSelectRO_BAC);
+			DataRow ro = roData.REPAIRORDER.Rows[0];
+			printClaim claim = new printClaim();
+			claim.BAC = CacheManager.frmSelectRO_BAC;
+			claim.RONum = CacheManager.frmSelectRO_RONum;
+			claim.OpenDate = CacheManager.frmSelectRO_OpenDate;
+			claim.Advisor = ro["AdvisorID_DMS"].ToString();
+			claim.CustomerName = ro["CustName"].ToString();
+			claim.VIN = ro["VIN"].ToString();
+			claim.ModelYear = ro["Year"].ToString();
+			claim.ModelMake = ro["Make"].ToString();
+			claim.Model = ro["Model"].ToString();
+			claim.VehicleLicense = ro["VehicleLicense"].ToString();
+			claim.LicenseState = ro["VehicleLicenseState"].ToString();
+			claim.Odometer = ro["Odometer"].ToString();
+			claim.FranchiseVehicle = (bool)ro["FranchiseVehicle"];
+			claim.EngineHours = ro["EngineHoursOpenRO"].ToString();
+			claim.SpecialUseDesc = ro["SpecialVehicleDesc"].ToString();
+			claim.Fleet = (bool)ro["Fleet"];
+			claim.FleetCompany = ro["FleetCoName"].ToString();
+			claim.FleetPO = ro["FleetPONum"].ToString();
+			claim.FleetDriver = ro["DriverName"].ToString();
+			claim.FleetDriverID = ro["DriverCard"].ToString();
+			PrintDocument document = claim.PrintOrPreview(CacheManager.PrintPreview.Preview);
+			if (document != null)
+			{
+				document.PrintPage += claim.PrtDoc_PrintPage;
+				Preview(document);
+			}
+		}
+
+		/// <summary>
+		/// The repair orders with jobs ready to send (columns RO, BAC, open date).
+		/// </summary>
+		internal static DataTable ReadyRos()
+		{
+			return MSSQLDbHelper.ExecuteDataTable(SqlConstants.Execute_Command.Select.READY_ROS, null);
+		}
+
+		private void mnuPrintReady_Click(object sender, EventArgs e)
+		{
+			printSubmitted submitted = new printSubmitted();
+			submitted.rolist = ReadyRos();
+			PrintDocument document = submitted.PrintOrPreview(CacheManager.PrintPreview.Preview);
+			if (document == null)
+			{
+				FormManager.ShowMessageDialog("No Claims", false, false, "No claims are ready to submit.", this);
+				return;
+			}
+			document.PrintPage += submitted.PrtDoc_PrintPage;
+			Preview(document);
+		}
+
+		/// <summary>
+		/// Sends the repair orders with jobs ready to send to the warranty service.
+		/// </summary>
+		private void mnuSubmit_Click(object sender, EventArgs e)
+		{
+			DataTable readyRos = ReadyRos();
+			if (readyRos.Rows.Count == 0)
+			{
+				FormManager.ShowMessageDialog("No Claims", false, false, "No claims are ready to submit.", this);
+				return;
+			}
+			using (frmEbXmlComm comm = new frmEbXmlComm())
+			{
+				comm.RoList = readyRos;
+				comm.ShowDialog(this);
+			}
+			RefreshRoList();
+		}
+
+		/// <summary>
+		/// Shows a report in the print preview, from which it can be printed.
+		/// </summary>
+		internal void Preview(PrintDocument document)
+		{
+			using (PrintPreviewDialog preview = new PrintPreviewDialog())
+			{
+				preview.Document = document;
+				preview.WindowState = FormWindowState.Maximized;
+				preview.ShowDialog(this);
 			}
 		}
 
@@ -174,6 +297,11 @@ namespace GarbeTro.Main
 		{
 			this.Text = "GarbeTro - " + OWSConfigManager.Settings.DealershipName + " (" + OWSConfigManager.Settings.BACCode + ")";
 			RefreshRoList();
+		}
+
+		private void mnuSendErrors_Click(object sender, EventArgs e)
+		{
+			ExceptionTracker.SendExceptionsToASI();
 		}
 
 		private void mnuExit_Click(object sender, EventArgs e)
