@@ -318,6 +318,8 @@ namespace GarbeTro
                     // leaves start from 0.
                     if (_Code_Index >= Code_Level_Concern_Codes.Rows.Count) { _Code_Index = 0; _Mid_Index = i + 1; }
                 }
+                // A mid row without leaves is done once its line is drawn.
+                if (!e.HasMorePages && Code_Level_Concern_Codes.Rows.Count == 0) { _Mid_Index = i + 1; }
             }
             // All mid rows are done, so the loop moves to the next top-level row. Otherwise it
             // forces a new page to continue the remaining mid rows.
@@ -369,9 +371,9 @@ namespace GarbeTro
             }
             else
             {
-                // A line that lands exactly on the footer row is neither drawn nor starts a new
-                // page. The caller then treats it as unfinished and forces HasMorePages.
-                if (((yPos + _LineHeight) > _FooterYPos)) { e.HasMorePages = true; }
+                // A line that does not fit, also one landing exactly on the footer row, starts a
+                // new page.
+                if (((yPos + _LineHeight) >= _FooterYPos)) { e.HasMorePages = true; }
             }
         }
         #endregion
@@ -393,7 +395,7 @@ namespace GarbeTro
             }
             else
             {
-                if (((yPos + _LineHeight) > _FooterYPos)) { e.HasMorePages = true; }
+                if (((yPos + _LineHeight) >= _FooterYPos)) { e.HasMorePages = true; }
             }
         }
         #endregion

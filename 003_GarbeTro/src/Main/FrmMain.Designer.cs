@@ -26,6 +26,11 @@ namespace GarbeTro.Main
 			this.mnuPrintClaim = new System.Windows.Forms.ToolStripMenuItem();
 			this.mnuPrintReady = new System.Windows.Forms.ToolStripMenuItem();
 			this.mnuSubmit = new System.Windows.Forms.ToolStripMenuItem();
+			this.mnuCodes = new System.Windows.Forms.ToolStripMenuItem();
+			this.mnuGetConcernCodes = new System.Windows.Forms.ToolStripMenuItem();
+			this.mnuGetConditionCodes = new System.Windows.Forms.ToolStripMenuItem();
+			this.mnuGetDamageCodes = new System.Windows.Forms.ToolStripMenuItem();
+			this.mnuPrintConcernCodes = new System.Windows.Forms.ToolStripMenuItem();
 			this.mnuDms = new System.Windows.Forms.ToolStripMenuItem();
 			this.mnuLoadRos = new System.Windows.Forms.ToolStripMenuItem();
 			this.mnuReloadRo = new System.Windows.Forms.ToolStripMenuItem();
@@ -43,7 +48,7 @@ namespace GarbeTro.Main
 			// 
 			// mnuMain
 			// 
-			this.mnuMain.Items.AddRange(new System.Windows.Forms.ToolStripItem[] { this.mnuFile, this.mnuClaims, this.mnuDms });
+			this.mnuMain.Items.AddRange(new System.Windows.Forms.ToolStripItem[] { this.mnuFile, this.mnuClaims, this.mnuCodes, this.mnuDms });
 			this.mnuMain.Name = "mnuMain";
 			// 
 			// mnuFile
@@ -93,6 +98,36 @@ namespace GarbeTro.Main
 			this.mnuSubmit.Name = "mnuSubmit";
 			this.mnuSubmit.Text = "&Submit Claims";
 			this.mnuSubmit.Click += new System.EventHandler(this.mnuSubmit_Click);
+			// 
+			// mnuCodes
+			// 
+			this.mnuCodes.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] { this.mnuGetConcernCodes, this.mnuGetConditionCodes, this.mnuGetDamageCodes, this.mnuPrintConcernCodes });
+			this.mnuCodes.Name = "mnuCodes";
+			this.mnuCodes.Text = "C&odes";
+			// 
+			// mnuGetConcernCodes
+			// 
+			this.mnuGetConcernCodes.Name = "mnuGetConcernCodes";
+			this.mnuGetConcernCodes.Text = "Get &Concern Codes";
+			this.mnuGetConcernCodes.Click += new System.EventHandler(this.mnuGetConcernCodes_Click);
+			// 
+			// mnuGetConditionCodes
+			// 
+			this.mnuGetConditionCodes.Name = "mnuGetConditionCodes";
+			this.mnuGetConditionCodes.Text = "Get Con&dition Codes";
+			this.mnuGetConditionCodes.Click += new System.EventHandler(this.mnuGetConditionCodes_Click);
+			// 
+			// mnuGetDamageCodes
+			// 
+			this.mnuGetDamageCodes.Name = "mnuGetDamageCodes";
+			this.mnuGetDamageCodes.Text = "Get Dama&ge Codes";
+			this.mnuGetDamageCodes.Click += new System.EventHandler(this.mnuGetDamageCodes_Click);
+			// 
+			// mnuPrintConcernCodes
+			// 
+			this.mnuPrintConcernCodes.Name = "mnuPrintConcernCodes";
+			this.mnuPrintConcernCodes.Text = "&Print Concern Codes";
+			this.mnuPrintConcernCodes.Click += new System.EventHandler(this.mnuPrintConcernCodes_Click);
 			// 
 			// mnuDms
 			// 
@@ -192,6 +227,11 @@ namespace GarbeTro.Main
 		internal System.Windows.Forms.ToolStripMenuItem mnuPrintClaim;
 		internal System.Windows.Forms.ToolStripMenuItem mnuPrintReady;
 		internal System.Windows.Forms.ToolStripMenuItem mnuSubmit;
+		private System.Windows.Forms.ToolStripMenuItem mnuCodes;
+		internal System.Windows.Forms.ToolStripMenuItem mnuGetConcernCodes;
+		internal System.Windows.Forms.ToolStripMenuItem mnuGetConditionCodes;
+		internal System.Windows.Forms.ToolStripMenuItem mnuGetDamageCodes;
+		internal System.Windows.Forms.ToolStripMenuItem mnuPrintConcernCodes;
 		private System.Windows.Forms.ToolStripMenuItem mnuDms;
 		internal System.Windows.Forms.ToolStripMenuItem mnuLoadRos;
 		private System.Windows.Forms.ToolStripMenuItem mnuReloadRo;
