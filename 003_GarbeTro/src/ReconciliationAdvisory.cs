@@ -89,7 +89,7 @@ namespace GarbeTro
                     case "ProcessDate":
                         DateTime dateClaimPaid;
                         if (!DateTime.TryParse(item.InnerText, out dateClaimPaid)) { dateClaimPaid = DateTime.Parse("12/31/1977"); }
-                        dispList.DateClaimPaid = dateClaimPaid.ToUniversalTime();
+                        dispList.DateClaimPaid = dateClaimPaid;
                         break;
                     case "ESPRegistrationAmount":
                         decimal espRegistrationAmt;

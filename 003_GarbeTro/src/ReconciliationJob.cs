@@ -185,8 +185,7 @@ namespace GarbeTro
         }
 
         /// <summary>
-        /// Adds exactly one exception entry per call. If several ExceptionCodes children are
-        /// present, their fields overwrite each other and the last code and text read win.
+        /// Adds one exception entry, with its code and text, for each ExceptionCodes child.
         /// </summary>
         internal void ReadException(XmlNode Node)
         {
@@ -195,13 +194,12 @@ namespace GarbeTro
                 _exceptionList = new Dictionary<int, ExceptionCodes>();
             }
 
-            ExceptionCodes item = new ExceptionCodes();
-
             foreach (XmlNode claimNode in Node)
             {
                 switch (claimNode.LocalName)
                 {
                     case "ExceptionCodes":
+                        ExceptionCodes item = new ExceptionCodes();
 
                         foreach (XmlNode child in claimNode)
                         {
@@ -219,14 +217,13 @@ namespace GarbeTro
 
                         }
 
+                        _exceptionList.Add(_exceptionList.Count, item);
                         break;
                     default:
                         break;
                 }
 
             }
-
-            _exceptionList.Add(_exceptionList.Count, item);
         }
 
         internal void ReadParts(XmlNode Node)

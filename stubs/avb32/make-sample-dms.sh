@@ -37,7 +37,7 @@ fid "$ff/AMFCSPAM.FID" "PAC:15:BAC" "PRDT:5:Paid date (packed)" "RO:10:RO number
     "WDED:13:Deductible" key=PAC+PRDT+RO
 fid "$ff/AMFCSPAD.FID" "PAC:15:BAC" "PRDT:5:Paid date (packed)" "RO:10:RO number" "REPNO:2:Job" \
     "TCLM:13:Total claim" "TLAB:13:Total labor" "TPAR:13:Total parts" "TMISC:13:Total misc" \
-    "PN:24x256:Part number" "PQTY:5x256:Part quantity" "PCOS:13x256:Part amount" \
+    "TTAX:13:Total tax" "PN:24x256:Part number" "PQTY:5x256:Part quantity" "PCOS:13x256:Part amount" \
     "LOP:13x172:Labor op" "AU:5x172:Labor hours" "LSAL:13x172:Labor amount" \
     "CTYP:6x64:Expense code" "CSAL:13x64:Expense amount" "REPNOC:2:Reconciliation id (DMS 7.4.4)" \
     key=PAC+PRDT+RO+REPNO

@@ -981,8 +981,6 @@ namespace GarbeTro.ClaimReconciliation
 
         private void PrintExceptionInfo(PrintPageEventArgs e, ref int xPos, ref int yPos)
         {
-            _exceptionInfoPrinted = true;
-
             var findString = new StringBuilder();
             findString.Append("JobNum");
             findString.Append(" = '");
@@ -1031,10 +1029,12 @@ namespace GarbeTro.ClaimReconciliation
                             if (exceptionText.Length > 90)
                             {
                                 var idx = 90;
-                                while (exceptionText.Contains(" ") && exceptionText[idx] != ' ')
+                                while (idx > 0 && exceptionText.Contains(" ") && exceptionText[idx] != ' ')
                                 {
                                     idx = idx - 1;
                                 }
+
+                                if (idx <= 0) idx = 90;
 
                                 if (count > 1) _dataLine.Append(String.Empty.PadRight(10));
 

@@ -136,7 +136,7 @@ namespace GarbeTro.DMS
                     ApgAmfcspad.FidPut(totalLabor.ToString("F").PadLeft(13), "TLAB");
                     ApgAmfcspad.FidPut(totalParts.ToString("F").PadLeft(13), "TPAR");
                     ApgAmfcspad.FidPut(totalMisc.ToString("F").PadLeft(13), "TMISC");
-                    ApgAmfcspad.FidPut(totalTax.ToString("F").PadLeft(13), "TMISC");
+                    ApgAmfcspad.FidPut(totalTax.ToString("F").PadLeft(13), "TTAX");
                     // DMS 7.4.4 or higher
                     if (ApgAmfcspad.FidGet("REPNOC") != string.Empty)
                     {

@@ -31,6 +31,14 @@ namespace GarbeTro.Main
 			this.mnuGetConditionCodes = new System.Windows.Forms.ToolStripMenuItem();
 			this.mnuGetDamageCodes = new System.Windows.Forms.ToolStripMenuItem();
 			this.mnuPrintConcernCodes = new System.Windows.Forms.ToolStripMenuItem();
+			this.mnuReconciliation = new System.Windows.Forms.ToolStripMenuItem();
+			this.mnuGetReconciliation = new System.Windows.Forms.ToolStripMenuItem();
+			this.mnuBrowseReconciliations = new System.Windows.Forms.ToolStripMenuItem();
+			this.mnuResendReconciliation = new System.Windows.Forms.ToolStripMenuItem();
+			this.mnuPrintReconciliationSummary = new System.Windows.Forms.ToolStripMenuItem();
+			this.mnuPreviewReconciliationSummary = new System.Windows.Forms.ToolStripMenuItem();
+			this.mnuPrintReconciliation = new System.Windows.Forms.ToolStripMenuItem();
+			this.mnuPreviewReconciliation = new System.Windows.Forms.ToolStripMenuItem();
 			this.mnuDms = new System.Windows.Forms.ToolStripMenuItem();
 			this.mnuLoadRos = new System.Windows.Forms.ToolStripMenuItem();
 			this.mnuReloadRo = new System.Windows.Forms.ToolStripMenuItem();
@@ -48,7 +56,7 @@ namespace GarbeTro.Main
 			// 
 			// mnuMain
 			// 
-			this.mnuMain.Items.AddRange(new System.Windows.Forms.ToolStripItem[] { this.mnuFile, this.mnuClaims, this.mnuCodes, this.mnuDms });
+			this.mnuMain.Items.AddRange(new System.Windows.Forms.ToolStripItem[] { this.mnuFile, this.mnuClaims, this.mnuCodes, this.mnuReconciliation, this.mnuDms });
 			this.mnuMain.Name = "mnuMain";
 			// 
 			// mnuFile
@@ -128,6 +136,54 @@ namespace GarbeTro.Main
 			this.mnuPrintConcernCodes.Name = "mnuPrintConcernCodes";
 			this.mnuPrintConcernCodes.Text = "&Print Concern Codes";
 			this.mnuPrintConcernCodes.Click += new System.EventHandler(this.mnuPrintConcernCodes_Click);
+			// 
+			// mnuReconciliation
+			// 
+			this.mnuReconciliation.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] { this.mnuGetReconciliation, this.mnuBrowseReconciliations, this.mnuResendReconciliation, this.mnuPrintReconciliationSummary, this.mnuPreviewReconciliationSummary, this.mnuPrintReconciliation, this.mnuPreviewReconciliation });
+			this.mnuReconciliation.Name = "mnuReconciliation";
+			this.mnuReconciliation.Text = "&Reconciliation";
+			// 
+			// mnuGetReconciliation
+			// 
+			this.mnuGetReconciliation.Name = "mnuGetReconciliation";
+			this.mnuGetReconciliation.Text = "&Get Reconciliation...";
+			this.mnuGetReconciliation.Click += new System.EventHandler(this.mnuGetReconciliation_Click);
+			// 
+			// mnuBrowseReconciliations
+			// 
+			this.mnuBrowseReconciliations.Name = "mnuBrowseReconciliations";
+			this.mnuBrowseReconciliations.Text = "&Browse Reconciliations...";
+			this.mnuBrowseReconciliations.Click += new System.EventHandler(this.mnuBrowseReconciliations_Click);
+			// 
+			// mnuResendReconciliation
+			// 
+			this.mnuResendReconciliation.Name = "mnuResendReconciliation";
+			this.mnuResendReconciliation.Text = "&Write Reconciliation to DMS";
+			this.mnuResendReconciliation.Click += new System.EventHandler(this.mnuResendReconciliation_Click);
+			// 
+			// mnuPrintReconciliationSummary
+			// 
+			this.mnuPrintReconciliationSummary.Name = "mnuPrintReconciliationSummary";
+			this.mnuPrintReconciliationSummary.Text = "Print &Summary";
+			this.mnuPrintReconciliationSummary.Click += new System.EventHandler(this.mnuPrintReconciliationSummary_Click);
+			// 
+			// mnuPreviewReconciliationSummary
+			// 
+			this.mnuPreviewReconciliationSummary.Name = "mnuPreviewReconciliationSummary";
+			this.mnuPreviewReconciliationSummary.Text = "Pre&view Summary";
+			this.mnuPreviewReconciliationSummary.Click += new System.EventHandler(this.mnuPreviewReconciliationSummary_Click);
+			// 
+			// mnuPrintReconciliation
+			// 
+			this.mnuPrintReconciliation.Name = "mnuPrintReconciliation";
+			this.mnuPrintReconciliation.Text = "&Print Repair Order";
+			this.mnuPrintReconciliation.Click += new System.EventHandler(this.mnuPrintReconciliation_Click);
+			// 
+			// mnuPreviewReconciliation
+			// 
+			this.mnuPreviewReconciliation.Name = "mnuPreviewReconciliation";
+			this.mnuPreviewReconciliation.Text = "Previe&w Repair Order";
+			this.mnuPreviewReconciliation.Click += new System.EventHandler(this.mnuPreviewReconciliation_Click);
 			// 
 			// mnuDms
 			// 
@@ -232,6 +288,14 @@ namespace GarbeTro.Main
 		internal System.Windows.Forms.ToolStripMenuItem mnuGetConditionCodes;
 		internal System.Windows.Forms.ToolStripMenuItem mnuGetDamageCodes;
 		internal System.Windows.Forms.ToolStripMenuItem mnuPrintConcernCodes;
+		private System.Windows.Forms.ToolStripMenuItem mnuReconciliation;
+		internal System.Windows.Forms.ToolStripMenuItem mnuGetReconciliation;
+		internal System.Windows.Forms.ToolStripMenuItem mnuBrowseReconciliations;
+		internal System.Windows.Forms.ToolStripMenuItem mnuResendReconciliation;
+		internal System.Windows.Forms.ToolStripMenuItem mnuPrintReconciliationSummary;
+		internal System.Windows.Forms.ToolStripMenuItem mnuPreviewReconciliationSummary;
+		internal System.Windows.Forms.ToolStripMenuItem mnuPrintReconciliation;
+		internal System.Windows.Forms.ToolStripMenuItem mnuPreviewReconciliation;
 		private System.Windows.Forms.ToolStripMenuItem mnuDms;
 		internal System.Windows.Forms.ToolStripMenuItem mnuLoadRos;
 		private System.Windows.Forms.ToolStripMenuItem mnuReloadRo;
