@@ -117,9 +117,8 @@ $$;
 
 -------------------------------------------------------------------------------------------------
 -- Job line status from a claim status (modStatus.Update_Job)
--- modStatus passes the repair order number cut to its last five characters (the submission
--- pads it to six with zeros), so repair orders are matched on their last five characters,
--- zero-padded.
+-- modStatus passes the repair order number as stored (it strips the leading zeros the submission
+-- pads it with) and the job number without leading zeros.
 -------------------------------------------------------------------------------------------------
 
 -- Select_Job_From_Status: the job of a repair order opened between start_date and end_date,
@@ -129,7 +128,7 @@ CREATE OR REPLACE FUNCTION Select_Job_From_Status(ro_num varchar DEFAULT NULL, s
 RETURNS SETOF RO_Jobs
 LANGUAGE sql STABLE AS $$
 	SELECT * FROM RO_Jobs
-	WHERE right('00000' || rtrim(RONum), 5) = right('00000' || rtrim(ro_num), 5)
+	WHERE RONum = ro_num
 		AND BAC = bac_code AND JobNum = job_number AND OpenDate BETWEEN start_date AND end_date
 	ORDER BY OpenDate DESC;
 $$;
@@ -142,8 +141,7 @@ CREATE OR REPLACE FUNCTION Update_Status_Date(ro_num varchar DEFAULT NULL, open_
 RETURNS void
 LANGUAGE sql AS $$
 	UPDATE RO_Jobs SET StatusDate = status_date, LineStatus = coalesce(line_status, '')
-	WHERE right('00000' || rtrim(RONum), 5) = right('00000' || rtrim(ro_num), 5)
-		AND OpenDate = open_date AND BAC = bac_code AND JobNum = job_number;
+	WHERE RONum = ro_num AND OpenDate = open_date AND BAC = bac_code AND JobNum = job_number;
 $$;
 
 -------------------------------------------------------------------------------------------------
@@ -196,11 +194,11 @@ LANGUAGE sql STABLE AS $$
 $$;
 
 -- Select_ClaimStatus_Job_Exceptions: the exceptions of one job (ExceptionCode, ExceptionText;
--- frmCSDisplay shows every column returned).
+-- spelled as frmCSDisplay's exception grid lays its columns out by name).
 -- Callers: frmCSDisplay.Fill_Exceptions, PrintStatusSummary.GetExceptions.
 CREATE OR REPLACE FUNCTION Select_ClaimStatus_Job_Exceptions(ro_num varchar DEFAULT NULL,
 	generation_date timestamp DEFAULT NULL, bac_code varchar DEFAULT NULL, job_num varchar DEFAULT NULL)
-RETURNS TABLE (ExceptionCode varchar, ExceptionText varchar)
+RETURNS TABLE ("ExceptionCode" varchar, "ExceptionText" varchar)
 LANGUAGE sql STABLE AS $$
 	SELECT ExceptionCode, ExceptionText FROM ClaimStatus_Job_Exceptions
 	WHERE RONum = ro_num AND GenerationDate = generation_date AND BAC = bac_code AND JobNum = job_num

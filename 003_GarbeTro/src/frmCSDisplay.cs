@@ -1139,6 +1139,7 @@ namespace GarbeTro
 			this.grdExceptions.Size = new System.Drawing.Size(429, 196);
 			this.grdExceptions.TabIndex = 1;
 			this.grdExceptions.Text = "ultraGrid1";
+			this.grdExceptions.InitializeLayout += new Infragistics.Win.UltraWinGrid.InitializeLayoutEventHandler(this.grdExceptions_InitializeLayout);
 			// 
 			// panJobGen
 			// 

@@ -160,7 +160,7 @@ namespace GarbeTro
 
         /// <summary>
         /// This updates the repair line status only when a repair opened in the past year matches
-        /// the shortened repair order and job numbers. When no repair matches, nothing is written.
+        /// the repair order and job numbers. When no repair matches, nothing is written.
         /// </summary>
         private static void Update_Job(DateTime GenerationDate, string RONum, string BAC, string JobNum, string StatusCode, SqlConnection conn)
         {
@@ -418,16 +418,11 @@ namespace GarbeTro
                 sproc.ExecuteNonQuery();
             }
 
-            string strRONum = RONum;
-            // Claim-status rows keep the full repair order number, but the repair lookup uses a
-            // five-character form. A number longer than five characters is cut to the characters
-            // at positions 1 through 5, which drops the first character. For example, "A12345678"
-            // becomes "12345". A number of five characters or fewer is passed unchanged.
-            // Substring(1, 5) needs at least six characters, and the guard above guarantees that.
-            if (strRONum.Length > 5)
-            {
-                strRONum = RONum.Substring(1, 5);
-            }
+            // Claim-status rows keep the repair order number as received. The submission pads it
+            // with leading zeros to six characters (RepairOrder.CreateHeader), so the repair
+            // lookup strips them to match the number as stored: "004321" is looked up as "4321",
+            // "100101" as "100101".
+            string strRONum = RONum.TrimStart('0');
 
             // The job number is stripped of leading zeros before the repair lookup, so "03"
             // becomes "3". A job number made only of zeros, such as "00", becomes an empty string.
@@ -471,16 +466,12 @@ namespace GarbeTro
                 sproc.ExecuteNonQuery();
             }
 
-            string strRONum = RONum;
             // This does the same trimming as the insert path, so a job's repair line is updated
             // the same way whether its claim-status row was new or already present.
-            if (strRONum.Length > 5)
-            {
-                strRONum = RONum.Substring(1, 5);
-            }
+            string strRONum = RONum.TrimStart('0');
 
-            // This follows the insert path: the repair order is cut to five characters and the job
-            // number loses its leading zeros before the repair line is looked up.
+            // This follows the insert path: the repair order and the job number lose their leading
+            // zeros before the repair line is looked up.
             Update_Job(GenerationDate, strRONum, BAC, JobNum.TrimStart('0'), _summary.ServiceAdvisory[x].Dispositions[y].RepairOrder[r].JobList[j].StatusCode, conn);
         }
 
@@ -521,7 +512,7 @@ namespace GarbeTro
                         sproc.Parameters.Add(DbHelper.CreateParameter("@LineStatus", SqlDbType.VarChar, 1, "N"));
                         break;
                     case "04":
-                        sproc.Parameters.Add(DbHelper.CreateParameter("@LineStatus", SqlDbType.VarChar, 1, "D"));
+                        sproc.Parameters.Add(DbHelper.CreateParameter("@LineStatus", SqlDbType.VarChar, 1, "K"));
                         break;
                     case "E":
                         sproc.Parameters.Add(DbHelper.CreateParameter("@LineStatus", SqlDbType.VarChar, 1, "U"));

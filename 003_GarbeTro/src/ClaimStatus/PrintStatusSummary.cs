@@ -792,9 +792,8 @@ namespace GarbeTro.ClaimStatus
                 }
                 finally
                 {
-                    // The arguments are matched by position, so the printed status order is 01,
-                    // 02, 05, 04, 03, 06.
-                    CopyListsToJobs(paidJobs, returnedJobs, reviewJobs, deleteJobs, pendingJobs, waitingJobs);
+                    // The status order printed is 01, 02, 03, 04, 05, 06.
+                    CopyListsToJobs(paidJobs, returnedJobs, pendingJobs, deleteJobs, reviewJobs, waitingJobs);
                     conn.Close();
                 }
             }

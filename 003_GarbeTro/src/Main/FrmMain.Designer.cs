@@ -26,6 +26,9 @@ namespace GarbeTro.Main
 			this.mnuPrintClaim = new System.Windows.Forms.ToolStripMenuItem();
 			this.mnuPrintReady = new System.Windows.Forms.ToolStripMenuItem();
 			this.mnuSubmit = new System.Windows.Forms.ToolStripMenuItem();
+			this.mnuStatus = new System.Windows.Forms.ToolStripMenuItem();
+			this.mnuGetStatus = new System.Windows.Forms.ToolStripMenuItem();
+			this.mnuStatusList = new System.Windows.Forms.ToolStripMenuItem();
 			this.mnuCodes = new System.Windows.Forms.ToolStripMenuItem();
 			this.mnuGetConcernCodes = new System.Windows.Forms.ToolStripMenuItem();
 			this.mnuGetConditionCodes = new System.Windows.Forms.ToolStripMenuItem();
@@ -56,7 +59,7 @@ namespace GarbeTro.Main
 			// 
 			// mnuMain
 			// 
-			this.mnuMain.Items.AddRange(new System.Windows.Forms.ToolStripItem[] { this.mnuFile, this.mnuClaims, this.mnuCodes, this.mnuReconciliation, this.mnuDms });
+			this.mnuMain.Items.AddRange(new System.Windows.Forms.ToolStripItem[] { this.mnuFile, this.mnuClaims, this.mnuStatus, this.mnuCodes, this.mnuReconciliation, this.mnuDms });
 			this.mnuMain.Name = "mnuMain";
 			// 
 			// mnuFile
@@ -106,6 +109,24 @@ namespace GarbeTro.Main
 			this.mnuSubmit.Name = "mnuSubmit";
 			this.mnuSubmit.Text = "&Submit Claims";
 			this.mnuSubmit.Click += new System.EventHandler(this.mnuSubmit_Click);
+			// 
+			// mnuStatus
+			// 
+			this.mnuStatus.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] { this.mnuGetStatus, this.mnuStatusList });
+			this.mnuStatus.Name = "mnuStatus";
+			this.mnuStatus.Text = "Claim &Status";
+			// 
+			// mnuGetStatus
+			// 
+			this.mnuGetStatus.Name = "mnuGetStatus";
+			this.mnuGetStatus.Text = "&Get Claim Status";
+			this.mnuGetStatus.Click += new System.EventHandler(this.mnuGetStatus_Click);
+			// 
+			// mnuStatusList
+			// 
+			this.mnuStatusList.Name = "mnuStatusList";
+			this.mnuStatusList.Text = "&Claim Statuses";
+			this.mnuStatusList.Click += new System.EventHandler(this.mnuStatusList_Click);
 			// 
 			// mnuCodes
 			// 
@@ -283,6 +304,9 @@ namespace GarbeTro.Main
 		internal System.Windows.Forms.ToolStripMenuItem mnuPrintClaim;
 		internal System.Windows.Forms.ToolStripMenuItem mnuPrintReady;
 		internal System.Windows.Forms.ToolStripMenuItem mnuSubmit;
+		private System.Windows.Forms.ToolStripMenuItem mnuStatus;
+		internal System.Windows.Forms.ToolStripMenuItem mnuGetStatus;
+		internal System.Windows.Forms.ToolStripMenuItem mnuStatusList;
 		private System.Windows.Forms.ToolStripMenuItem mnuCodes;
 		internal System.Windows.Forms.ToolStripMenuItem mnuGetConcernCodes;
 		internal System.Windows.Forms.ToolStripMenuItem mnuGetConditionCodes;
