@@ -96,7 +96,7 @@ namespace GarbeTro.Tests
 		{
 			// A key part past offset 255 (CODE at 0x105) is read at its full offset.
 			string fid = TempFile(".FID");
-			string top = Top();
+			string top = SampleDms.Top();
 			Run("make", "-s -C " + Path.Combine(top, "stubs", "avb32") + " avbtool");
 			Run(Path.Combine(top, "stubs", "avb32", "avbtool"), "fid " + fid + " \"RO:6:RO number\" \"NOTE:255:Note\" \"CODE:2x3:Code\" key=RO key=RO+CODE");
 
@@ -155,17 +155,6 @@ namespace GarbeTro.Tests
 		internal static string TempFile(string extension)
 		{
 			return Path.Combine(Path.GetTempPath(), "common-" + Guid.NewGuid().ToString("N") + extension);
-		}
-
-		/// <summary>
-		/// The checkout: the first folder above the test output that holds stubs/.
-		/// </summary>
-		internal static string Top()
-		{
-			string top = Path.GetDirectoryName(typeof(CommonLibraryTests).Assembly.Location);
-			while (!Directory.Exists(Path.Combine(top, "stubs")))
-				top = Path.GetDirectoryName(top);
-			return top;
 		}
 
 		internal static void Run(string program, string arguments)
@@ -273,7 +262,7 @@ namespace GarbeTro.Tests
 				probe.Start();
 				int port = ((IPEndPoint)probe.LocalEndpoint).Port;
 				probe.Stop();
-				CommonLibraryTests.Run("bash", Path.Combine(CommonLibraryTests.Top(), "stubs", "ErrorReceiver", "run.sh") + " " + port + " " + mFolder);
+				CommonLibraryTests.Run("bash", Path.Combine(SampleDms.Top(), "stubs", "ErrorReceiver", "run.sh") + " " + port + " " + mFolder);
 				Url = "http://127.0.0.1:" + port + "/";
 			}
 

@@ -1,5 +1,4 @@
 using System;
-using System.Diagnostics;
 using System.IO;
 
 namespace GarbeTro.Tests
@@ -10,19 +9,24 @@ namespace GarbeTro.Tests
 	/// </summary>
 	internal static class SampleDms
 	{
-		internal static string Fresh()
+		/// <summary>
+		/// The checkout's top folder (the one holding stubs/ and .run/).
+		/// </summary>
+		internal static string Top()
 		{
 			string top = Path.GetDirectoryName(typeof(SampleDms).Assembly.Location);
 			while (!Directory.Exists(Path.Combine(top, "stubs")))
 			{
 				top = Path.GetDirectoryName(top);
 			}
+			return top;
+		}
+
+		internal static string Fresh()
+		{
+			string top = Top();
 			string root = Path.Combine(Path.GetTempPath(), "dms-" + Guid.NewGuid().ToString("N"));
-			using (Process script = Process.Start(new ProcessStartInfo("bash", "stubs/avb32/make-sample-dms.sh " + root) { WorkingDirectory = top, UseShellExecute = false, RedirectStandardOutput = true }))
-			{
-				script.StandardOutput.ReadToEnd();
-				script.WaitForExit();
-			}
+			CommonLibraryTests.Run("bash", Path.Combine(top, "stubs", "avb32", "make-sample-dms.sh") + " " + root);
 			Environment.SetEnvironmentVariable("AVB32_ROOT", root);
 			return root;
 		}

@@ -83,12 +83,7 @@ namespace GarbeTro.Tests
 
 		private static string StarmsState()
 		{
-			string top = Path.GetDirectoryName(typeof(SubmitTests).Assembly.Location);
-			while (!Directory.Exists(Path.Combine(top, ".run")))
-			{
-				top = Path.GetDirectoryName(top);
-			}
-			return Path.Combine(top, ".run", "starms");
+			return Path.Combine(SampleDms.Top(), ".run", "starms");
 		}
 	}
 }
