@@ -26,6 +26,7 @@ namespace GarbeTro.Tests
 		public ReconciliationTests()
 		{
 			ProgramFolder.Use();
+			XmlFileNames.VerifyXmlDirectory();
 			_dms = SampleDms.Fresh();
 			_bac = OWSConfigManager.Settings.BACCode;
 		}

@@ -16,6 +16,7 @@ namespace GarbeTro.Tests
 		public StandardCodesTests()
 		{
 			ProgramFolder.Use();
+			XmlFileNames.VerifyXmlDirectory();
 		}
 
 		public void Dispose()

@@ -46,7 +46,6 @@ namespace GarbeTro.Main
 		/// </summary>
 		internal static bool GetReconciliation(DateTime startDate, DateTime endDate)
 		{
-			XmlFileNames.VerifyXmlDirectory();
 			clsGetReconciliation request = new clsGetReconciliation();
 			request.BAC = OWSConfigManager.Settings.BACCode;
 			request.StartDate = startDate.ToString("yyyy-MM-dd");

@@ -60,7 +60,6 @@ namespace GarbeTro.Main
 					break;
 			}
 
-			XmlFileNames.VerifyXmlDirectory();
 			clsGetStandardCodes request = new clsGetStandardCodes();
 			request.TableName = tableName;
 			request.AppArea.SenderDealerNumberID = OWSConfigManager.Settings.BACCode;

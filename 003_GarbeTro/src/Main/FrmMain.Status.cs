@@ -18,7 +18,6 @@ namespace GarbeTro.Main
 			FormManager.ShowWaitForm();
 			try
 			{
-				XmlFileNames.VerifyXmlDirectory();
 				clsGetStatus request = new clsGetStatus();
 				request.BAC = OWSConfigManager.Settings.BACCode;
 				received = request.CreateFile(XmlFileNames.GetStatus)
