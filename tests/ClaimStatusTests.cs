@@ -67,6 +67,22 @@ namespace GarbeTro.Tests
 		}
 
 		[Fact]
+		public void ReplyWithoutPayloadLeavesTheJobLineStatuses()
+		{
+			SubmitRepairOrder();
+			GetClaimStatus();
+			MSSQLDbHelper.ExecuteNonQuery("UPDATE RO_Jobs SET LineStatus = 'R' WHERE RONum = @RONUM AND OpenDate = @OPENDATE AND BAC = @BAC", Key(), null);
+
+			using (new EmptyReplyService())
+			{
+				GetClaimStatus();
+			}
+
+			// The earlier reply is not read and stored again.
+			Assert.Equal(new[] { "R", "R", "R" }, LineStatuses());
+		}
+
+		[Fact]
 		public void StatusCode04MarksTheJobDeleted()
 		{
 			AddRepairOrder();

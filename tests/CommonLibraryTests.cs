@@ -75,12 +75,13 @@ namespace GarbeTro.Tests
 		{
 			string file = TempFile(".log");
 			LogCommon.WriteLog(file, new string[] { "Claim 7, RO 100101", "sent" });
-			LogCommon.WriteLog(file, "done");
+			LogCommon.WriteLog(file, "say \"hi\"");
 
 			string[] lines = File.ReadAllLines(file);
 			Assert.Equal(2, lines.Length);
 			Assert.Matches("^\\d{4}-\\d{2}-\\d{2},\\d{2}:\\d{2}:\\d{2},\"Claim 7, RO 100101\",sent$", lines[0]);
-			Assert.EndsWith(",done", lines[1]);
+			// The quotes of the value are doubled once.
+			Assert.EndsWith(",\"say \"\"hi\"\"\"", lines[1]);
 		}
 
 		[Fact]
@@ -208,6 +209,7 @@ namespace GarbeTro.Tests
 			string post = mReceiver.LastPost();
 			Assert.StartsWith("<ASIXML><APPERROR><ACNO>73541201</ACNO>", post);
 			Assert.Contains("<ERRORS><ERROR><CODE>42</CODE><DESC>Claim file locked</DESC>", post);
+			Assert.Contains("<APPPATH>" + typeof(ReportSender).Assembly.Location + "</APPPATH>", post);
 		}
 
 		[Fact]

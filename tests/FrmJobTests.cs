@@ -55,7 +55,8 @@ namespace GarbeTro.Tests
 			ShowTab(form, "Labor");
 			Get<TextBox>(form, "txtLT_LaborOp").Text = "12A05A";
 			ComboBox level = Get<ComboBox>(form, "cmbLT_LaborLevel");
-			level.SelectedIndex = level.FindStringExact("12A05A");
+			level.SelectedIndex = level.FindStringExact("B - Senior technician");
+			Assert.Equal("120.00", Get<UltraMaskedEdit>(form, "txtLT_LaborRate").Value);
 			Get<UltraMaskedEdit>(form, "txtLT_Hours").Text = "1.5";
 			CheckedListBox techs = Get<CheckedListBox>(form, "clboLT_Techs");
 			techs.SetItemChecked(techs.FindStringExact("Ray Ortiz"), true);
@@ -78,6 +79,7 @@ namespace GarbeTro.Tests
 
 			DataRow labor = Select(SqlConstants.Execute_Command.Select.JOB_LABOR).Rows.Cast<DataRow>().Single();
 			Assert.Equal("12A05A", labor["LaborOp"]);
+			Assert.Equal("B", labor["LaborLevel"]);
 			Assert.Equal(1.5m, (decimal)labor["LaborTime"]);
 			Assert.Equal(120m, (decimal)labor["LaborRate"]);
 			Assert.Equal(180m, (decimal)labor["LaborAmt"]);

@@ -18,14 +18,23 @@ namespace GarbeTro.Tests
 			PropertyInfo setupProperty = typeof(AppDomain).GetProperty("SetupInformationNoCopy", BindingFlags.NonPublic | BindingFlags.Instance);
 			AppDomainSetup setup = (AppDomainSetup)setupProperty.GetValue(AppDomain.CurrentDomain);
 			setup.ApplicationBase = folder;
-			setup.ConfigurationFile = folder + "GarbeTro.exe.config";
-			// The configuration was read before the file was changed: start it anew.
-			FieldInfo configSystem = typeof(ConfigurationManager).GetField("configSystem", BindingFlags.NonPublic | BindingFlags.Static);
-			configSystem.SetValue(null, Activator.CreateInstance(configSystem.FieldType.Assembly.GetType("System.Configuration.ClientConfigurationSystem"), true));
+			Configure(folder + "GarbeTro.exe.config");
 		}
 
 		internal static void Use()
 		{
+		}
+
+		/// <summary>
+		/// Reads the program's configuration from the file given from now on.
+		/// </summary>
+		internal static void Configure(string file)
+		{
+			PropertyInfo setupProperty = typeof(AppDomain).GetProperty("SetupInformationNoCopy", BindingFlags.NonPublic | BindingFlags.Instance);
+			((AppDomainSetup)setupProperty.GetValue(AppDomain.CurrentDomain)).ConfigurationFile = file;
+			// The configuration was read before the file was changed: start it anew.
+			FieldInfo configSystem = typeof(ConfigurationManager).GetField("configSystem", BindingFlags.NonPublic | BindingFlags.Static);
+			configSystem.SetValue(null, Activator.CreateInstance(configSystem.FieldType.Assembly.GetType("System.Configuration.ClientConfigurationSystem"), true));
 		}
 	}
 }

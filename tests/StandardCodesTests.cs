@@ -59,6 +59,22 @@ namespace GarbeTro.Tests
 			Assert.Equal("^A", Parent("^A1"));
 		}
 
+		[Fact]
+		public void ReplyWithoutPayloadLeavesTheStoredCodes()
+		{
+			Assert.True(Main.FrmMain.GetStandardCodes(CacheManager.StandardCodeType.Condition_Codes));
+			MSSQLDbHelper.ExecuteNonQuery(SqlConstants.Execute_Command.Delete.CONDITION_CODES, null, null);
+
+			using (new EmptyReplyService())
+			{
+				Assert.False(Main.FrmMain.GetStandardCodes(CacheManager.StandardCodeType.Condition_Codes));
+			}
+
+			// The earlier reply is not read and stored again.
+			CacheManager.LoadCachedTables();
+			Assert.Empty(CacheManager.CONDITIONCODES.Rows);
+		}
+
 		private static string[] Rows(DataTable table, string first, string second)
 		{
 			return table.Rows.Cast<DataRow>().Select(r => r[first] + " " + r[second]).ToArray();

@@ -59,6 +59,7 @@ fid "$s/ASROFWD.FID" "RO:6:RO number" "JOB:2:Job number" "PAY:1:W = warranty, C 
     "LOP:13:Labor op" "DESC:40:Complaint" "HRS:6:Labor hours" "LAMT:11:Labor amount" "TECC:2:Tech code" \
     "PN:24x8:Part number" "PQTY:5x8:Part quantity" "PCOS:11x8:Part amount" "PAMT:11:Parts amount" \
     key=RO+JOB
+fid "$s/ASLABR.FID" "DESC:25:Labor level (first letter) and description" "WCSR:8:Warranty labor rate" key=DESC
 
 # ---- data
 add "$root/asip/ppip.inf" "$root/asip/ppip.fid" 'DATPAT=C:\APG\DATA\'
@@ -112,4 +113,7 @@ job 100101 2 C 10B02A "Rotate tires" 0.5 60.00 15 0.00
 job 100102 1 W 14401D "Liftgate does not open" 1.2 144.00 15 212.75 LJ6Z-78264A26-A 1 212.75
 job 100103 1 W 13008C "Headlamp inoperative" 0.8 96.00 03 185.10 KS7Z-13008-B 1 185.10
 job 100103 2 I 99PDI "Used vehicle inspection" 1.0 120.00 03 0.00
+add "$data/ASLABR.DAT" "$s/ASLABR.FID" "DESC=A - Master technician" WCSR=135.00
+add "$data/ASLABR.DAT" "$s/ASLABR.FID" "DESC=B - Senior technician" WCSR=120.00
+add "$data/ASLABR.DAT" "$s/ASLABR.FID" "DESC=C - Technician" WCSR=98.50
 echo "sample DMS created under $root (AVB32_ROOT=$root)"

@@ -24,12 +24,15 @@ namespace VeltaRio.Common
         private string mCurDir;
         private bool mEmailToDealer;
         private string mResponseText;
+        private Assembly mApp;
 
         #endregion
 
+        [MethodImpl(MethodImplOptions.NoInlining)]
         public ASIErrorSubmit()
         {
-
+            // The program that makes the report, named in APPPATH and APPVER by Clear.
+            this.mApp = Assembly.GetCallingAssembly();
             Clear();
         }
 
@@ -47,9 +50,8 @@ namespace VeltaRio.Common
             this.mAppVer = "0.0.0";
             try
             {
-                // GetCallingAssembly is the assembly that called Clear, so after a direct call
-                // this is the caller's version; any failure falls back to "0.0.0".
-                this.mAppVer = ApgGeneral.GetAssemblyVersion(Assembly.GetCallingAssembly().Location).ToString();
+                // The version of the program that made the report; any failure falls back to "0.0.0".
+                this.mAppVer = ApgGeneral.GetAssemblyVersion(this.mApp.Location).ToString();
             }
             catch (Exception ex)
             {
@@ -61,7 +63,7 @@ namespace VeltaRio.Common
 
             // This call is outside the try, so an exception here propagates out of Clear and the
             // constructor.
-            this.mAppPath = Assembly.GetCallingAssembly().Location;
+            this.mAppPath = this.mApp.Location;
             this.mCurDir = Environment.CurrentDirectory;
             this.mEmailToDealer = false;
 

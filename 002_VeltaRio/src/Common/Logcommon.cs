@@ -33,7 +33,7 @@ namespace VeltaRio.Common
 		{
 			//writes to log file as CSV with datetime at beginning
 			
-			WriteDebug(values);
+			WriteDebug((string[])values.Clone());
 		    var lsw = new StreamWriter(LogFile, true);
 		    // Two extra slots for the date and time, so values[i] lands at index i + 2.
 		    var lstr = new string[values.Length + 1 + 1];
@@ -90,7 +90,7 @@ namespace VeltaRio.Common
 		{
 			// Writes a new file next to the executing assembly, named by the second, e.g.
 			// ex20240105093012.log. A second call within the same second overwrites the first.
-			string path = Path.GetDirectoryName(Assembly.GetExecutingAssembly ().Location) + "\\ex" + System.DateTime.Now.ToString("yyyyMMddHHmmss") + ".log";
+			string path = Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly ().Location), "ex" + System.DateTime.Now.ToString("yyyyMMddHHmmss") + ".log");
 			WriteExceptionFile(path, Ex);
 
 		}

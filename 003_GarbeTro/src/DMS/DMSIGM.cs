@@ -8,15 +8,18 @@ namespace GarbeTro.DMS
 {
 	/// <summary>
 	/// Reads the repair orders of the DMS warranty files (ASROFWM: one header per repair order,
-	/// ASROFWD: one line per job) and copies them into the program's database.
+	/// ASROFWD: one line per job) and copies them into the program's database; and the dealer's
+	/// labor levels (ASLABR).
 	/// </summary>
 	internal class DMSIGM
 	{
 		private const int FILE_ASROFWM = 40;
 		private const int FILE_ASROFWD = 41;
+		private const int FILE_ASLABR = 42;
 
 		private ApgFile _asrofwm;
 		private ApgFile _asrofwd;
+		private ApgFile _aslabr;
 		private DataTable _laborRates = new DataTable();
 
 		#region public methods
@@ -29,6 +32,7 @@ namespace GarbeTro.DMS
 			CloseData();
 			_asrofwm = OpenFile(dataFolder, adFolder, "ASROFWM", FILE_ASROFWM);
 			_asrofwd = OpenFile(dataFolder, adFolder, "ASROFWD", FILE_ASROFWD);
+			_aslabr = OpenFile(dataFolder, adFolder, "ASLABR", FILE_ASLABR);
 		}
 
 		/// <summary>
@@ -45,6 +49,11 @@ namespace GarbeTro.DMS
 			{
 				_asrofwd.Close();
 				_asrofwd = null;
+			}
+			if (_aslabr != null)
+			{
+				_aslabr.Close();
+				_aslabr = null;
 			}
 		}
 
@@ -109,24 +118,20 @@ namespace GarbeTro.DMS
 		}
 
 		/// <summary>
-		/// The labor rate of each labor operation of the open job lines (LaborOp, LaborRate).
+		/// The dealer's labor levels of the labor-rate file: desc, which starts with the level
+		/// letter, and WCSR, the level's warranty rate.
 		/// </summary>
 		internal DataTable Laborrates
 		{
 			get
 			{
 				_laborRates = new DataTable();
-				_laborRates.Columns.Add("LaborOp");
-				_laborRates.Columns.Add("LaborRate", typeof(decimal));
-				_laborRates.PrimaryKey = new DataColumn[] { _laborRates.Columns["LaborOp"] };
-				_asrofwd.Posn("", AVBPOSNFLAGS.aAPG_FIRST);
-				while (_asrofwd.Read(AVBREADWRITEFLAGS.aAPG_FIND_NEXT) == 0)
+				_laborRates.Columns.Add("desc");
+				_laborRates.Columns.Add("WCSR", typeof(decimal));
+				_aslabr.Posn("", AVBPOSNFLAGS.aAPG_FIRST);
+				while (_aslabr.Read(AVBREADWRITEFLAGS.aAPG_FIND_NEXT) == 0)
 				{
-					decimal hours = Amount(_asrofwd, "HRS");
-					if (hours != 0 && _laborRates.Rows.Find(Field(_asrofwd, "LOP")) == null)
-					{
-						_laborRates.Rows.Add(Field(_asrofwd, "LOP"), Math.Round(Amount(_asrofwd, "LAMT") / hours, 2));
-					}
+					_laborRates.Rows.Add(Field(_aslabr, "DESC"), Amount(_aslabr, "WCSR"));
 				}
 				return _laborRates;
 			}

@@ -224,17 +224,9 @@ namespace GarbeTro.EditClaims
             var worker = new Worker();
             worker.GetLaborRates();
 
-            var laborRates = new DataTable();
-            laborRates.Columns.Add("desc");
-            laborRates.Columns.Add("WCSR", typeof(decimal));
-            foreach (DataRow dr in worker.LaborRates.Rows)
-            {
-                laborRates.Rows.Add(dr["LaborOp"].ToString(), dr["LaborRate"]);
-            }
-
             cmbLT_LaborLevel.DisplayMember = "desc";
             cmbLT_LaborLevel.ValueMember = "desc";
-            cmbLT_LaborLevel.DataSource = laborRates;
+            cmbLT_LaborLevel.DataSource = worker.LaborRates;
             cmbLT_LaborLevel.SelectedIndex = -1;
         }
 

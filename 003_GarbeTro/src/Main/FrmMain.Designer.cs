@@ -46,7 +46,6 @@ namespace GarbeTro.Main
 			this.mnuLoadRos = new System.Windows.Forms.ToolStripMenuItem();
 			this.mnuReloadRo = new System.Windows.Forms.ToolStripMenuItem();
 			this.mnuAdvisorTech = new System.Windows.Forms.ToolStripMenuItem();
-			this.mnuLaborRates = new System.Windows.Forms.ToolStripMenuItem();
 			this.mnuCleanup = new System.Windows.Forms.ToolStripMenuItem();
 			this.splitMain = new System.Windows.Forms.SplitContainer();
 			this.grdROs = new System.Windows.Forms.DataGridView();
@@ -208,7 +207,7 @@ namespace GarbeTro.Main
 			// 
 			// mnuDms
 			// 
-			this.mnuDms.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] { this.mnuLoadRos, this.mnuReloadRo, this.mnuAdvisorTech, this.mnuLaborRates, this.mnuCleanup });
+			this.mnuDms.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] { this.mnuLoadRos, this.mnuReloadRo, this.mnuAdvisorTech, this.mnuCleanup });
 			this.mnuDms.Name = "mnuDms";
 			this.mnuDms.Text = "&DMS";
 			// 
@@ -229,12 +228,6 @@ namespace GarbeTro.Main
 			this.mnuAdvisorTech.Name = "mnuAdvisorTech";
 			this.mnuAdvisorTech.Text = "&Advisors and Technicians";
 			this.mnuAdvisorTech.Click += new System.EventHandler(this.mnuAdvisorTech_Click);
-			// 
-			// mnuLaborRates
-			// 
-			this.mnuLaborRates.Name = "mnuLaborRates";
-			this.mnuLaborRates.Text = "La&bor Rates";
-			this.mnuLaborRates.Click += new System.EventHandler(this.mnuLaborRates_Click);
 			// 
 			// mnuCleanup
 			// 
@@ -324,7 +317,6 @@ namespace GarbeTro.Main
 		internal System.Windows.Forms.ToolStripMenuItem mnuLoadRos;
 		private System.Windows.Forms.ToolStripMenuItem mnuReloadRo;
 		internal System.Windows.Forms.ToolStripMenuItem mnuAdvisorTech;
-		private System.Windows.Forms.ToolStripMenuItem mnuLaborRates;
 		private System.Windows.Forms.ToolStripMenuItem mnuCleanup;
 		private System.Windows.Forms.SplitContainer splitMain;
 		internal System.Windows.Forms.DataGridView grdROs;

@@ -1,5 +1,6 @@
 using System;
 using System.Drawing.Printing;
+using System.IO;
 using GarbeTro.Communications;
 
 namespace GarbeTro.Main
@@ -69,6 +70,8 @@ namespace GarbeTro.Main
 			{
 				return false;
 			}
+			// A reply without payload writes no file, so an earlier reply must not be read again.
+			File.Delete(XmlFileNames.ReceivedStandardCodes);
 			if (!ClsCommunications.Communications(XmlFileNames.GetStandardCodes, XmlFileNames.ReceivedStandardCodes, messageType, StringConstants.XmlTags.GET_STANDARD_CODES, "5.2.4"))
 			{
 				return false;

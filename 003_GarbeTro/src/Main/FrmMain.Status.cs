@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using GarbeTro.Communications;
 
 namespace GarbeTro.Main
@@ -20,8 +21,10 @@ namespace GarbeTro.Main
 			{
 				clsGetStatus request = new clsGetStatus();
 				request.BAC = OWSConfigManager.Settings.BACCode;
+				// A reply without payload writes no file, so an earlier reply must not be read again.
+				File.Delete(XmlFileNames.ReceivedStatus);
 				received = request.CreateFile(XmlFileNames.GetStatus)
-					&& ClsCommunications.Communications(XmlFileNames.GetStatus, XmlFileNames.ReceivedStatus, "ClaimStatus", "filter", "5.2.4")
+					&& ClsCommunications.Communications(XmlFileNames.GetStatus, XmlFileNames.ReceivedStatus, "ClaimStatus", StringConstants.XmlTags.FILTER, "5.2.4")
 					&& reply.LoadFile(XmlFileNames.ReceivedStatus);
 			}
 			finally

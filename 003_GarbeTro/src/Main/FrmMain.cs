@@ -238,27 +238,6 @@ namespace GarbeTro.Main
 			}
 		}
 
-		private void mnuLaborRates_Click(object sender, EventArgs e)
-		{
-			DataTable laborRates = null;
-			WithWorker(worker =>
-			{
-				worker.GetLaborRates();
-				laborRates = worker.LaborRates;
-			});
-			using (Form ratesForm = new Form())
-			{
-				DataGridView grid = new DataGridView();
-				grid.Dock = DockStyle.Fill;
-				grid.ReadOnly = true;
-				grid.DataSource = laborRates;
-				ratesForm.Controls.Add(grid);
-				ratesForm.Text = "Labor Rates";
-				ratesForm.StartPosition = FormStartPosition.CenterParent;
-				ratesForm.ShowDialog(this);
-			}
-		}
-
 		/// <summary>
 		/// Pulls the chosen repair order from the DMS again when the DMS still holds it.
 		/// </summary>

@@ -8,7 +8,7 @@ using System.Windows.Forms;
 namespace Infragistics.Win.UltraWinMaskedEdit
 {
 	/// <summary>
-	/// A text box with an optional input mask, whose Value is its text.
+	/// A text box whose Value is its text.
 	/// </summary>
 	public class UltraMaskedEdit : MaskedTextBox
 	{
@@ -16,16 +16,6 @@ namespace Infragistics.Win.UltraWinMaskedEdit
 		/// Raised whenever the text, and so the value, changes.
 		/// </summary>
 		public event EventHandler ValueChanged;
-
-		/// <summary>
-		/// The input mask, in MaskedTextBox syntax ("0" digit, "9" optional digit, "." decimal
-		/// point, "," thousands separator, "$" currency symbol); empty accepts any text.
-		/// </summary>
-		public string InputMask
-		{
-			get { return Mask; }
-			set { Mask = value ?? string.Empty; }
-		}
 
 		/// <summary>
 		/// The text with the mask's literals and without prompts; never null. Setting a number
