@@ -1,11 +1,10 @@
 #!/usr/bin/env bash
 # Builds the updater SelraVan, installs it beside a GarbeTro.exe of version 1.0.0.0 and runs it against the
-# stand-ins (scripts/services.sh) with a sample feed (004_SelraVan/feed/make-feed.sh) that offers program
+# stand-ins (scripts/services.sh) with a sample feed (stubs/UpdateSite/make-feed.sh) that offers program
 # 1.0.0.1 and a database version 3 days newer; the stand-ins stop and the link /c goes when it ends.
 # The updater finds its folders under the first two characters of its own path (<drive>\ASIP\Lanromex\GarbeTro):
 # the install is .run/c of the checkout, reached as drive /c (a symlink; MONO_IOMAP=all maps the '\' paths).
-# Without a display it runs under xvfb-run, with no failing script in the feed (its message box could not be
-# answered). With SQLSERVER_PORT set it uses the SQL Server stand-in already running on that port and the
+# Without a display it runs under xvfb-run. With SQLSERVER_PORT set it uses the SQL Server stand-in already running on that port and the
 # PostgreSQL of PGHOST/PGPORT/PGUSER instead of starting the stand-ins.
 set -u
 top=$(cd "$(dirname "$0")/.." && pwd)
@@ -28,19 +27,19 @@ ln -sfn "$drive" /c
 cp "$top"/004_SelraVan/bin/Debug/net48/* "$install/"
 sed "s/<ServerName>.*</<ServerName>127.0.0.1,$SQLSERVER_PORT</" "$top/003_GarbeTro/OWS.xml" > "$install/OWS.xml"
 sed -i "s|file:///tmp/selravan-feed/|file://$feed/|" "$install/SelraVan.exe.config"
-bash "$top/004_SelraVan/feed/make-feed.sh" 1.0.0.0 2000-01-04 2000-01-01 "$feed" >/dev/null || { services_stop; exit 1; }
+bash "$top/stubs/UpdateSite/make-feed.sh" 1.0.0.0 2000-01-04 2000-01-01 "$feed" >/dev/null || { services_stop; exit 1; }
 if command -v unzip >/dev/null; then unzip -q -o "$feed/GarbeTro.zip" -d "$install"; else python3 -m zipfile -e "$feed/GarbeTro.zip" "$install"; fi
 
 # the feed: the database's version + 3 days
 dbver=$(psql -d garbetro -Atc "SELECT to_char(VersionDate, 'YYYY-MM-DD') FROM VersionData WHERE AppName = 'GarbeTro'")
-[ -n "${DISPLAY:-}" ] || export WITHOUT_FAILING_SCRIPT=1
-bash "$top/004_SelraVan/feed/make-feed.sh" 1.0.0.1 "$(date -d "$dbver + 3 days" +%F)" "$dbver" "$feed" || { services_stop; exit 1; }
+bash "$top/stubs/UpdateSite/make-feed.sh" 1.0.0.1 "$(date -d "$dbver + 3 days" +%F)" "$dbver" "$feed" || { services_stop; exit 1; }
 
 # started by its path on drive /c (the updater's drive); its log OWSUpdateLog.txt goes to the install
 cd "$install"
 export MONO_IOMAP=all
 if [ -n "${DISPLAY:-}" ]; then mono /c/ASIP/Lanromex/GarbeTro/SelraVan.exe; else xvfb-run -a mono /c/ASIP/Lanromex/GarbeTro/SelraVan.exe; fi
 psql -d garbetro -c "SELECT * FROM VersionData" -c "SELECT * FROM UpdaterSample"
+echo "GarbeTro.exe file version: $(strings -el GarbeTro.exe | sed -n '/^FileVersion$/{n;p}')"
 [ -f OWSUpdateLog.txt ] && cat OWSUpdateLog.txt
 rm -f /c
 services_stop

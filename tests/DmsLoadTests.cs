@@ -1,7 +1,9 @@
 using System;
 using System.Data;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
+using Infragistics.Win.UltraWinGrid;
 using Xunit;
 
 namespace GarbeTro.Tests
@@ -54,13 +56,23 @@ namespace GarbeTro.Tests
 		}
 
 		[Fact]
-		public void CleanupDeletesTheChosenOrderFromTheWarrantyFiles()
+		public void CleanupDeletesTheTickedOrderFromTheWarrantyFiles()
 		{
-			Worker worker = new Worker();
-			worker.DeleteROs(new[] { "100102" });
+			using (frmCleanup cleanup = new frmCleanup())
+			{
+				cleanup.Show();
+				UltraGrid grid = Get<UltraGrid>(cleanup, "grdClaims");
+				((DataTable)grid.DataSource).Rows[1]["DOSEND"] = true;
+				Get<Button>(cleanup, "btnDelete").PerformClick();
 
-			string[] left = worker.RoListFromDms().Rows.Cast<DataRow>().Select(r => r["RO_Num"].ToString()).ToArray();
-			Assert.Equal(new[] { "100101", "100103" }, left);
+				string[] left = ((DataTable)grid.DataSource).Rows.Cast<DataRow>().Select(r => r["RO_Num"].ToString()).ToArray();
+				Assert.Equal(new[] { "100101", "100103" }, left);
+			}
+		}
+
+		private static T Get<T>(Form form, string control)
+		{
+			return (T)form.GetType().GetField(control, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
 		}
 
 		private static string[] RoNumbers()

@@ -12,7 +12,7 @@ namespace GarbeTro.Tests
 	/// The updater SelraVan as the user starts it: SelraVan.exe run by Mono (MONO_IOMAP=all) from its install
 	/// folder &lt;drive&gt;\ASIP\Lanromex\GarbeTro beside a GarbeTro.exe of version 1.0.0.0, against the
 	/// database stand-in (ServerName 127.0.0.1,$SQLSERVER_PORT, else 1433), with a sample feed from
-	/// 004_SelraVan/feed/make-feed.sh. The drive is /t, a link to a temporary folder; each test puts the
+	/// stubs/UpdateSite/make-feed.sh. The drive is /t, a link to a temporary folder; each test puts the
 	/// database version back and drops the feed's table.
 	/// </summary>
 	public class SelraVanTests : IDisposable
@@ -124,9 +124,9 @@ namespace GarbeTro.Tests
 		private void MakeFeed(string appVersion, DateTime dbVersion, bool withFailingScript)
 		{
 			string current = (dbVersion == _dbVersion ? _dbVersion.AddDays(-3) : _dbVersion).ToString("yyyy-MM-dd");
-			ProcessStartInfo start = new ProcessStartInfo("bash", string.Join(" ", Path.Combine(RepoFolder, "004_SelraVan", "feed", "make-feed.sh"),
+			ProcessStartInfo start = new ProcessStartInfo("bash", string.Join(" ", Path.Combine(RepoFolder, "stubs", "UpdateSite", "make-feed.sh"),
 				appVersion, dbVersion.ToString("yyyy-MM-dd"), current, _feed));
-			start.EnvironmentVariables["WITHOUT_FAILING_SCRIPT"] = withFailingScript ? "0" : "1";
+			start.EnvironmentVariables["WITH_FAILING_SCRIPT"] = withFailingScript ? "1" : "0";
 			Run(start);
 		}
 

@@ -1,6 +1,9 @@
 using System.ComponentModel;
+using System.Data;
 using System.Drawing;
+using System.Drawing.Printing;
 using System.Windows.Forms;
+using Infragistics.Win.Printing;
 
 using VeltaRio.Common;
 
@@ -136,6 +139,50 @@ namespace GarbeTro
 		{
 			frmHelp helpForm = new frmHelp();
 			helpForm.ShowVeltaRioHelp(formName);
+		}
+
+		/// <summary>
+		/// Previews a report, from where it can be printed, or prints it on the printer chosen in
+		/// the print dialog; without a document, says that there is nothing to print.
+		/// </summary>
+		internal static void ShowReport(PrintDocument document, PrintPageEventHandler printPage, CacheManager.PrintPreview option, string noData, IWin32Window owner)
+		{
+			if (document == null)
+			{
+				ShowMessageDialog("No Data", false, false, noData, owner);
+				return;
+			}
+			document.PrintPage += printPage;
+			if (option == CacheManager.PrintPreview.Preview)
+			{
+				using (UltraPrintPreviewDialog preview = new UltraPrintPreviewDialog(null))
+				{
+					preview.Document = document;
+					preview.WindowState = FormWindowState.Maximized;
+					preview.ShowDialog(owner);
+				}
+				return;
+			}
+			using (PrintDialog dialog = new PrintDialog())
+			{
+				if (dialog.ShowDialog(owner) == DialogResult.OK)
+				{
+					document.PrinterSettings.PrinterName = dialog.PrinterSettings.PrinterName;
+					document.Print();
+				}
+			}
+		}
+
+		/// <summary>
+		/// The data row of the grid's chosen row, or null.
+		/// </summary>
+		internal static DataRow SelectedRow(DataGridView grid)
+		{
+			if (grid.CurrentRow == null || grid.CurrentRow.DataBoundItem == null)
+			{
+				return null;
+			}
+			return ((DataRowView)grid.CurrentRow.DataBoundItem).Row;
 		}
 
 		#endregion //public methods

@@ -13,17 +13,16 @@ namespace GarbeTro
 	
 	internal class XmlFileNames
 	{
-		// The folder of the message files beside the working directory, "XML\" on Windows.
-		static readonly string XMLDIR = "XML" + System.IO.Path.DirectorySeparatorChar;
+		const string XMLDIR = @"XML/";
 		
-		internal static readonly string ProcessRepairOrder = XMLDIR + @"ProcessRepairOrder.xml";
-		internal static readonly string AcknowledgeRepairOrder = XMLDIR + @"AcknowledgeRepairOrder.xml";
-		internal static readonly string GetStandardCodes = XMLDIR + @"GetStandardCodes.xml";
-		internal static readonly string ReceivedStandardCodes = XMLDIR + @"ReceivedStandardCodes.xml";
-		internal static readonly string GetStatus = XMLDIR + @"GetStatus.xml";
-		internal static readonly string ReceivedStatus = XMLDIR + @"ReceivedStatus.xml";
-		internal static readonly string GetReconciliation = XMLDIR + @"GetReconciliation.xml";
-		internal static readonly string ReceivedReconciliation = XMLDIR + @"ReceivedReconciliation.xml";
+		internal const string ProcessRepairOrder = XMLDIR + @"ProcessRepairOrder.xml";
+		internal const string AcknowledgeRepairOrder = XMLDIR + @"AcknowledgeRepairOrder.xml";
+		internal const string GetStandardCodes = XMLDIR + @"GetStandardCodes.xml";
+		internal const string ReceivedStandardCodes = XMLDIR + @"ReceivedStandardCodes.xml";
+		internal const string GetStatus = XMLDIR + @"GetStatus.xml";
+		internal const string ReceivedStatus = XMLDIR + @"ReceivedStatus.xml";
+		internal const string GetReconciliation = XMLDIR + @"GetReconciliation.xml";
+		internal const string ReceivedReconciliation = XMLDIR + @"ReceivedReconciliation.xml";
 
         internal static void VerifyXmlDirectory()
         {

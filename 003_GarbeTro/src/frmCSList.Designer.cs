@@ -38,8 +38,6 @@ namespace GarbeTro
 			this.btnPreviewSummary = new System.Windows.Forms.Button();
 			this.btnPrintSummary = new System.Windows.Forms.Button();
 			this.btnClose = new System.Windows.Forms.Button();
-			this.ultraPrintPreviewDialog1 = new Infragistics.Win.Printing.UltraPrintPreviewDialog(this.components);
-			this.printDialog1 = new System.Windows.Forms.PrintDialog();
 			this.tblForm.SuspendLayout();
 			this.flpFind.SuspendLayout();
 			((System.ComponentModel.ISupportInitialize)(this.grdStatuses)).BeginInit();
@@ -216,10 +214,6 @@ namespace GarbeTro
 			this.btnClose.UseVisualStyleBackColor = true;
 			this.btnClose.Click += new System.EventHandler(this.btnClose_Click);
 			// 
-			// ultraPrintPreviewDialog1
-			// 
-			this.ultraPrintPreviewDialog1.Name = "ultraPrintPreviewDialog1";
-			// 
 			// frmCSList
 			// 
 			this.CancelButton = this.btnClose;
@@ -261,7 +255,5 @@ namespace GarbeTro
 		private System.Windows.Forms.Button btnPreviewSummary;
 		private System.Windows.Forms.Button btnPrintSummary;
 		private System.Windows.Forms.Button btnClose;
-		private Infragistics.Win.Printing.UltraPrintPreviewDialog ultraPrintPreviewDialog1;
-		private System.Windows.Forms.PrintDialog printDialog1;
 	}
 }

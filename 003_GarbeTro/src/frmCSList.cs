@@ -1,7 +1,6 @@
 using System;
 using System.Data;
 using System.Data.SqlClient;
-using System.Drawing.Printing;
 using System.Windows.Forms;
 using GarbeTro.ClaimStatus;
 using GarbeTro.Common;
@@ -57,21 +56,9 @@ namespace GarbeTro
 			}
 		}
 
-		/// <summary>
-		/// The chosen status, or null.
-		/// </summary>
-		private DataRow SelectedStatus()
-		{
-			if (grdStatuses.CurrentRow == null || grdStatuses.CurrentRow.DataBoundItem == null)
-			{
-				return null;
-			}
-			return ((DataRowView)grdStatuses.CurrentRow.DataBoundItem).Row;
-		}
-
 		private void btnDisplay_Click(object sender, EventArgs e)
 		{
-			DataRow status = SelectedStatus();
+			DataRow status = FormManager.SelectedRow(grdStatuses);
 			if (status == null)
 			{
 				return;
@@ -106,7 +93,7 @@ namespace GarbeTro
 		/// </summary>
 		private void PrintSummary(CacheManager.PrintPreview option)
 		{
-			DataRow status = SelectedStatus();
+			DataRow status = FormManager.SelectedRow(grdStatuses);
 			if (status == null)
 			{
 				return;
@@ -119,23 +106,7 @@ namespace GarbeTro
 			// later at the earliest.
 			summary.NextDate = generationDate.AddSeconds(1).ToString("MM/dd/yyyy HH:mm:ss.fff");
 			summary.SortOption = rbByStatus.Checked ? PrintStatusSummary.SortBy.StatusCode : PrintStatusSummary.SortBy.RONum;
-			PrintDocument document = summary.PrintOrPreview(option);
-			if (document == null)
-			{
-				FormManager.ShowMessageDialog("No Data", false, false, "No summary data to print", this);
-				return;
-			}
-			document.PrintPage += new PrintPageEventHandler(summary.PrtDocPrintPage);
-			if (option == CacheManager.PrintPreview.Preview)
-			{
-				ultraPrintPreviewDialog1.Document = document;
-				ultraPrintPreviewDialog1.ShowDialog(this);
-			}
-			else if (printDialog1.ShowDialog() == DialogResult.OK)
-			{
-				document.PrinterSettings.PrinterName = printDialog1.PrinterSettings.PrinterName;
-				document.Print();
-			}
+			FormManager.ShowReport(summary.PrintOrPreview(option), summary.PrtDocPrintPage, option, "No summary data to print", this);
 		}
 
 		private void btnClose_Click(object sender, EventArgs e)

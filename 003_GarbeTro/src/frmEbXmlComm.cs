@@ -93,8 +93,8 @@ namespace GarbeTro
 		}
 		internal void SendMessageUsingCYCONFIG(string dataPath, string payload)
 		{
-			StringBuilder batchFile = new StringBuilder("XML" + Path.DirectorySeparatorChar);
-			StringBuilder batchResponse = new StringBuilder("XML" + Path.DirectorySeparatorChar);
+			StringBuilder batchFile = new StringBuilder("XML/");
+			StringBuilder batchResponse = new StringBuilder("XML/");
 			// The stamp has one-second resolution, so two sends in the same second write to the
 			// same file names.
 			string datestamp = DateTime.Now.ToString("MMddyyyyhhmmsstt");

@@ -52,7 +52,7 @@ namespace GarbeTro.ClaimReconciliation
 		/// </summary>
 		private void grdDispositions_SelectionChanged(object sender, EventArgs e)
 		{
-			DataRow disposition = Selected(grdDispositions);
+			DataRow disposition = FormManager.SelectedRow(grdDispositions);
 			if (disposition == null)
 			{
 				grdROs.DataSource = null;
@@ -79,13 +79,13 @@ namespace GarbeTro.ClaimReconciliation
 
 		private void btnOK_Click(object sender, EventArgs e)
 		{
-			DataRow disposition = Selected(grdDispositions);
+			DataRow disposition = FormManager.SelectedRow(grdDispositions);
 			if (disposition == null)
 			{
 				FormManager.ShowMessageDialog("Claim Reconciliations", true, false, "Choose a reconciliation.", this);
 				return;
 			}
-			DataRow ro = Selected(grdROs);
+			DataRow ro = FormManager.SelectedRow(grdROs);
 			CacheManager.CRDisplay_BAC = disposition["BAC"].ToString();
 			CacheManager.CRDisplay_ClaimPaidDate = (DateTime)disposition["DateClaimPaid"];
 			CacheManager.CRDisplay_GenerationDate = (DateTime)disposition["GenerationDate"];
@@ -111,15 +111,6 @@ namespace GarbeTro.ClaimReconciliation
 			{
 				ModComm.HandleException(ex, "frmCRSelect.Dispositions");
 			}
-		}
-
-		private static DataRow Selected(DataGridView grid)
-		{
-			if (grid.CurrentRow == null || grid.CurrentRow.DataBoundItem == null)
-			{
-				return null;
-			}
-			return ((DataRowView)grid.CurrentRow.DataBoundItem).Row;
 		}
 
 		private static SqlParameter Prm(string name, SqlDbType type, int size, object value)

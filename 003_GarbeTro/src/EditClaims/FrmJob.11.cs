@@ -12,191 +12,68 @@ namespace GarbeTro.EditClaims
         #region Table Columns
 
         /// <summary>
-        /// The columns of the repair row, named as FillRepairTable and Save_RO_Jobs_Data write them.
-        /// The flags, dates and amounts are typed and have defaults (false, 12/31/1977, 0), so the
-        /// blank row Initialize_General adds for a job with no saved line survives the direct casts
-        /// of the Enable_ methods.
+        /// The repair row, as RepairOrderData builds it. The two dates default to 12/31/1977, the
+        /// form's "no date", so the blank row Initialize_General adds for a job with no saved line
+        /// survives the direct casts of the Enable_ methods.
         /// </summary>
         private void Create_Repair_Columns()
         {
-            _repairTable.Columns.Add("BAC");
-            _repairTable.Columns.Add("RO_Num");
-            _repairTable.Columns.Add("Open_Date", typeof(DateTime));
-            _repairTable.Columns.Add("Line_Number", typeof(int));
-            _repairTable.Columns.Add("Claim_Type");
-            _repairTable.Columns.Add("Sub_Code");
-            _repairTable.Columns.Add("Complaint_Code");
-            _repairTable.Columns.Add("Complaint_Description");
-            _repairTable.Columns.Add("Tech_Notes");
-            _repairTable.Columns.Add("Engine_Light_Ind", typeof(bool)).DefaultValue = false;
-            _repairTable.Columns.Add("Related_Damage_Ind", typeof(bool)).DefaultValue = false;
-            _repairTable.Columns.Add("Manual_Review_Ind", typeof(bool)).DefaultValue = false;
-            _repairTable.Columns.Add("Original_RO");
-            _repairTable.Columns.Add("Install_Date", typeof(DateTime)).DefaultValue = DateTime.Parse("12/31/1977");
-            _repairTable.Columns.Add("Elapsed_Odometer");
-            _repairTable.Columns.Add("Appeal_Reason_Code");
-            _repairTable.Columns.Add("Appeal_Comments");
-            _repairTable.Columns.Add("Labor_Total", typeof(decimal)).DefaultValue = 0m;
-            _repairTable.Columns.Add("PreDefined_Repair_Code");
-            _repairTable.Columns.Add("Hold_At_PreValidation", typeof(bool)).DefaultValue = false;
-            _repairTable.Columns.Add("Completion_Date", typeof(DateTime)).DefaultValue = DateTime.Parse("12/31/1977");
-            _repairTable.Columns.Add("Completion_Odometer");
-            _repairTable.Columns.Add("Completion_Engine_Hours");
-            _repairTable.Columns.Add("Fleet_Approval_Amt", typeof(decimal)).DefaultValue = 0m;
-            _repairTable.Columns.Add("Line_Total", typeof(decimal)).DefaultValue = 0m;
-            _repairTable.Columns.Add("Repair_Download_Status");
-            _repairTable.Columns.Add("Default_Tech");
+            _repairTable = _roData.CreateRepairDT();
+            _repairTable.Columns["Install_Date"].DefaultValue = DateTime.Parse("12/31/1977");
+            _repairTable.Columns["Completion_Date"].DefaultValue = DateTime.Parse("12/31/1977");
         }
 
-        /// <summary>
-        /// The cost split. The dealer share has no underscore, as every reader and writer of this
-        /// table spells it.
-        /// </summary>
         private void Create_Splits_Columns()
         {
-            _splitTable.Columns.Add("BAC");
-            _splitTable.Columns.Add("RO_Num");
-            _splitTable.Columns.Add("Open_Date", typeof(DateTime));
-            _splitTable.Columns.Add("Line_Number", typeof(int));
-            _splitTable.Columns.Add("Customer_Participation", typeof(decimal));
-            _splitTable.Columns.Add("DealerParticipation", typeof(decimal));
+            _splitTable = _roData.CreateSplitsDT();
         }
 
-        /// <summary>
-        /// Adds the columns to whatever table _fieldServiceCodesTable holds at the time, since
-        /// Enable_31_Fields replaces the table before calling this.
-        /// </summary>
         private void Create_FieldServiceCodes_Columns()
         {
-            _fieldServiceCodesTable.Columns.Add("BAC");
-            _fieldServiceCodesTable.Columns.Add("RO_Num");
-            _fieldServiceCodesTable.Columns.Add("Open_Date", typeof(DateTime));
-            _fieldServiceCodesTable.Columns.Add("Line_Number", typeof(int));
-            _fieldServiceCodesTable.Columns.Add("Action_Code");
+            _fieldServiceCodesTable = _roData.CreateFieldServiceCodesDT();
         }
 
         private void Create_Transporation_Columns()
         {
-            _transportTable.Columns.Add("BAC");
-            _transportTable.Columns.Add("RO_Num");
-            _transportTable.Columns.Add("Open_Date", typeof(DateTime));
-            _transportTable.Columns.Add("Line_Number", typeof(int));
-            _transportTable.Columns.Add("Carrier_Code");
-            _transportTable.Columns.Add("Invoice_Num");
-            _transportTable.Columns.Add("Delivery_Date", typeof(DateTime));
+            _transportTable = _roData.CreateTransportationDT();
         }
 
         private void Create_DamageCode_Columns()
         {
-            _damageCodesTable.Columns.Add("BAC");
-            _damageCodesTable.Columns.Add("RO_Num");
-            _damageCodesTable.Columns.Add("Open_Date", typeof(DateTime));
-            _damageCodesTable.Columns.Add("Line_Number", typeof(int));
-            _damageCodesTable.Columns.Add("Damage_Code");
+            _damageCodesTable = _roData.CreateDamageCodesDT();
         }
 
         /// <summary>
         /// The labor ops and the techs and sublets keyed to them by Labor_Auto_ID. The temporary
-        /// sublet table gets the same columns in the same order as the sublet table, because rows
-        /// are copied between the two through ItemArray.
+        /// sublet table is built the same way as the sublet table, because rows are copied
+        /// between the two through ItemArray.
         /// </summary>
         private void Create_Labor_Columns()
         {
-            _laborTable.Columns.Add("BAC");
-            _laborTable.Columns.Add("RO_Num");
-            _laborTable.Columns.Add("Open_Date", typeof(DateTime));
-            _laborTable.Columns.Add("Line_Number", typeof(int));
-            _laborTable.Columns.Add("Labor_Auto_ID", typeof(int));
-            _laborTable.Columns.Add("Labor_Op");
-            _laborTable.Columns.Add("Labor_Level");
-            _laborTable.Columns.Add("Appeal_Code");
-            _laborTable.Columns.Add("Time", typeof(decimal));
-            _laborTable.Columns.Add("Labor_Rate", typeof(decimal));
-            _laborTable.Columns.Add("Labor_Amt", typeof(decimal));
-            _laborTable.Columns.Add("Fleet_Discount", typeof(decimal));
-
-            _techTable.Columns.Add("BAC");
-            _techTable.Columns.Add("RO_Num");
-            _techTable.Columns.Add("Open_Date", typeof(DateTime));
-            _techTable.Columns.Add("Line_Number", typeof(int));
-            _techTable.Columns.Add("Labor_Auto_ID", typeof(int));
-            _techTable.Columns.Add("TechID_DMS");
-
-            foreach (DataTable sublets in new DataTable[] { _subletTable, _tempSubletTable })
-            {
-                sublets.Columns.Add("BAC");
-                sublets.Columns.Add("RO_Num");
-                sublets.Columns.Add("Open_Date", typeof(DateTime));
-                sublets.Columns.Add("Line_Number", typeof(int));
-                sublets.Columns.Add("Labor_Auto_ID", typeof(int));
-                sublets.Columns.Add("Invoice_Num");
-                sublets.Columns.Add("Sublet_Amt", typeof(decimal));
-            }
+            _laborTable = _roData.CreateLaborDT();
+            _techTable = _roData.CreateTechDT();
+            _subletTable = _roData.CreateSubletDT();
+            _tempSubletTable = _roData.CreateSubletDT();
         }
 
         private void Create_Codes_Columns()
         {
-            _codesTable.Columns.Add("BAC");
-            _codesTable.Columns.Add("RO_Num");
-            _codesTable.Columns.Add("Open_Date", typeof(DateTime));
-            _codesTable.Columns.Add("Line_Number", typeof(int));
-            _codesTable.Columns.Add("Code_Type");
-            _codesTable.Columns.Add("Code");
+            _codesTable = _roData.CreateDiagnosticCodesDT();
         }
 
         private void Create_ApprovalCodes_Columns()
         {
-            _approvalCodesTable.Columns.Add("BAC");
-            _approvalCodesTable.Columns.Add("RO_Num");
-            _approvalCodesTable.Columns.Add("Open_Date", typeof(DateTime));
-            _approvalCodesTable.Columns.Add("Line_Number", typeof(int));
-            _approvalCodesTable.Columns.Add("Approval_Code");
+            _approvalCodesTable = _roData.CreateApprovalCodesDT();
         }
 
-        /// <summary>
-        /// The part lines. Update_Parts unboxes Part_Auto_ID as int, the amounts as decimal and
-        /// Failed_Part as bool, so those columns carry exactly these types.
-        /// </summary>
         private void Create_Parts_Columns()
         {
-            _partsTable.Columns.Add("BAC");
-            _partsTable.Columns.Add("RO_Num");
-            _partsTable.Columns.Add("Open_Date", typeof(DateTime));
-            _partsTable.Columns.Add("Line_Number", typeof(int));
-            _partsTable.Columns.Add("Part_Auto_ID", typeof(int));
-            _partsTable.Columns.Add("Part_Number");
-            _partsTable.Columns.Add("Part_Prefix");
-            _partsTable.Columns.Add("Part_Base");
-            _partsTable.Columns.Add("Part_Suffix");
-            _partsTable.Columns.Add("Item_Quantity", typeof(decimal));
-            _partsTable.Columns.Add("Original_Serial_Num");
-            _partsTable.Columns.Add("New_Serial_Num");
-            _partsTable.Columns.Add("Part_Invoice_Num");
-            _partsTable.Columns.Add("Failed_Part", typeof(bool));
-            _partsTable.Columns.Add("Condition_Code");
-            _partsTable.Columns.Add("Discount_Percent", typeof(decimal));
-            _partsTable.Columns.Add("Core_Amt", typeof(decimal));
-            _partsTable.Columns.Add("Part_Extended_Amt", typeof(decimal));
-            _partsTable.Columns.Add("Unit_Cost", typeof(decimal));
-            _partsTable.Columns.Add("Unit_Price", typeof(decimal));
-            _partsTable.Columns.Add("Appeal_Code");
+            _partsTable = _roData.CreatePartsDT();
         }
 
         private void Create_Misc_Columns()
         {
-            _miscExpensesTable.Columns.Add("BAC");
-            _miscExpensesTable.Columns.Add("RO_Num");
-            _miscExpensesTable.Columns.Add("Open_Date", typeof(DateTime));
-            _miscExpensesTable.Columns.Add("Line_Number", typeof(int));
-            _miscExpensesTable.Columns.Add("Expense_Auto_ID", typeof(int));
-            _miscExpensesTable.Columns.Add("Expense_Code");
-            _miscExpensesTable.Columns.Add("Expense_Description");
-            _miscExpensesTable.Columns.Add("Expense_Amt", typeof(decimal));
-            _miscExpensesTable.Columns.Add("Expense_Hours", typeof(decimal));
-            _miscExpensesTable.Columns.Add("Appeal_Code");
-            _miscExpensesTable.Columns.Add("Invoice_Num");
-            _miscExpensesTable.Columns.Add("Expense_Days");
-            _miscExpensesTable.Columns.Add("Fleet_Discount", typeof(decimal));
+            _miscExpensesTable = _roData.CreateMiscExpensesDT();
         }
 
         #endregion

@@ -271,15 +271,11 @@ namespace GarbeTro.EditClaims
         }
 
         /// <summary>
-        /// This clears the sublet entry and leaves edit mode. It leaves the temporary sublet table
-        /// untouched.
+        /// This clears only the invoice box. It leaves the temporary sublet table untouched.
         /// </summary>
         private void BtnLtClearSubletClick(object sender, System.EventArgs e)
         {
             txtLT_SubletInvoice.Text = "";
-            txtLT_SubletAmt.Text = "";
-            btnLT_AddSublet.Tag = "";
-            btnLT_AddSublet.Text = "&New Sublet";
         }
 
         private void BtnLtClearClick(object sender, System.EventArgs e)

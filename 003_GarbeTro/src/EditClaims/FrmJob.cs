@@ -494,15 +494,11 @@ namespace GarbeTro.EditClaims
             cmbG_DamageAreaCode.SelectedIndex = -1;
             cmbG_DamageTypeCode.SelectedIndex = -1;
             cmbG_DamageSeverityCode.SelectedIndex = -1;
-            btnG_AddTransport.Tag = "";
-            btnG_AddTransport.Text = "&New Code";
         }
 
         private void BtnGClearFsaCodeClick(object sender, EventArgs e)
         {
             txtG_FieldServiceActionCode.Text = string.Empty;
-            btnG_NewFSACode.Tag = "";
-            btnG_NewFSACode.Text = "&New Code";
         }
 
         private void BtnGNewFsaCodeClick(object sender, EventArgs e)

@@ -1,13 +1,11 @@
 using System;
 using System.Data;
 using System.Data.SqlClient;
-using System.Drawing.Printing;
 using System.IO;
 using System.Windows.Forms;
 using GarbeTro.ClaimReconciliation;
 using GarbeTro.Common;
 using GarbeTro.Communications;
-using Infragistics.Win.Printing;
 using P = GarbeTro.SqlConstants.SqlParameters;
 
 namespace GarbeTro.Main
@@ -174,7 +172,7 @@ namespace GarbeTro.Main
 			report.BAC = CacheManager.CRDisplay_BAC;
 			report.ClaimPaidDate = CacheManager.CRDisplay_ClaimPaidDate;
 			report.ESPAmount = CacheManager.CRDisplay_ESPRegistrationAmt.ToString("$#,##0.00");
-			ShowReport(report.PrintOrPreview(option), report.PrtDoc_PrintPage, option);
+			FormManager.ShowReport(report.PrintOrPreview(option), report.PrtDoc_PrintPage, option, "No reconciliation data to print", this);
 		}
 
 		/// <summary>
@@ -198,37 +196,7 @@ namespace GarbeTro.Main
 			report.ClaimPaidDate = CacheManager.CRDisplay_ClaimPaidDate;
 			report.GenerationDate = CacheManager.CRDisplay_GenerationDate.ToString();
 			report.Deductible = deductibles.Rows.Count == 0 ? string.Empty : ((decimal)deductibles.Rows[0]["DeductibleAmt"]).ToString("$#,##0.00");
-			ShowReport(report.PrintOrPreview(option), report.PrtDocPrintPage, option);
-		}
-
-		/// <summary>
-		/// Previews the report, or prints it on the printer chosen in the print dialog.
-		/// </summary>
-		private void ShowReport(PrintDocument document, PrintPageEventHandler printPage, CacheManager.PrintPreview option)
-		{
-			if (document == null)
-			{
-				FormManager.ShowMessageDialog("No Data", false, false, "No reconciliation data to print", this);
-				return;
-			}
-			document.PrintPage += printPage;
-			if (option == CacheManager.PrintPreview.Preview)
-			{
-				using (UltraPrintPreviewDialog preview = new UltraPrintPreviewDialog(null))
-				{
-					preview.Document = document;
-					preview.ShowDialog(this);
-				}
-				return;
-			}
-			using (PrintDialog dialog = new PrintDialog())
-			{
-				if (dialog.ShowDialog(this) == DialogResult.OK)
-				{
-					document.PrinterSettings.PrinterName = dialog.PrinterSettings.PrinterName;
-					document.Print();
-				}
-			}
+			FormManager.ShowReport(report.PrintOrPreview(option), report.PrtDocPrintPage, option, "No reconciliation data to print", this);
 		}
 
 		/// <summary>

@@ -1,5 +1,4 @@
 using System;
-using System.Drawing.Printing;
 using System.IO;
 using GarbeTro.Communications;
 
@@ -90,14 +89,8 @@ namespace GarbeTro.Main
 		private void mnuPrintConcernCodes_Click(object sender, EventArgs e)
 		{
 			printConcernCodes report = new printConcernCodes();
-			PrintDocument document = report.PrintOrPreview(CacheManager.PrintPreview.Preview);
-			if (document == null)
-			{
-				FormManager.ShowMessageDialog("No Concern Codes", false, false, "No concern codes are stored; get them from the warranty service first.", this);
-				return;
-			}
-			document.PrintPage += report.PrtDoc_PrintPage;
-			Preview(document);
+			FormManager.ShowReport(report.PrintOrPreview(CacheManager.PrintPreview.Preview), report.PrtDoc_PrintPage, CacheManager.PrintPreview.Preview,
+				"No concern codes are stored; get them from the warranty service first.", this);
 		}
 
 		#endregion

@@ -1,6 +1,5 @@
 using System;
 using System.Data;
-using System.Drawing.Printing;
 using System.Reflection;
 using System.Windows.Forms;
 using GarbeTro.Common;
@@ -41,12 +40,12 @@ namespace GarbeTro.Main
 		/// </summary>
 		private void grdROs_SelectionChanged(object sender, EventArgs e)
 		{
-			if (grdROs.CurrentRow == null || grdROs.CurrentRow.DataBoundItem == null)
+			DataRow ro = FormManager.SelectedRow(grdROs);
+			if (ro == null)
 			{
 				grdJobs.DataSource = null;
 				return;
 			}
-			DataRow ro = ((DataRowView)grdROs.CurrentRow.DataBoundItem).Row;
 			CacheManager.frmSelectRO_RONum = ro["RONum"].ToString();
 			CacheManager.frmSelectRO_OpenDate = ro["OpenDate"].ToString();
 			try
@@ -78,11 +77,11 @@ namespace GarbeTro.Main
 		/// </summary>
 		private void mnuEditJob_Click(object sender, EventArgs e)
 		{
-			if (grdJobs.CurrentRow == null || grdJobs.CurrentRow.DataBoundItem == null)
+			DataRow job = FormManager.SelectedRow(grdJobs);
+			if (job == null)
 			{
 				return;
 			}
-			DataRow job = ((DataRowView)grdJobs.CurrentRow.DataBoundItem).Row;
 			using (EditClaims.FrmJob frmJob = new EditClaims.FrmJob())
 			{
 				frmJob.Ro = CacheManager.frmSelectRO_RONum;
@@ -129,12 +128,7 @@ namespace GarbeTro.Main
 			claim.FleetPO = ro["FleetPONum"].ToString();
 			claim.FleetDriver = ro["DriverName"].ToString();
 			claim.FleetDriverID = ro["DriverCard"].ToString();
-			PrintDocument document = claim.PrintOrPreview(CacheManager.PrintPreview.Preview);
-			if (document != null)
-			{
-				document.PrintPage += claim.PrtDoc_PrintPage;
-				Preview(document);
-			}
+			FormManager.ShowReport(claim.PrintOrPreview(CacheManager.PrintPreview.Preview), claim.PrtDoc_PrintPage, CacheManager.PrintPreview.Preview, "No claim data to print", this);
 		}
 
 		/// <summary>
@@ -149,14 +143,7 @@ namespace GarbeTro.Main
 		{
 			printSubmitted submitted = new printSubmitted();
 			submitted.rolist = ReadyRos();
-			PrintDocument document = submitted.PrintOrPreview(CacheManager.PrintPreview.Preview);
-			if (document == null)
-			{
-				FormManager.ShowMessageDialog("No Claims", false, false, "No claims are ready to submit.", this);
-				return;
-			}
-			document.PrintPage += submitted.PrtDoc_PrintPage;
-			Preview(document);
+			FormManager.ShowReport(submitted.PrintOrPreview(CacheManager.PrintPreview.Preview), submitted.PrtDoc_PrintPage, CacheManager.PrintPreview.Preview, "No claims are ready to submit.", this);
 		}
 
 		/// <summary>
@@ -176,19 +163,6 @@ namespace GarbeTro.Main
 				comm.ShowDialog(this);
 			}
 			RefreshRoList();
-		}
-
-		/// <summary>
-		/// Shows a report in the print preview, from which it can be printed.
-		/// </summary>
-		internal void Preview(PrintDocument document)
-		{
-			using (PrintPreviewDialog preview = new PrintPreviewDialog())
-			{
-				preview.Document = document;
-				preview.WindowState = FormWindowState.Maximized;
-				preview.ShowDialog(this);
-			}
 		}
 
 		#endregion

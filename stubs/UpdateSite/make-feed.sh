@@ -9,7 +9,7 @@
 #                DB_VERSION (default: DB_VERSION - 3 days)
 #   FEED_DIR     folder to write (default /tmp/selravan-feed, the folder App.config's
 #                AppVersionUrl points at)
-#   WITHOUT_FAILING_SCRIPT=1 (environment): leave out the failing script (its message box needs an answer)
+#   WITH_FAILING_SCRIPT=1 (environment): add a failing script (the updater shows "Update Failed" for it)
 #
 # Writes into FEED_DIR:
 #   OWSVersion.xml   the version document VersionInfo.GetVersionData reads: <Application> entries
@@ -21,7 +21,7 @@
 #                      <DB_CURRENT>.txt          already applied, not run (would create UpdaterAlreadyApplied)
 #                      <DB_CURRENT + 1 day>.txt  creates table UpdaterSample with one row
 #                      <DB_CURRENT + 2 days>.txt fails (table UpdaterMissing does not exist): logged, next runs
-#                                                (left out with WITHOUT_FAILING_SCRIPT=1)
+#                                                (only with WITH_FAILING_SCRIPT=1)
 #                      <DB_VERSION>.txt          sets the database version to DB_VERSION (VERSION_SQL below)
 set -euo pipefail
 
@@ -90,7 +90,7 @@ printf '%s\r\n' "-- $DB_CURRENT: already applied to a database at version $DB_CU
 printf '%s\r\n' "-- $STEP1: creates a table" \
 	"CREATE TABLE UpdaterSample (Id int NOT NULL, Note varchar(50) NULL);" \
 	"INSERT INTO UpdaterSample (Id, Note) VALUES (1, 'from $STEP1.txt');" > "$WORK/sql/$STEP1.txt"
-if [ "${WITHOUT_FAILING_SCRIPT:-}" != 1 ]; then
+if [ "${WITH_FAILING_SCRIPT:-}" = 1 ]; then
 	printf '%s\r\n' "-- $STEP2: fails (no such table); the updater logs it and runs the next script" \
 		"INSERT INTO UpdaterMissing (Id) VALUES (1);" > "$WORK/sql/$STEP2.txt"
 fi
