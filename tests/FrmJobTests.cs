@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using System.Data.SqlClient;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -23,12 +24,13 @@ namespace GarbeTro.Tests
 		private readonly string _ro = "FJ" + DateTime.Now.ToString("HHmmssfff").Substring(0, 8);
 		private readonly DateTime _openDate = DateTime.Today;
 		private readonly string _bac;
+		private readonly string _dms;
 		private readonly DialogWatch _dialogs = new DialogWatch();
 
 		public FrmJobTests()
 		{
 			ProgramFolder.Use();
-			SampleDms.Fresh();
+			_dms = SampleDms.Fresh();
 			CacheManager.LoadCachedTables();
 			new Worker().Fill_AdvisorTechInfo();
 			_bac = OWSConfigManager.Settings.BACCode;
@@ -98,6 +100,34 @@ namespace GarbeTro.Tests
 		}
 
 		[Fact]
+		public void LaborOpAddedToAJobFromTheDmsHoldsOnlyItsOwnTechnician()
+		{
+			AddToDms("ASROFWM", "RO=200901", "OMO=" + _openDate.ToString("MM"), "ODAY=" + _openDate.ToString("dd"), "OYR=" + _openDate.Year, "\"NAME=Eva Lind\"");
+			AddToDms("ASROFWD", "RO=200901", "JOB=1", "PAY=W", "LOP=17C12B", "\"DESC=Brake noise when cold\"", "HRS=1.0", "LAMT=120.00", "TECC=03", "PAMT=0");
+			new Worker().LoadNewRosFromDms();
+
+			FrmJob form = Open("200901");
+			Get<ComboBox>(form, "cmbG_ClaimType").SelectedItem = "12 - Pre-Delivery Inspection";
+			Get<UltraDateTimeEditor>(form, "dtG_CompletionDate").DateTime = _openDate;
+			Get<TextBox>(form, "txtG_CompletionOdometer").Text = "15020";
+			ShowTab(form, "Labor");
+			Get<TextBox>(form, "txtLT_LaborOp").Text = "17C99Z";
+			Get<UltraMaskedEdit>(form, "txtLT_Hours").Text = "0.4";
+			CheckedListBox techs = Get<CheckedListBox>(form, "clboLT_Techs");
+			techs.SetItemChecked(techs.FindStringExact("Kim Novak"), true);
+			Click(form, "btnLT_NewLaborOp");
+			Click(form, "btnSave");
+			Assert.True(form.IsDisposed);
+
+			form = Open("200901");
+			DataTable labor = Get<DataTable>(form, "_laborTable");
+			DataTable techsOfOps = Get<DataTable>(form, "_techTable");
+			form.Close();
+			Assert.Equal(new[] { "17C12B 03", "17C99Z 15" }, labor.Rows.Cast<DataRow>().Select(op => op["Labor_Op"] + " " + string.Join(",",
+				techsOfOps.Select("Labor_Auto_ID = '" + op["Labor_Auto_ID"] + "'").Select(tech => tech["TechID_DMS"]))).ToArray());
+		}
+
+		[Fact]
 		public void EmptyCompletionOdometerKeepsTheGeneralTabIncomplete()
 		{
 			FrmJob form = Open();
@@ -150,9 +180,9 @@ namespace GarbeTro.Tests
 			form.Close();
 		}
 
-		private FrmJob Open()
+		private FrmJob Open(string ro = null)
 		{
-			FrmJob form = new FrmJob { Ro = _ro, Bac = _bac, OpenDate = _openDate, LINENUMBER = 1 };
+			FrmJob form = new FrmJob { Ro = ro ?? _ro, Bac = _bac, OpenDate = _openDate, LINENUMBER = 1 };
 			form.Show();
 			Application.DoEvents();
 			return form;
@@ -167,6 +197,12 @@ namespace GarbeTro.Tests
 			Get<UltraMaskedEdit>(form, "txtP_UnitPrice").Text = unitPrice;
 			Get<CheckBox>(form, "chkP_CausalPart").Checked = causal;
 			Click(form, "btnP_Save");
+		}
+
+		private void AddToDms(string file, params string[] fields)
+		{
+			CommonLibraryTests.Run(Path.Combine(SampleDms.Top(), "stubs", "avb32", "avbtool"), "add " + Path.Combine(_dms, "APG", "DATA", file + ".DAT") + " "
+				+ Path.Combine(_dms, "APG", "AD", "S", file + ".FID") + " " + string.Join(" ", fields));
 		}
 
 		private static void ShowTab(FrmJob form, string key)

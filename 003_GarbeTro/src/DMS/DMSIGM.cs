@@ -186,7 +186,7 @@ namespace GarbeTro.DMS
 			if (Field(_asrofwd, "LOP").Length > 0)
 			{
 				Execute(SqlConstants.Execute_Command.Insert.JOB_LABOR, Key(ro, openDate, bac), Prm(P.JOB_NUM, SqlDbType.Int, 0, jobNum),
-					Prm(P.LABOR_AUTO_ID, SqlDbType.Int, 0, 1),
+					Prm(P.LABOR_AUTO_ID, SqlDbType.Int, 0, 0),
 					Prm(P.LABOR_OP, SqlDbType.VarChar, 13, Field(_asrofwd, "LOP")),
 					Prm(P.APPEAL_CODE, SqlDbType.VarChar, 10, null),
 					Prm(P.LABOR_TIME, SqlDbType.Decimal, 0, hours),
@@ -195,7 +195,7 @@ namespace GarbeTro.DMS
 					Prm(P.LABOR_AMT, SqlDbType.Money, 0, laborAmt),
 					Prm(P.FLEET_DISCOUNT, SqlDbType.Decimal, 0, 0m));
 				Execute(SqlConstants.Execute_Command.Insert.JOB_LABOR_TECH, Key(ro, openDate, bac), Prm(P.JOB_NUM, SqlDbType.Int, 0, jobNum),
-					Prm(P.LABOR_AUTO_ID, SqlDbType.Int, 0, 1),
+					Prm(P.LABOR_AUTO_ID, SqlDbType.Int, 0, 0),
 					Prm(P.TECH_ID_DMS, SqlDbType.VarChar, 5, Field(_asrofwd, "TECC")));
 			}
 			for (int i = 0; Field(_asrofwd, "PN", i).Length > 0; i++)
