@@ -2,13 +2,15 @@ using System;
 using System.Data;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 
 namespace GarbeTro.Tests
 {
 	/// <summary>
-	/// Submitting the claims ready to send to the warranty service stand-in (stubs/Starms).
+	/// Submitting the claims ready to send to the warranty service stand-in (stubs/Starms), from
+	/// the main window's Submit Claims or straight through the send form.
 	/// </summary>
 	public class SubmitTests : IDisposable
 	{
@@ -31,7 +33,22 @@ namespace GarbeTro.Tests
 		public void ReadyClaimsReachTheServiceAndAreMarkedDelivered()
 		{
 			SetLineStatus("100101", "R");
-			Send(Main.FrmMain.ReadyRos());
+			Main.FrmMain main = Program.CreateMainForm();
+			try
+			{
+				main.Show();
+				using (Timer close = new Timer { Interval = 100 })
+				{
+					close.Tick += delegate { PressCloseWhenSent(); };
+					close.Start();
+					main.mnuSubmit.PerformClick();
+				}
+				Assert.True(main.Enabled);
+			}
+			finally
+			{
+				main.Close();
+			}
 
 			Assert.Equal(new[] { "D", "D" }, LineStatuses("100101"));
 			Assert.Equal(2, MSSQLDbHelper.ExecuteDataTable("SELECT JobNum FROM RO_Jobs_SubmittedHistory WHERE RONum = @RONUM AND BAC = @BAC", Key("100101")).Rows.Count);
@@ -59,6 +76,16 @@ namespace GarbeTro.Tests
 				comm.RoList = roList;
 				comm.Show();
 				Application.DoEvents();
+			}
+		}
+
+		private static void PressCloseWhenSent()
+		{
+			frmEbXmlComm comm = Application.OpenForms.OfType<frmEbXmlComm>().FirstOrDefault();
+			Button close = comm == null ? null : (Button)typeof(frmEbXmlComm).GetField("btnClose", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(comm);
+			if (close != null && close.Enabled)
+			{
+				close.PerformClick();
 			}
 		}
 

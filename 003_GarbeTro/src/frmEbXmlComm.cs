@@ -25,12 +25,12 @@ namespace GarbeTro
 			InitializeComponent();
 		}
 		/// <summary>
-		/// Hides the form instead of closing it, so the caller keeps the instance.
+		/// Closes the form, which ends the dialog and gives its owner back to the user.
 		/// </summary>
 		private void btnClose_Click(object sender, EventArgs e)
 		{
 			// close/cancel
-			this.Hide();
+			this.Close();
 		}
 		private void frmEbXmlComm_Shown(object sender, EventArgs e)
 		{
