@@ -9,7 +9,8 @@ namespace Infragistics.Win.UltraWinEditors
 {
 	/// <summary>
 	/// A date picker (short date format) that can also be empty: Value is then null and the box
-	/// shows nothing. Picking a date in the drop-down fills it again.
+	/// shows nothing. Opening the drop-down calendar fills it again with the date it holds, so
+	/// that date can be picked too (Mono raises no CloseUp, and no ValueChanged for that date).
 	/// </summary>
 	public class UltraDateTimeEditor : DateTimePicker
 	{
@@ -21,6 +22,7 @@ namespace Infragistics.Win.UltraWinEditors
 		public UltraDateTimeEditor()
 		{
 			Format = DateTimePickerFormat.Short;
+			DropDown += ShowDateOnDropDown;
 			created = true;
 		}
 
@@ -103,14 +105,14 @@ namespace Infragistics.Win.UltraWinEditors
 			base.OnValueChanged(e);
 		}
 
-		protected override void OnCloseUp(EventArgs e)
+		// Mono raises the DropDown event without calling OnDropDown.
+		private void ShowDateOnDropDown(object sender, EventArgs e)
 		{
 			if (empty)
 			{
 				ShowDate();
 				base.OnValueChanged(e);
 			}
-			base.OnCloseUp(e);
 		}
 	}
 }
