@@ -18,23 +18,30 @@ namespace Veltario.Common
 		private Collection mErrors;
 		private string mResponseText;
 		
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public ASIErrorSubmit()
 		{
-			this.Clear();
+			this.Clear(System.Reflection.Assembly.GetCallingAssembly());
 		}
 		
 		/// <summary>
 		/// Resets every field, so any errors queued before the call are dropped.
 		/// </summary>
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public void Clear()
+		{
+			this.Clear(System.Reflection.Assembly.GetCallingAssembly());
+		}
+		
+		private void Clear(System.Reflection.Assembly caller)
 		{
 			mAcno = "";
 			mDeptCd = "";
 			mAppCd = "";
 			mAppVer = "0.0.0";
-			// Records the assembly that called into this method, not this library, so the report
+			// Records the assembly that called the constructor or Clear, not this library, so the report
 			// names the application.
-			mAppPath = System.Reflection.Assembly.GetCallingAssembly().Location;
+			mAppPath = caller.Location;
 			mCurDir = System.Environment.CurrentDirectory;
 			mEmailToDealer = false;
 			mErrors = new Collection();
@@ -42,7 +49,7 @@ namespace Veltario.Common
 			
 			// A version lookup failure leaves "0.0.0" rather than stopping construction.
 			try {
-				mAppVer = ApgGeneral.GetAssemblyVersion(System.Reflection.Assembly.GetCallingAssembly().Location).ToString();
+				mAppVer = ApgGeneral.GetAssemblyVersion(caller.Location).ToString();
 			} catch (Exception) {
 				mAppVer = "0.0.0";
 			}
