@@ -59,7 +59,7 @@ namespace VeltaRio.Canada.Controls
 			if (this.ReadOnly)
 				return;
 			// Typing a printable character with the caret at the start replaces the whole text.
-			Int16 k = Convert.ToInt16(e.KeyChar);
+			Int32 k = Convert.ToInt32(e.KeyChar);
 			if (k >= 32 & this.SelectionStart == 0)
 				this.Text = "";
 			AscUserControlCommon.HandleKeyPress(this.FIELDTYPE, e);
