@@ -12,7 +12,7 @@ namespace VeltaRio.Canada.Controls
 		internal static void HandleKeyPress(E_FIELDTYPE FieldType, KeyPressEventArgs e)
 		{
 			// Control characters (below 32), such as backspace, always pass through.
-			Int16 k = Convert.ToInt16(e.KeyChar);
+			int k = e.KeyChar;
 			if (k < 32)
 				return;
 			
@@ -36,7 +36,7 @@ namespace VeltaRio.Canada.Controls
 				case E_FIELDTYPE.Y_YesNo:
 					if (char.IsLower(e.KeyChar))
 						e.KeyChar = char.ToUpper(e.KeyChar);
-					k = Convert.ToInt16(e.KeyChar);
+					k = e.KeyChar;
 					// Only 'N' (78) and 'Y' (89) are allowed, after upper-casing.
 					if (k != 78 & k != 89)
 						e.Handled = true;
