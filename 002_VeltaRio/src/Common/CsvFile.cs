@@ -140,6 +140,7 @@ namespace VeltaRio.Common
                 }
             }
             LoadDataTable(ref dt, objStreamReader);
+            objStreamReader.Close();
         }
 
         public static void LoadDataTable(ref DataTable dt, StreamReader input)
@@ -201,7 +202,7 @@ namespace VeltaRio.Common
                 int i2;
                 int loopTo1 = dt.Columns.Count - 1;
                 for (i2 = 0; i2 <= loopTo1; i2++)
-                    FieldList[i2] = Conversions.ToString(dr[i2]);
+                    FieldList[i2] = Convert.IsDBNull(dr[i2]) ? "" : Conversions.ToString(dr[i2]);
                 WriteLine(FieldList, output);
             }
         }
@@ -221,7 +222,7 @@ namespace VeltaRio.Common
                 int i2;
                 int loopTo1 = dt.Columns.Count - 1;
                 for (i2 = 0; i2 <= loopTo1; i2++)
-                    FieldList[i2] = Conversions.ToString(dr[i2]);
+                    FieldList[i2] = Convert.IsDBNull(dr[i2]) ? "" : Conversions.ToString(dr[i2]);
                 WriteLine(FieldList, output);
             }
         }
