@@ -654,9 +654,10 @@ namespace GarbeTro.ClaimStatus
         /// </summary>
         private void GetStatusSummaryInfo()
         {
-            // Only the rows are cleared here, while the columns are added again below. Calling
-            // this a second time on the same instance would try to add columns that already exist.
+            // The rows and columns are both cleared here, because the columns are added again below.
+            // This lets the method be called a second time on the same instance.
             _jobs.Rows.Clear();
+            _jobs.Columns.Clear();
             // In RO number order, the reader's rows are expected to arrive grouped by RO number.
             // Each group is buffered, and within a group alphanumeric job numbers come first,
             // followed by numeric job numbers in ascending numeric order.
