@@ -352,7 +352,7 @@ namespace GarbeTro.EditClaims
                     drCodes["RO_Num"] = this.Ro;
                     drCodes["Open_Date"] = this.OpenDate;
                     drCodes["Line_Number"] = this.LINENUMBER;
-                    drCodes["Code_Type"] = this.cmbC_CodeType.SelectedItem.ToString();
+                    drCodes["Code_Type"] = Convert.ToString(this.cmbC_CodeType.SelectedItem);
                     drCodes["Code"] = this.txtC_Code.Text;
                     _codesTable.Rows.Add(drCodes);
                 }
@@ -383,7 +383,7 @@ namespace GarbeTro.EditClaims
                         // it does not raise that type's count.
                         if (!bFlag || (bFlag && this.cmbC_CodeType.SelectedItem.ToString() == _codesTable.Rows[cID]["Code_Type"].ToString()))
                         {
-                            _codesTable.Rows[cID]["Code_Type"] = this.cmbC_CodeType.SelectedItem.ToString();
+                            _codesTable.Rows[cID]["Code_Type"] = Convert.ToString(this.cmbC_CodeType.SelectedItem);
                             _codesTable.Rows[cID]["Code"] = this.txtC_Code.Text;
                         }
                         else
