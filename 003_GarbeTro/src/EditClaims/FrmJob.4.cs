@@ -368,6 +368,11 @@ namespace GarbeTro.EditClaims
                         Column.CellAppearance.TextHAlign = HAlign.Right;
                         Column.Format = "$##,###,###,###.00";
                         break;
+                    case "Part_Extended_Amt":
+                        Column.Header.Caption = "Extended Amount";
+                        Column.CellAppearance.TextHAlign = HAlign.Right;
+                        Column.Format = "$##,###,###,###.00";
+                        break;
                     case "Condition_Code":
                         Column.Header.Caption = "Condition Code";
                         Column.CellAppearance.TextHAlign = HAlign.Left;
