@@ -189,13 +189,13 @@ namespace GarbeTro.EditClaims
 				if(dtG_OrigInstallDate.Value != null)
         			_repairTable.Rows[0]["Install_Date"] = dtG_OrigInstallDate.DateTime;
 				else
-			    	_repairTable.Rows[0]["Install_Date"] = DateTime.Parse("12/31/1977");
+			    	_repairTable.Rows[0]["Install_Date"] = new DateTime(1977, 12, 31);
 			}
 			else
 			{
 				_repairTable.Rows[0]["Original_RO"] = string.Empty; 
 				_repairTable.Rows[0]["Elapsed_Odometer"] = string.Empty; 
-				_repairTable.Rows[0]["Install_Date"] = DateTime.Parse("12/31/1977"); 
+				_repairTable.Rows[0]["Install_Date"] = new DateTime(1977, 12, 31); 
 			}
 			_repairTable.Rows[0]["Labor_Total"] = GetDecimal(txtPR_Labor.Text);
 			_repairTable.Rows[0]["PreDefined_Repair_Code"] = txtG_PreDefinedRepairCode.Text.Trim();
@@ -283,7 +283,7 @@ namespace GarbeTro.EditClaims
 						if(dtG_DeliveryDate.Value != null)
 						    _transportTable.Rows[0]["Delivery_Date"] = dtG_DeliveryDate.DateTime;
 						else
-						    _transportTable.Rows[0]["Delivery_Date"] = DateTime.Parse("12/31/1977");
+						    _transportTable.Rows[0]["Delivery_Date"] = new DateTime(1977, 12, 31);
 					}
 					else
 					{
@@ -298,7 +298,7 @@ namespace GarbeTro.EditClaims
 						if(dtG_DeliveryDate.Value != null)
 						    myRow["Delivery_Date"] = dtG_DeliveryDate.DateTime;
 						else
-						    myRow["Delivery_Date"] = DateTime.Parse("12/31/1977");
+						    myRow["Delivery_Date"] = new DateTime(1977, 12, 31);
 						_transportTable.Rows.Add(myRow);
 					}
 					break;
@@ -499,7 +499,7 @@ namespace GarbeTro.EditClaims
 			#region Bottom Panel
 			txtG_PreDefinedRepairCode.Text = _repairTable.Rows[0]["PreDefined_Repair_Code"].ToString();
 			// The sentinel completion date is shown as an empty date box.
-			if((DateTime)_repairTable.Rows[0]["Completion_Date"] == DateTime.Parse("12/31/1977"))
+			if((DateTime)_repairTable.Rows[0]["Completion_Date"] == new DateTime(1977, 12, 31))
 			     dtG_CompletionDate.Value = string.Empty;
 			else
 				dtG_CompletionDate.DateTime = (DateTime)_repairTable.Rows[0]["Completion_Date"];
@@ -628,7 +628,7 @@ namespace GarbeTro.EditClaims
 
 			#region Bottom Panel
 			txtG_PreDefinedRepairCode.Text = _repairTable.Rows[0]["PreDefined_Repair_Code"].ToString();
-			if((DateTime)_repairTable.Rows[0]["Completion_Date"] == DateTime.Parse("12/31/1977"))
+			if((DateTime)_repairTable.Rows[0]["Completion_Date"] == new DateTime(1977, 12, 31))
 				 dtG_CompletionDate.Value = string.Empty;
 			else
 					dtG_CompletionDate.DateTime = (DateTime)_repairTable.Rows[0]["Completion_Date"];
