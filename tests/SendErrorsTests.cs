@@ -3,6 +3,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Threading;
+using System.Xml;
 using GarbeTro.Common;
 using ICSharpCode.SharpZipLib.Zip;
 using Xunit;
@@ -39,13 +40,19 @@ namespace GarbeTro.Tests
 			StartServer("<FTP_PASSWORD>");
 			string message = "export me " + Guid.NewGuid();
 			ModComm.HandleException(new InvalidOperationException(message), "SendErrorsTests", false);
+			XmlDocument reply = new XmlDocument();
+			reply.LoadXml("<Fault><faultstring>" + message + "</faultstring></Fault>");
+			ModComm.HandleBod(reply, false);
 
 			ExceptionTracker.SendExceptionsToASI();
 
 			string zipFile = Directory.GetFiles(_uploads, "735412_*.zip").Single();
 			using (ZipFile zip = new ZipFile(zipFile))
 			{
-				Assert.NotNull(zip.GetEntry("BODErrors.xml"));
+				using (StreamReader bodErrors = new StreamReader(zip.GetInputStream(zip.GetEntry("BODErrors.xml"))))
+				{
+					Assert.Contains("errorProcessMessage=\"&lt;Fault&gt;&lt;faultstring&gt;" + message, bodErrors.ReadToEnd());
+				}
 				using (StreamReader exceptions = new StreamReader(zip.GetInputStream(zip.GetEntry("Exceptions.xml"))))
 				{
 					Assert.Contains(message, exceptions.ReadToEnd());

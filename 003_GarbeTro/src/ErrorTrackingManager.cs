@@ -297,6 +297,10 @@ namespace GarbeTro
             {
                 BODError bError = new BODError();
                 bError.ErrorIndex = reader.GetInt32(indexOrdinal);
+                if (!reader.IsDBNull(processOrdinal))
+                {
+                    bError.ErrorProcessMessage = reader.GetString(processOrdinal);
+                }
                 if (!reader.IsDBNull(descriptionOrdinal))
                 {
                     bError.Description = reader.GetString(descriptionOrdinal);
