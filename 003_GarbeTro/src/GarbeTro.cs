@@ -468,7 +468,10 @@ namespace GarbeTro
 				return false;
 
 			if (ASROMH.Open(DataFolder + "ASROMH.DAT", AdFolder + @"AD\S\ASROMH.FID", "", 24, AVBFILEMODES.aAPGLOCKNONE + AVBFILEMODES.aAPGLOCKREAD, AVBFILEFLAGS.aAPG_PVT) != 0)
+			{
+				ASROM.Close();
 				return false;
+			}
 
 			// check the open repair orders
 			ASROM.Posn(formRo.PadRight(6));
@@ -493,6 +496,8 @@ namespace GarbeTro
 				// orders are checked first, then history.
 				if (cd.Date <= DateTime.Today.Date && cd.Date > DateTime.Today.AddDays(-365).Date)
 				{
+					ASROM.Close();
+					ASROMH.Close();
 					DMSIGM.CloseData();
 					return true;
 				}
@@ -517,11 +522,15 @@ namespace GarbeTro
 				}
 				if (cd.Date <= DateTime.Today.Date && cd.Date > DateTime.Today.AddDays(-365).Date)
 				{
+					ASROM.Close();
+					ASROMH.Close();
 					DMSIGM.CloseData();
 					return true;
 				}
 			}
 			
+			ASROM.Close();
+			ASROMH.Close();
 			DMSIGM.CloseData();
 			return false;
 		}
