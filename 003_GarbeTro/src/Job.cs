@@ -891,11 +891,11 @@ namespace GarbeTro
             #region Transportation
             // && binds tighter than ||, so this reads as "51" OR (11–14 AND the date is after
             // 12/31/1977). Type "51" writes Transportation whatever the delivery date, even the
-            // year-1 default. DateTime.Parse follows the current culture when it reads this
-            // literal.
+            // year-1 default. The cutoff is built from year, month and day, so the current
+            // culture does not affect it.
             if ((ClaimType == "51") || (ClaimType == "11" ||
                 ClaimType == "12" || ClaimType == "13" || ClaimType == "14")
-                && _DeliveryDate > DateTime.Parse("12/31/1977"))
+                && _DeliveryDate > new DateTime(1977, 12, 31))
             {
                 writer.WriteStartElement("Transportation", STAR);
                 if (ClaimType == "51")
@@ -1217,7 +1217,7 @@ namespace GarbeTro
             // Type "24" counts only with an install date after 12/31/1977. That keeps a default
             // DateTime from producing a lone wrapper.
             if (WarrClaim.SubCode != string.Empty || ClaimType == "21" || ClaimType == "22" || ClaimType == "23" || ClaimType == "A1"
-                || WarrClaim.ApprovalCodeList.Length > 0 || (ClaimType == "31" && WarrClaim.RelatedDamage) || (ClaimType == "24" && WarrClaim.InstallDate > DateTime.Parse("12/31/1977")))
+                || WarrClaim.ApprovalCodeList.Length > 0 || (ClaimType == "31" && WarrClaim.RelatedDamage) || (ClaimType == "24" && WarrClaim.InstallDate > new DateTime(1977, 12, 31)))
             {
                 writer.WriteStartElement("WarrantyClaimExtended", "urn:lanromex/WarrantyClaim/Extended/RepairOrder/v1.0");                
 
@@ -1230,7 +1230,7 @@ namespace GarbeTro
 
                 // Types 21–23 write SparePartDate without the date test. An unset InstallDate
                 // comes out as "0001-01-01".
-                if (ClaimType == "22" || ClaimType == "23" || ClaimType == "21" || (ClaimType == "24" && WarrClaim.InstallDate > DateTime.Parse("12/31/1977")))
+                if (ClaimType == "22" || ClaimType == "23" || ClaimType == "21" || (ClaimType == "24" && WarrClaim.InstallDate > new DateTime(1977, 12, 31)))
                 {
                     writer.WriteStartElement("SparePartDate", STAR);
                     writer.WriteValue(WarrClaim.InstallDate.ToString("yyyy-MM-dd"));
