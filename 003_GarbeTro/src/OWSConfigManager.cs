@@ -262,9 +262,9 @@ namespace GarbeTro
     {
       get
       {
-        // The single | evaluates both sides, so a null ServerName would throw at Length. The
-        // setter never stores null, though.
-        if (Settings.ServerName == null | Settings.ServerName.Length == 0)
+        // The || stops at a null ServerName before Length is read. The setter never stores
+        // null, but the field stays null when no config file was read.
+        if (Settings.ServerName == null || Settings.ServerName.Length == 0)
         {
           return string.Empty;
         }
