@@ -13,11 +13,11 @@ namespace GarbeTro
     {
         private DateTime _generationDate = new DateTime();
         /// <summary>
-        /// DateTime.Parse reads this value using the current culture, so its meaning depends on the
+        /// The fallback date is built from its parts, so its meaning does not depend on the
         /// machine's regional settings.
         /// </summary>
-        private DateTime _rangeStartDate = DateTime.Parse("12/31/1977");
-        private DateTime _rangeEndDate = DateTime.Parse("12/31/1977");
+        private DateTime _rangeStartDate = new DateTime(1977, 12, 31);
+        private DateTime _rangeEndDate = new DateTime(1977, 12, 31);
         private string _bac = string.Empty;
         private string _locationId = string.Empty;
         private Dictionary<int, ReconciliationDisposition> _dispositionList = null;
@@ -88,7 +88,7 @@ namespace GarbeTro
                 {
                     case "ProcessDate":
                         DateTime dateClaimPaid;
-                        if (!DateTime.TryParse(item.InnerText, out dateClaimPaid)) { dateClaimPaid = DateTime.Parse("12/31/1977"); }
+                        if (!DateTime.TryParse(item.InnerText, out dateClaimPaid)) { dateClaimPaid = new DateTime(1977, 12, 31); }
                         dispList.DateClaimPaid = dateClaimPaid;
                         break;
                     case "ESPRegistrationAmount":
