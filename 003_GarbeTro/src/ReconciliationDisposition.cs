@@ -14,7 +14,7 @@ namespace GarbeTro
         /// <summary>
         /// This field keeps the fallback date when no ProcessDate element is present.
         /// </summary>
-        private DateTime _dateClaimPaid = DateTime.Parse("12/31/1977");
+        private DateTime _dateClaimPaid = new DateTime(1977, 12, 31);
 
         public ReconciliationDisposition()
         {
