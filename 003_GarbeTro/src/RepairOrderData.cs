@@ -900,7 +900,7 @@ namespace GarbeTro
             DataRow drNew;
             // create parameters
             SqlParameter[] cp = new SqlParameter[3];
-            cp[0] = MSSQLDbHelper.CreateSqlParameter("@RONUM", SqlDbType.VarChar, 6, this.RONUM);
+            cp[0] = MSSQLDbHelper.CreateSqlParameter("@RONUM", SqlDbType.VarChar, 10, this.RONUM);
             cp[1] = MSSQLDbHelper.CreateSqlParameter("@OPENDATE", SqlDbType.VarChar, 25, this.ROOPENDATE);
             cp[2] = MSSQLDbHelper.CreateSqlParameter("@BAC", SqlDbType.VarChar, 25, this.BAC);
             SqlDataReader rdTemp = MSSQLDbHelper.ExecuteReader("EXECUTE Select_Labor @RO_NUM = @RONUM, @OPEN_DATE = @OPENDATE, @BAC_CODE = @BAC", cp);
@@ -927,7 +927,7 @@ namespace GarbeTro
 
             // create parameters
             cp = new SqlParameter[3];
-            cp[0] = MSSQLDbHelper.CreateSqlParameter("@RONUM", SqlDbType.VarChar, 6, this.RONUM);
+            cp[0] = MSSQLDbHelper.CreateSqlParameter("@RONUM", SqlDbType.VarChar, 10, this.RONUM);
             cp[1] = MSSQLDbHelper.CreateSqlParameter("@OPENDATE", SqlDbType.VarChar, 25, this.ROOPENDATE);
             cp[2] = MSSQLDbHelper.CreateSqlParameter("@BAC", SqlDbType.VarChar, 25, this.BAC);
             rdTemp = MSSQLDbHelper.ExecuteReader("EXECUTE Select_Labor_Techs @RO_NUM = @RONUM, @OPEN_DATE = @OPENDATE, @BAC_CODE = @BAC", cp);
@@ -948,7 +948,7 @@ namespace GarbeTro
 
             // create parameters
             cp = new SqlParameter[3];
-            cp[0] = MSSQLDbHelper.CreateSqlParameter("@RONUM", SqlDbType.VarChar, 6, this.RONUM);
+            cp[0] = MSSQLDbHelper.CreateSqlParameter("@RONUM", SqlDbType.VarChar, 10, this.RONUM);
             cp[1] = MSSQLDbHelper.CreateSqlParameter("@OPENDATE", SqlDbType.VarChar, 25, this.ROOPENDATE);
             cp[2] = MSSQLDbHelper.CreateSqlParameter("@BAC", SqlDbType.VarChar, 25, this.BAC);
             rdTemp = MSSQLDbHelper.ExecuteReader("EXECUTE Select_Labor_Sublets @RO_NUM = @RONUM, @OPEN_DATE = @OPENDATE, @BAC_CODE = @BAC", cp);
@@ -976,7 +976,7 @@ namespace GarbeTro
             SqlDataReader rdTemp;
             // create parameters
             SqlParameter[] cp = new SqlParameter[3];
-            cp[0] = MSSQLDbHelper.CreateSqlParameter("@RONUM", SqlDbType.VarChar, 6, this.RONUM);
+            cp[0] = MSSQLDbHelper.CreateSqlParameter("@RONUM", SqlDbType.VarChar, 10, this.RONUM);
             cp[1] = MSSQLDbHelper.CreateSqlParameter("@OPENDATE", SqlDbType.VarChar, 25, this.ROOPENDATE);
             cp[2] = MSSQLDbHelper.CreateSqlParameter("@BAC", SqlDbType.VarChar, 25, this.BAC);
             rdTemp = MSSQLDbHelper.ExecuteReader("EXECUTE Select_Parts @RO_NUM = @RONUM, @OPEN_DATE = @OPENDATE, @BAC_CODE = @BAC", cp);
@@ -1068,7 +1068,7 @@ namespace GarbeTro
         {
             DataRow drNew;
             SqlParameter[] cp = new SqlParameter[3];
-            cp[0] = MSSQLDbHelper.CreateSqlParameter("@RONUM", SqlDbType.VarChar, 6, this.RONUM);
+            cp[0] = MSSQLDbHelper.CreateSqlParameter("@RONUM", SqlDbType.VarChar, 10, this.RONUM);
             cp[1] = MSSQLDbHelper.CreateSqlParameter("@OPENDATE", SqlDbType.VarChar, 25, this.ROOPENDATE);
             cp[2] = MSSQLDbHelper.CreateSqlParameter("@BAC", SqlDbType.VarChar, 25, this.BAC);
             SqlDataReader rdTemp = MSSQLDbHelper.ExecuteReader("EXECUTE Select_Transportation @RO_NUM = @RONUM, @OPEN_DATE = @OPENDATE, @BAC_CODE = @BAC", cp);
@@ -1090,7 +1090,7 @@ namespace GarbeTro
 
             // A fresh parameter array is built for the second query instead of reusing the first.
             cp = new SqlParameter[3];
-            cp[0] = MSSQLDbHelper.CreateSqlParameter("@RONUM", SqlDbType.VarChar, 6, this.RONUM);
+            cp[0] = MSSQLDbHelper.CreateSqlParameter("@RONUM", SqlDbType.VarChar, 10, this.RONUM);
             cp[1] = MSSQLDbHelper.CreateSqlParameter("@OPENDATE", SqlDbType.VarChar, 25, this.ROOPENDATE);
             cp[2] = MSSQLDbHelper.CreateSqlParameter("@BAC", SqlDbType.VarChar, 25, this.BAC);
             rdTemp = MSSQLDbHelper.ExecuteReader("EXECUTE Select_Transportation_DamageCodes @RO_NUM = @RONUM, @OPEN_DATE = @OPENDATE, @BAC_CODE = @BAC", cp);
@@ -1249,6 +1249,8 @@ namespace GarbeTro
         {
             foreach (DataRow dr in dtLabor.Rows)
             {
+                if (dr.RowState == DataRowState.Deleted)
+                    continue;
                 // This writes the job number into the caller's own rows before copying them.
                 // ImportRow keeps each row's RowState, so Added rows stay Added here.
                 dr["Line_Number"] = lineNumber;
@@ -1423,7 +1425,7 @@ namespace GarbeTro
         internal static void SetRepairOrderStatus(string ronum)
         {
             SqlParameter[] cp = new SqlParameter[1];
-            cp[0] = MSSQLDbHelper.CreateSqlParameter("@RONUM", SqlDbType.VarChar, 6, ronum);
+            cp[0] = MSSQLDbHelper.CreateSqlParameter("@RONUM", SqlDbType.VarChar, 10, ronum);
             // The status column is aliased to Repair_Download_Status so GetRepairOrderStatus reads
             // the same column name it reads from the in-memory jobs table.
             DataTable dtStatus = MSSQLDbHelper.ExecuteDataTable("SELECT [jobnum], [status] AS [Repair_Download_Status] FROM [repairorderjob] WHERE [ronum]=@RONUM", cp);
@@ -1534,7 +1536,7 @@ namespace GarbeTro
             // caller commit or roll back all of them together.
             string[] arrTables = { "repairorderjob", "repairorderjobs_serviceparts", "servicelabor", "servicenetitems", "warrantyclaim", "transportation", "sublets" };
             SqlParameter[] cp = new SqlParameter[4];
-            cp[0] = MSSQLDbHelper.CreateSqlParameter("@RONUM", SqlDbType.VarChar, 6, ro);
+            cp[0] = MSSQLDbHelper.CreateSqlParameter("@RONUM", SqlDbType.VarChar, 10, ro);
             cp[1] = MSSQLDbHelper.CreateSqlParameter("@JOBNUM", SqlDbType.Int, 0, lineNumber);
             cp[2] = MSSQLDbHelper.CreateSqlParameter("@ROOpenDate", SqlDbType.DateTime, 11, ROOpenDate);
             cp[3] = MSSQLDbHelper.CreateSqlParameter("@Bac", SqlDbType.VarChar, 11, origBAC);
