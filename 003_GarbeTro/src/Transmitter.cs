@@ -220,10 +220,10 @@ namespace GarbeTro
 
 
             // The validation callback is set on ServicePointManager, so it applies process-wide to
-            // every HTTPS request, not just this one. Delegate.Combine keeps any callback already
-            // registered.
+            // every HTTPS request, not just this one. It is removed before it is added, so it stands
+            // once however often this runs, and Delegate.Combine keeps any other callback registered.
             System.Net.ServicePointManager.ServerCertificateValidationCallback =
-                (System.Net.Security.RemoteCertificateValidationCallback)System.Delegate.Combine(System.Net.ServicePointManager.ServerCertificateValidationCallback, new System.Net.Security.RemoteCertificateValidationCallback(RemoteValidationCallback)); 
+                (System.Net.Security.RemoteCertificateValidationCallback)System.Delegate.Combine(System.Delegate.Remove(System.Net.ServicePointManager.ServerCertificateValidationCallback, new System.Net.Security.RemoteCertificateValidationCallback(RemoteValidationCallback)), new System.Net.Security.RemoteCertificateValidationCallback(RemoteValidationCallback)); 
             req = (System.Net.HttpWebRequest)System.Net.WebRequest.Create(STARMSURL);
             req.Timeout = Timeout;
             req.Method = Method;
@@ -326,7 +326,7 @@ namespace GarbeTro
         /// STARMS client remote certificate validation callback.
         /// Accepts the cert only when the platform reports no SSL policy errors
         /// </summary>
-        private bool RemoteValidationCallback(object sender,
+        private static bool RemoteValidationCallback(object sender,
                   System.Security.Cryptography.X509Certificates.X509Certificate certificate,
                   System.Security.Cryptography.X509Certificates.X509Chain chain,
                   System.Net.Security.SslPolicyErrors sslPolicyErrors)
