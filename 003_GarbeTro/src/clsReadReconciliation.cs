@@ -118,12 +118,12 @@ namespace GarbeTro
                         DateTime rangeEndDate;
                         // An unparseable range date falls back to the same default that
                         // ReconciliationAdvisory sets in its field initialisers.
-                        if (!DateTime.TryParse(item.InnerText, out rangeEndDate)) { rangeEndDate = DateTime.Parse("12/31/1977"); }
+                        if (!DateTime.TryParse(item.InnerText, out rangeEndDate)) { rangeEndDate = new DateTime(1977, 12, 31); }
                         advisoryList.RangeEndDate = rangeEndDate.ToUniversalTime();
                         break;
                     case "PaymentCycleStartDate":
                         DateTime rangeStartDate;
-                        if (!DateTime.TryParse(item.InnerText, out rangeStartDate)) { rangeStartDate = DateTime.Parse("12/31/1977"); }
+                        if (!DateTime.TryParse(item.InnerText, out rangeStartDate)) { rangeStartDate = new DateTime(1977, 12, 31); }
                         advisoryList.RangeStartDate = rangeStartDate.ToUniversalTime();
                         break;
                     case "DealerParty":
