@@ -277,9 +277,9 @@ namespace GarbeTro
                     case "ApprovedAmount":
                         decimal ParsedAmount = 0;
                         // A missing or unparsable amount reads as 0, so it can't be told apart
-                        // from a real zero approval. Parsing uses the current culture's decimal
+                        // from a real zero approval. Parsing uses the invariant culture's decimal
                         // separator.
-                        if (!decimal.TryParse(element.InnerText.ToString(), out ParsedAmount))
+                        if (!decimal.TryParse(element.InnerText.ToString(), NumberStyles.Number, CultureInfo.InvariantCulture, out ParsedAmount))
                         {
                             ParsedAmount = 0;
                         }
