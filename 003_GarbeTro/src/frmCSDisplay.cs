@@ -305,8 +305,8 @@ namespace GarbeTro
 			
 
             // Dates not later than 31 Dec 1977 are treated as unset and shown blank. The literal
-            // is parsed with the current culture, so it is read month-first.
-            if ((DateTime)grdJobs.Rows[ActiveRow].Cells["ScheduledDeleteDate"].Value > DateTime.Parse("12/31/1977"))
+            // is built from year, month and day, so it does not depend on the regional setting.
+            if ((DateTime)grdJobs.Rows[ActiveRow].Cells["ScheduledDeleteDate"].Value > new DateTime(1977, 12, 31))
             {
                 txtScheduledDeleteDate.Text = ((DateTime)grdJobs.Rows[ActiveRow].Cells["ScheduledDeleteDate"].Value).ToShortDateString();
             }
@@ -315,7 +315,7 @@ namespace GarbeTro
                 txtScheduledDeleteDate.Text = String.Empty;
             }
 
-            if ((DateTime)grdJobs.Rows[ActiveRow].Cells["ClaimProcessingPeriod"].Value > DateTime.Parse("12/31/1977"))
+            if ((DateTime)grdJobs.Rows[ActiveRow].Cells["ClaimProcessingPeriod"].Value > new DateTime(1977, 12, 31))
             {
                 txtClaimProcessingPeriod.Text = ((DateTime)grdJobs.Rows[ActiveRow].Cells["ClaimProcessingPeriod"].Value).ToShortDateString();
             }
