@@ -62,31 +62,41 @@ namespace GarbeTro.Tests
 		{
 			SetLineStatus("100103", "R");
 			DataTable noRepairOrders = Main.FrmMain.ReadyRos().Clone();
-			Send(noRepairOrders);
+			bool closable = Send(noRepairOrders);
 
+			Assert.True(closable);
 			Assert.Equal(new[] { "R", "R" }, LineStatuses("100103"));
 			Assert.Contains(ErrorTrackingManager.FindAllBodErrors().Values, e => e.Description.Contains("holds no repair order"));
 			SetLineStatus("100103", "");
 		}
 
-		private static void Send(DataTable roList)
+		/// <summary>
+		/// Sends through the send form; true when its Close button is enabled afterwards.
+		/// </summary>
+		private static bool Send(DataTable roList)
 		{
 			using (frmEbXmlComm comm = new frmEbXmlComm())
 			{
 				comm.RoList = roList;
 				comm.Show();
 				Application.DoEvents();
+				return CloseButton(comm).Enabled;
 			}
 		}
 
 		private static void PressCloseWhenSent()
 		{
 			frmEbXmlComm comm = Application.OpenForms.OfType<frmEbXmlComm>().FirstOrDefault();
-			Button close = comm == null ? null : (Button)typeof(frmEbXmlComm).GetField("btnClose", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(comm);
+			Button close = comm == null ? null : CloseButton(comm);
 			if (close != null && close.Enabled)
 			{
 				close.PerformClick();
 			}
+		}
+
+		private static Button CloseButton(frmEbXmlComm comm)
+		{
+			return (Button)typeof(frmEbXmlComm).GetField("btnClose", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(comm);
 		}
 
 		private static void SetLineStatus(string ro, string status)

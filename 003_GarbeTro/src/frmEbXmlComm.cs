@@ -273,6 +273,12 @@ namespace GarbeTro
 				{
 					this.DeliveryComplete();
 				}
+				else
+				{
+					SetMessage("Error!");
+					btnClose.Text = "&Close";
+					btnClose.Enabled = true;
+				}
 			}
 			else
 				// show the sent message 
