@@ -632,8 +632,7 @@ namespace GarbeTro
 			}
 
 			// Only when all five sections are done are the flags, row indexes and per-job section
-			// totals cleared and _JobIndex moved past this job. Participation amounts are not
-			// cleared here; they are cleared only at the end of the document.
+			// totals and participation amounts cleared and _JobIndex moved past this job.
 			if (_BasicInfoPrinted && _LaborInfoPrinted && _PartsInfoPrinted && _MiscInfoPrinted && _TotalInfoPrinted)
 			{
 				_BasicInfoPrinted = false;
@@ -649,6 +648,8 @@ namespace GarbeTro
 				_LaborTotal = 0;
 				_PartsTotal = 0;
 				_MiscTotal = 0;
+				_CustomerParticipation = 0;
+				_DealerParticipation = 0;
 
 				_JobIndex = z+1;
 			}
@@ -1360,8 +1361,8 @@ namespace GarbeTro
 							_DataLine = new StringBuilder(string.Empty.PadRight(85));
 							_DataLine.Append(string.Format("{0:$###,###,###.00}", (decimal)dr[0]["Customer_Participation"]).PadLeft(20));
 							// The stored amount is what the repair total below subtracts. It is
-							// only overwritten for the claim types shown, and is cleared only when
-							// the document ends.
+							// only overwritten for the claim types shown, and is cleared when the
+							// job finishes.
 							_CustomerParticipation = (decimal)dr[0]["Customer_Participation"];
 							e.Graphics.DrawString(_DataLine.ToString(), _PrintFont, Brushes.Black, xPos, yPos, new StringFormat());
 							yPos = yPos + _LineHeight;
@@ -1393,7 +1394,7 @@ namespace GarbeTro
 
 			// The repair total needs one line above the footer. If that does not fit, the section
 			// is retried on the next page.
-			if (yPos + _LineHeight > _FooterYPos)
+			if (e.HasMorePages || yPos + _LineHeight > _FooterYPos)
 			{
 				e.HasMorePages = true;
 			}
