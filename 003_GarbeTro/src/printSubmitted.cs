@@ -252,7 +252,7 @@ namespace GarbeTro
             {
                 if (e.HasMorePages) { break; }
                 Print_Job_Data(e, LeftMargin, RightMargin, TopMargin, BottomMargin, ref xPos, ref yPos, ref z);
-                _Mid_Index = y + 1;
+                if (!e.HasMorePages) { _Mid_Index = y + 1; }
             }
             // All job lines are done, so move to the next repair order. Otherwise _Mid_Index holds
             // the first job line not yet printed, and the next page resumes there.
@@ -328,7 +328,7 @@ namespace GarbeTro
                     _Total_Submitted = _Total_Submitted + (decimal)_RoData.REPAIRORDERJOB.Rows[_Mid_Index]["Line_Total"];
                 }
             }
-            else if (yPos + _LineHeight > _FooterYPos) { e.HasMorePages = true; }
+            else if (yPos + _LineHeight >= _FooterYPos) { e.HasMorePages = true; }
         }
         #endregion
         internal System.Data.DataTable rolist
