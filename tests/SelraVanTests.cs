@@ -91,14 +91,14 @@ namespace GarbeTro.Tests
 		}
 
 		[Fact]
-		public void FailingScriptIsLoggedAndNextScriptRuns()
+		public void FailingScriptIsLoggedAndTheLaterScriptsDoNotRun()
 		{
 			MakeFeed("1.0.0.0", _dbVersion.AddDays(3), true);
 
 			RunSelraVan(true);
 
 			Assert.Equal("SqlException", ((string)Scalar("SELECT ErrorType FROM Exceptions WHERE AdditionalInfo = @VALUE", _failingScript)).Trim());
-			Assert.Equal(_dbVersion.AddDays(3), Scalar("SELECT VersionDate FROM VersionData WHERE AppName = 'GarbeTro'"));
+			Assert.Equal(_dbVersion, Scalar("SELECT VersionDate FROM VersionData WHERE AppName = 'GarbeTro'"));
 		}
 
 		#region Helpers

@@ -310,7 +310,11 @@ namespace SelraVan
                         // Mono joins folder and name with '/'; name the files as SqlDir + file name, as Windows does
                         arrFiles = Array.ConvertAll(arrFiles, file => SqlDir + Path.GetFileName(file));
                         Array.Sort(arrFiles);
-                        int index = Array.IndexOf(arrFiles, SqlDir + _dbVer.ToString("yyyy-MM-dd") + ".txt");
+                        int index = Array.BinarySearch(arrFiles, SqlDir + _dbVer.ToString("yyyy-MM-dd") + ".txt");
+                        if (index < 0)
+                        {
+                            index = ~index - 1;
+                        }
 
                         for (int i = index; i + 1 <= arrFiles.Length - 1; i++)
                         {
@@ -368,6 +372,7 @@ namespace SelraVan
                                     }
 
                                     dbCnn.Close();
+                                    return;
                                 }
                             }
                         }

@@ -20,7 +20,8 @@
 #                      CreateOWSDB.txt           never run by the updater (would create UpdaterCreateDbRan)
 #                      <DB_CURRENT>.txt          already applied, not run (would create UpdaterAlreadyApplied)
 #                      <DB_CURRENT + 1 day>.txt  creates table UpdaterSample with one row
-#                      <DB_CURRENT + 2 days>.txt fails (table UpdaterMissing does not exist): logged, next runs
+#                      <DB_CURRENT + 2 days>.txt fails (table UpdaterMissing does not exist): logged, and the
+#                                                later scripts do not run
 #                                                (only with WITH_FAILING_SCRIPT=1)
 #                      <DB_VERSION>.txt          sets the database version to DB_VERSION (VERSION_SQL below)
 set -euo pipefail
@@ -91,7 +92,7 @@ printf '%s\r\n' "-- $STEP1: creates a table" \
 	"CREATE TABLE UpdaterSample (Id int NOT NULL, Note varchar(50) NULL);" \
 	"INSERT INTO UpdaterSample (Id, Note) VALUES (1, 'from $STEP1.txt');" > "$WORK/sql/$STEP1.txt"
 if [ "${WITH_FAILING_SCRIPT:-}" = 1 ]; then
-	printf '%s\r\n' "-- $STEP2: fails (no such table); the updater logs it and runs the next script" \
+	printf '%s\r\n' "-- $STEP2: fails (no such table); the updater logs it and runs no later script" \
 		"INSERT INTO UpdaterMissing (Id) VALUES (1);" > "$WORK/sql/$STEP2.txt"
 fi
 printf '%s\r\n' "-- $DB_VERSION: records the new database version" \
