@@ -19,8 +19,8 @@ namespace GarbeTro.EditClaims
         private void Create_Repair_Columns()
         {
             _repairTable = _roData.CreateRepairDT();
-            _repairTable.Columns["Install_Date"].DefaultValue = DateTime.Parse("12/31/1977");
-            _repairTable.Columns["Completion_Date"].DefaultValue = DateTime.Parse("12/31/1977");
+            _repairTable.Columns["Install_Date"].DefaultValue = new DateTime(1977, 12, 31);
+            _repairTable.Columns["Completion_Date"].DefaultValue = new DateTime(1977, 12, 31);
         }
 
         private void Create_Splits_Columns()
@@ -394,7 +394,7 @@ namespace GarbeTro.EditClaims
             _fieldServiceCodesTable.Rows.Clear();
 
             txtG_PreDefinedRepairCode.Text = _repairTable.Rows[0]["PreDefined_Repair_Code"].ToString();
-            if ((DateTime)_repairTable.Rows[0]["Completion_Date"] == DateTime.Parse("12/31/1977"))
+            if ((DateTime)_repairTable.Rows[0]["Completion_Date"] == new DateTime(1977, 12, 31))
             {
                 dtG_CompletionDate.Value = String.Empty;
             }
@@ -604,7 +604,7 @@ namespace GarbeTro.EditClaims
             _fieldServiceCodesTable.Rows.Clear();
 
             txtG_PreDefinedRepairCode.Text = _repairTable.Rows[0]["PreDefined_Repair_Code"].ToString();
-            if ((DateTime)_repairTable.Rows[0]["Completion_Date"] == DateTime.Parse("12/31/1977"))
+            if ((DateTime)_repairTable.Rows[0]["Completion_Date"] == new DateTime(1977, 12, 31))
             {
                 dtG_CompletionDate.Value = String.Empty;
             }

@@ -51,7 +51,7 @@ namespace GarbeTro.EditClaims
 
             // The stored completion date of 12/31/1977 marks a claim with no completion date yet,
             // so that value is shown as an empty editor rather than as a real date.
-            if (((DateTime) _repairTable.Rows[0]["Completion_Date"]) == DateTime.Parse("12/31/1977"))
+            if (((DateTime) _repairTable.Rows[0]["Completion_Date"]) == new DateTime(1977, 12, 31))
             {
                 dtG_CompletionDate.Value = String.Empty;
             }
@@ -95,7 +95,7 @@ namespace GarbeTro.EditClaims
             {
                 // The 12/31/1977 delivery date marks "no delivery date stored" and is shown as
                 // blank. Any other date, even an older one, is loaded as-is.
-                if (((DateTime)_transportTable.Rows[0]["Delivery_Date"]) != DateTime.Parse("12/31/1977"))
+                if (((DateTime)_transportTable.Rows[0]["Delivery_Date"]) != new DateTime(1977, 12, 31))
                 {
                     dtG_DeliveryDate.DateTime = (DateTime)_transportTable.Rows[0]["Delivery_Date"];
                 }
@@ -327,7 +327,7 @@ namespace GarbeTro.EditClaims
             txtG_PreDefinedRepairCode.Text = _repairTable.Rows[0]["PreDefined_Repair_Code"].ToString();
 
             // The 12/31/1977 completion date means "not set" and is shown as an empty editor.
-            if (((DateTime) _repairTable.Rows[0]["Completion_Date"]) == DateTime.Parse("12/31/1977"))
+            if (((DateTime) _repairTable.Rows[0]["Completion_Date"]) == new DateTime(1977, 12, 31))
             {
                 dtG_CompletionDate.Value = String.Empty;
             }
@@ -366,7 +366,7 @@ namespace GarbeTro.EditClaims
             {
                 // The 12/31/1977 delivery date means "no delivery date" and is shown blank. With
                 // no transport row at all, the date is blanked too.
-                if (((DateTime)_transportTable.Rows[0]["Delivery_Date"]) != DateTime.Parse("12/31/1977"))
+                if (((DateTime)_transportTable.Rows[0]["Delivery_Date"]) != new DateTime(1977, 12, 31))
                 {
                     dtG_DeliveryDate.DateTime = (DateTime)_transportTable.Rows[0]["Delivery_Date"];
                 }
@@ -548,7 +548,7 @@ namespace GarbeTro.EditClaims
 
             // The completion date of 12/31/1977 stands for "none recorded" and is cleared from the
             // editor.
-            if (((DateTime) _repairTable.Rows[0]["Completion_Date"]) == DateTime.Parse("12/31/1977"))
+            if (((DateTime) _repairTable.Rows[0]["Completion_Date"]) == new DateTime(1977, 12, 31))
             {
                 dtG_CompletionDate.Value = String.Empty;
             }
@@ -587,7 +587,7 @@ namespace GarbeTro.EditClaims
             {
                 // The 12/31/1977 delivery date, or a missing transport row, leaves the delivery
                 // date blank.
-                if (((DateTime)_transportTable.Rows[0]["Delivery_Date"]) != DateTime.Parse("12/31/1977"))
+                if (((DateTime)_transportTable.Rows[0]["Delivery_Date"]) != new DateTime(1977, 12, 31))
                 {
                     dtG_DeliveryDate.DateTime = (DateTime)_transportTable.Rows[0]["Delivery_Date"];
                 }

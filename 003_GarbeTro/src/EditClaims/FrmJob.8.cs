@@ -60,7 +60,7 @@ namespace GarbeTro.EditClaims
             // is left empty instead of showing that date. DateTime.Parse reads the literal with
             // the current culture, so the comparison depends on a month/day culture being in
             // effect. The same check appears for every date field in these methods.
-            if((DateTime)_repairTable.Rows[0]["Completion_Date"] == DateTime.Parse("12/31/1977"))
+            if((DateTime)_repairTable.Rows[0]["Completion_Date"] == new DateTime(1977, 12, 31))
             {
                 dtG_CompletionDate.Value = string.Empty;
             }
@@ -101,7 +101,7 @@ namespace GarbeTro.EditClaims
             // row.
             if (_transportTable.Rows.Count > 0)
             {
-                if ((DateTime)_transportTable.Rows[0]["Delivery_Date"] != DateTime.Parse("12/31/1977"))
+                if ((DateTime)_transportTable.Rows[0]["Delivery_Date"] != new DateTime(1977, 12, 31))
                 {
                     dtG_DeliveryDate.DateTime = (DateTime)_transportTable.Rows[0]["Delivery_Date"];
                 }
@@ -334,7 +334,7 @@ namespace GarbeTro.EditClaims
             dtG_OrigInstallDate.Visible = true;
             // Install_Date is cast directly and must not be DBNull; the 12/31/1977 placeholder
             // shows as an empty date editor.
-            if ((DateTime)_repairTable.Rows[0]["Install_Date"] != DateTime.Parse("12/31/1977"))
+            if ((DateTime)_repairTable.Rows[0]["Install_Date"] != new DateTime(1977, 12, 31))
             {
                 dtG_OrigInstallDate.DateTime = (DateTime)_repairTable.Rows[0]["Install_Date"];
             }
@@ -359,7 +359,7 @@ namespace GarbeTro.EditClaims
             _fieldServiceCodesTable.Rows.Clear();
 
             txtG_PreDefinedRepairCode.Text = _repairTable.Rows[0]["PreDefined_Repair_Code"].ToString();
-            if ((DateTime)_repairTable.Rows[0]["Completion_Date"] == DateTime.Parse("12/31/1977"))
+            if ((DateTime)_repairTable.Rows[0]["Completion_Date"] == new DateTime(1977, 12, 31))
             {
                 dtG_CompletionDate.Value = string.Empty;
             }
@@ -578,7 +578,7 @@ namespace GarbeTro.EditClaims
             dtG_OrigInstallDate.Visible = true;
             // The same 12/31/1977 placeholder check as in type 21 decides whether the install date
             // shows or stays blank.
-            if ((DateTime)_repairTable.Rows[0]["Install_Date"] != DateTime.Parse("12/31/1977"))
+            if ((DateTime)_repairTable.Rows[0]["Install_Date"] != new DateTime(1977, 12, 31))
             {
                 dtG_OrigInstallDate.DateTime = (DateTime)_repairTable.Rows[0]["Install_Date"];
             }
@@ -603,7 +603,7 @@ namespace GarbeTro.EditClaims
             _fieldServiceCodesTable.Rows.Clear();
 
             txtG_PreDefinedRepairCode.Text = _repairTable.Rows[0]["PreDefined_Repair_Code"].ToString();
-            if ((DateTime)_repairTable.Rows[0]["Completion_Date"] == DateTime.Parse("12/31/1977"))
+            if ((DateTime)_repairTable.Rows[0]["Completion_Date"] == new DateTime(1977, 12, 31))
             {
                 dtG_CompletionDate.Value = string.Empty;
             }

@@ -30,7 +30,7 @@ namespace GarbeTro.EditClaims
             // 12/31/1977 is the stored value for "no date", so the picker is left blank instead of
             // showing it. DateTime.Parse reads this string with the current culture, so the month
             // must come first in that culture or the parse fails.
-            if ((DateTime)_repairTable.Rows[0]["Install_Date"] != DateTime.Parse("12/31/1977"))
+            if ((DateTime)_repairTable.Rows[0]["Install_Date"] != new DateTime(1977, 12, 31))
             {
                 dtG_OrigInstallDate.DateTime = (DateTime)_repairTable.Rows[0]["Install_Date"];
             }
@@ -63,7 +63,7 @@ namespace GarbeTro.EditClaims
             txtG_PreDefinedRepairCode.Text = _repairTable.Rows[0]["PreDefined_Repair_Code"].ToString();
 
             //complete dates
-            if ((DateTime)_repairTable.Rows[0]["Completion_Date"] == DateTime.Parse("12/31/1977"))
+            if ((DateTime)_repairTable.Rows[0]["Completion_Date"] == new DateTime(1977, 12, 31))
             {
                 dtG_CompletionDate.Value = string.Empty;
             }
@@ -321,7 +321,7 @@ namespace GarbeTro.EditClaims
             txtG_PreDefinedRepairCode.Text = _repairTable.Rows[0]["PreDefined_Repair_Code"].ToString();
 
             //complete dates
-            if ((DateTime)_repairTable.Rows[0]["Completion_Date"] == DateTime.Parse("12/31/1977"))
+            if ((DateTime)_repairTable.Rows[0]["Completion_Date"] == new DateTime(1977, 12, 31))
             {
                 dtG_CompletionDate.Value = string.Empty;
             }
@@ -528,7 +528,7 @@ namespace GarbeTro.EditClaims
             txtG_PreDefinedRepairCode.Text = _repairTable.Rows[0]["PreDefined_Repair_Code"].ToString();
 
             //complete dates
-            if ((DateTime)_repairTable.Rows[0]["Completion_Date"] == DateTime.Parse("12/31/1977"))
+            if ((DateTime)_repairTable.Rows[0]["Completion_Date"] == new DateTime(1977, 12, 31))
             {
                 dtG_CompletionDate.Value = string.Empty;
             }
@@ -581,7 +581,7 @@ namespace GarbeTro.EditClaims
             {
                 // The delivery date uses the same 12/31/1977 "no date" value as the repair dates.
                 // It must not be DBNull when a row exists, or the cast throws.
-                if ((DateTime)_transportTable.Rows[0]["Delivery_Date"] != DateTime.Parse("12/31/1977"))
+                if ((DateTime)_transportTable.Rows[0]["Delivery_Date"] != new DateTime(1977, 12, 31))
                 {
                     dtG_DeliveryDate.DateTime = (DateTime)_transportTable.Rows[0]["Delivery_Date"];
                 }
