@@ -1,5 +1,6 @@
 using System;
 using System.Xml;
+using System.Globalization;
 using System.Collections.Generic;
 using GarbeTro.Common;
 
@@ -95,7 +96,7 @@ namespace GarbeTro
                         decimal espRegistrationAmt;
                         // A malformed amount is stored as 0, so it cannot be told apart from a
                         // real zero.
-                        if (!decimal.TryParse(item.InnerText, out espRegistrationAmt)) { espRegistrationAmt = 0; }
+                        if (!decimal.TryParse(item.InnerText, NumberStyles.Number, CultureInfo.InvariantCulture, out espRegistrationAmt)) { espRegistrationAmt = 0; }
                         dispList.EspRegistrationAmt = espRegistrationAmt;
                         break;
                     case "RepairOrderReconciliation":

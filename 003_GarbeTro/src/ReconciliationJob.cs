@@ -1,4 +1,5 @@
 using System.Xml;
+using System.Globalization;
 using System.Collections.Generic;
 using GarbeTro.Common;
 
@@ -167,12 +168,12 @@ namespace GarbeTro
                         break;
                     case "TaxAmount":
                         decimal taxAmt = 0;
-                        if (!decimal.TryParse(child.InnerText.ToString(), out taxAmt)) { taxAmt = 0; }
+                        if (!decimal.TryParse(child.InnerText.ToString(), NumberStyles.Number, CultureInfo.InvariantCulture, out taxAmt)) { taxAmt = 0; }
                         item.TaxAmount = taxAmt;
                         break;
                     case "TaxRatePercent":
                         decimal taxrate = 0;
-                        if (!decimal.TryParse(child.InnerText.ToString(), out taxrate)) { taxrate = 0; }
+                        if (!decimal.TryParse(child.InnerText.ToString(), NumberStyles.Number, CultureInfo.InvariantCulture, out taxrate)) { taxrate = 0; }
                         item.TaxRate = taxrate;
                         break;
                     default:
@@ -250,12 +251,12 @@ namespace GarbeTro
                     case "ItemQuantity":
                         decimal qty = 0;
                         // Quantity is a decimal, so fractional amounts such as 1.5 are kept.
-                        if (!decimal.TryParse(child.InnerText.ToString(), out qty)) { qty = 0; }
+                        if (!decimal.TryParse(child.InnerText.ToString(), NumberStyles.Number, CultureInfo.InvariantCulture, out qty)) { qty = 0; }
                         item.Qty = qty;
                         break;
                     case "PartAmount":
                         decimal partamt = 0;
-                        if (!decimal.TryParse(child.InnerText.ToString(), out partamt)) { partamt = 0; }
+                        if (!decimal.TryParse(child.InnerText.ToString(), NumberStyles.Number, CultureInfo.InvariantCulture, out partamt)) { partamt = 0; }
                         item.PartAmt = partamt;
                         break;
                     default:
@@ -285,12 +286,12 @@ namespace GarbeTro
                     // Hours keep their decimal fraction, so 0.3 stays 0.3.
                     case "LaborActualHoursNumeric":
                         decimal hours = 0;
-                        if (!decimal.TryParse(child.InnerText.ToString(), out hours)) { hours = 0; }
+                        if (!decimal.TryParse(child.InnerText.ToString(), NumberStyles.Number, CultureInfo.InvariantCulture, out hours)) { hours = 0; }
                         item.LaborHours = hours;
                         break;
                     case "LaborAmount":
                         decimal laboram = 0;
-                        if (!decimal.TryParse(child.InnerText.ToString(), out laboram)) { laboram = 0; }
+                        if (!decimal.TryParse(child.InnerText.ToString(), NumberStyles.Number, CultureInfo.InvariantCulture, out laboram)) { laboram = 0; }
                         item.LaborAmt = laboram;
                         break;
                     default:
@@ -323,7 +324,7 @@ namespace GarbeTro
                         break;
                     case "ServiceComponentAmount":
                         decimal expense = 0;
-                        if (!decimal.TryParse(child.InnerText.ToString(), out expense)) { expense = 0; }
+                        if (!decimal.TryParse(child.InnerText.ToString(), NumberStyles.Number, CultureInfo.InvariantCulture, out expense)) { expense = 0; }
                         item.ExpenseAmt = expense;
                         break;
                     default:

@@ -1,4 +1,5 @@
 using System.Xml;
+using System.Globalization;
 using System.Collections.Generic;
 using GarbeTro.Common;
 
@@ -83,22 +84,22 @@ namespace GarbeTro
                         // Total, labour, parts and other amounts are copied as sent and never
                         // summed or checked against each other here.
                         decimal totalAmt = 0;
-                        if (!decimal.TryParse(child.InnerText.ToString(), out totalAmt)) { totalAmt = 0; }
+                        if (!decimal.TryParse(child.InnerText.ToString(), NumberStyles.Number, CultureInfo.InvariantCulture, out totalAmt)) { totalAmt = 0; }
                         item.TotalAmt = totalAmt;
                         break;
                     case "LaborAmount":
                         decimal laborAmt = 0;
-                        if (!decimal.TryParse(child.InnerText.ToString(), out laborAmt)) { laborAmt = 0; }
+                        if (!decimal.TryParse(child.InnerText.ToString(), NumberStyles.Number, CultureInfo.InvariantCulture, out laborAmt)) { laborAmt = 0; }
                         item.LaborAmt = laborAmt;
                         break;
                     case "PartsAmount":
                         decimal partsAmt = 0;
-                        if (!decimal.TryParse(child.InnerText.ToString(), out partsAmt)) { partsAmt = 0; }
+                        if (!decimal.TryParse(child.InnerText.ToString(), NumberStyles.Number, CultureInfo.InvariantCulture, out partsAmt)) { partsAmt = 0; }
                         item.PartsAmt = partsAmt;
                         break;
                     case "OtherAmount":
                         decimal otherAmt = 0;
-                        if (!decimal.TryParse(child.InnerText.ToString(), out otherAmt)) { otherAmt = 0; }
+                        if (!decimal.TryParse(child.InnerText.ToString(), NumberStyles.Number, CultureInfo.InvariantCulture, out otherAmt)) { otherAmt = 0; }
                         item.MiscAmt = otherAmt;
                         break;
                     case "Tax":
@@ -163,7 +164,7 @@ namespace GarbeTro
                             {
                                 case "DeductibleAmount":
                                     decimal deductibleAmt = 0;
-                                    if (!decimal.TryParse(child.InnerText.ToString(), out deductibleAmt)) { deductibleAmt = 0; }
+                                    if (!decimal.TryParse(child.InnerText.ToString(), NumberStyles.Number, CultureInfo.InvariantCulture, out deductibleAmt)) { deductibleAmt = 0; }
                                     deductible.DeductibleAmt = deductibleAmt;
                                     break;
                                 case "DeductibleTypeString":
