@@ -1,7 +1,7 @@
 #!/usr/bin/env bash
 # Starts or stops, on this machine, the stand-ins that GarbeTro needs (all state under .run/ of the checkout):
 #   PostgreSQL (Debian's package)  private cluster in .run/pg on 127.0.0.1:$PGPORT (55432), database garbetro
-#                                  loaded from 003_GarbeTro/Database (load.sh --sample)
+#                                  loaded from GarbeTro/Database (load.sh --sample)
 #   stubs/SqlServer                the SQL Server stand-in on 127.0.0.1:1433 (OWS.xml's ServerName)
 #   stubs/Starms                   the warranty message service stand-in on 127.0.0.1:8470 (App.config's StarmsUrl)
 #   stubs/avb32                    the sample DMS in .run/dms (AVB32_ROOT)
@@ -29,7 +29,7 @@ services_start() {
     runuser -u postgres -- "$pgbin/initdb" -D "$run/pg" -A trust -U postgres >/dev/null || return 1
     runuser -u postgres -- "$pgbin/pg_ctl" -D "$run/pg" -l "$run/pg/log" -w \
         -o "-p $PGPORT -k /tmp -c listen_addresses=127.0.0.1" start >/dev/null || return 1
-    bash "$top/003_GarbeTro/Database/load.sh" --sample >/dev/null || return 1
+    bash "$top/GarbeTro/Database/load.sh" --sample >/dev/null || return 1
     bash "$top/stubs/SqlServer/run.sh" 1433 >/dev/null || return 1
     bash "$top/stubs/Starms/run.sh" 8470 "$run/starms" >/dev/null || return 1
     bash "$top/stubs/avb32/make-sample-dms.sh" "$run/dms" >/dev/null || return 1

@@ -11,7 +11,7 @@ top=$(cd "$(dirname "$0")/.." && pwd)
 drive=$top/.run/c
 install=$drive/ASIP/Lanromex/GarbeTro
 feed=$top/.run/feed
-dotnet build "$top/004_SelraVan/SelraVan.csproj" -nologo -v q || exit 1
+dotnet build "$top/SelraVan/SelraVan.csproj" -nologo -v q || exit 1
 if [ -e /c ] && [ "$(readlink /c)" != "$drive" ]; then echo "/c exists and is not a link to $drive" >&2; exit 1; fi
 if [ -n "${SQLSERVER_PORT:-}" ]; then
     services_stop() { :; }
@@ -24,8 +24,8 @@ fi
 rm -rf "$drive" "$feed"
 mkdir -p "$install" "$drive/ASIP/VALRABEX/GWM"
 ln -sfn "$drive" /c
-cp "$top"/004_SelraVan/bin/Debug/net48/* "$install/"
-sed "s/<ServerName>.*</<ServerName>127.0.0.1,$SQLSERVER_PORT</" "$top/003_GarbeTro/OWS.xml" > "$install/OWS.xml"
+cp "$top"/SelraVan/bin/Debug/net48/* "$install/"
+sed "s/<ServerName>.*</<ServerName>127.0.0.1,$SQLSERVER_PORT</" "$top/GarbeTro/OWS.xml" > "$install/OWS.xml"
 sed -i "s|file:///tmp/selravan-feed/|file://$feed/|" "$install/SelraVan.exe.config"
 bash "$top/stubs/UpdateSite/make-feed.sh" 1.0.0.0 2000-01-04 2000-01-01 "$feed" >/dev/null || { services_stop; exit 1; }
 if command -v unzip >/dev/null; then unzip -q -o "$feed/GarbeTro.zip" -d "$install"; else python3 -m zipfile -e "$feed/GarbeTro.zip" "$install"; fi

@@ -30,7 +30,7 @@ namespace GarbeTro.Tests
 		public SelraVanTests()
 		{
 			string tests = Path.GetDirectoryName(typeof(SelraVanTests).Assembly.Location);
-			string selraVanBuild = Path.Combine(RepoFolder, "004_SelraVan", "bin", new DirectoryInfo(tests).Parent.Name, "net48");
+			string selraVanBuild = Path.Combine(RepoFolder, "SelraVan", "bin", new DirectoryInfo(tests).Parent.Name, "net48");
 			string port = Environment.GetEnvironmentVariable("SQLSERVER_PORT") ?? "1433";
 			_connectionString = "Data Source=127.0.0.1," + port + ";Initial Catalog=GarbeTro;User ID=sa;Password=sa";
 
@@ -108,7 +108,7 @@ namespace GarbeTro.Tests
 			get
 			{
 				string folder = Path.GetDirectoryName(typeof(SelraVanTests).Assembly.Location);
-				while (!Directory.Exists(Path.Combine(folder, "004_SelraVan")))
+				while (!Directory.Exists(Path.Combine(folder, "SelraVan")))
 				{
 					folder = Path.GetDirectoryName(folder);
 				}

@@ -1,5 +1,5 @@
 /*
- * Stand-in for the DMS file libraries that modAvb32 (001_VeltarioCommon/src/modAvb32.cs) calls:
+ * Stand-in for the DMS file libraries that modAvb32 (VeltaRio.Common/src/Common/modAvb32.cs) calls:
  * avb32.dll (the Apogee ISAM file engine), afh32.dll (filemaint) and the two Kernel32 string
  * helpers lstrlen/lstrcpy. Built as libavb32.so; VeltaRio.Common.dll.config maps the three DLL
  * names onto it under Mono.
@@ -7,7 +7,7 @@
  * Only the functions that ApgFile calls are implemented.
  *
  * Files:
- * - .FID: the binary layout that 002_VeltaRio/src/Common/ApgFidFile.cs reads (20-byte header
+ * - .FID: the binary layout that VeltaRio.Common/src/Common/ApgFidFile.cs reads (20-byte header
  *   "BRI", 0, 0x60, 2, record length, field count, index count; field entries of 20 bytes plus
  *   a description ending in LF; index entries of 84 bytes).
  * - .DAT: fixed-length records of RECORDLENGTH bytes (the largest OFFSET + SIZE*REPS, plus
@@ -23,7 +23,7 @@
  *
  * Error numbers are NN*100+NN and are shown by ApgFile as "NN-NN"; the numbers and their texts
  * must match ApgFile.cs. The constant values must match the AVB* classes in
- * 002_VeltaRio/src/Common.
+ * VeltaRio.Common/src/Common.
  *
  * Pointers travel as 32-bit ints in modAvb32, so AVBfiditemstub returns a small handle into a
  * ring of buffers here, which lstrlen/lstrcpy below understand.

@@ -1,6 +1,6 @@
 /*
  * Stand-in for the Windows kernel32.dll functions that the common library imports and Mono does
- * not have: the ANSI profile (INI file) functions that IniFile (002_VeltaRio/src/Common/IniFile.cs)
+ * not have: the ANSI profile (INI file) functions that IniFile (VeltaRio.Common/src/Common/IniFile.cs)
  * calls, and OutputDebugStringA, which LogCommon (Logcommon.cs) calls. Built as libkernel32.so;
  * stubs/avb32/VeltaRio.Common.dll.config maps these kernel32 entry points onto it under Mono.
  *
