@@ -224,9 +224,9 @@ namespace VeltaRio.Common
                     buffer += Conversion.Hex(b[offset]).PadLeft(2, '0');
                     ifld.OFFSET = System.Convert.ToInt32(buffer, 16);
                     ifld.LENGTH = b[offset + 2];
-                    ifld.DESCENDING = (b[offset + 3] & 1) != 0;
-                    ifld.NUMERIC = (b[offset + 3] & 2) != 0;
-                    ifld.CASESENSITIVE = (b[offset + 3] & 4) != 0;
+                    ifld.DESCENDING = (b[offset + 3] & INDEX_DESCENDING) != 0;
+                    ifld.NUMERIC = (b[offset + 3] & INDEX_NUMERIC) != 0;
+                    ifld.CASESENSITIVE = (b[offset + 3] & INDEX_CASESENSITIVE) != 0;
                     ifld.NAME = "";
 
                     // The index field takes the name of the first layout field at the same offset,
