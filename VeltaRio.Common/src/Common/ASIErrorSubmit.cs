@@ -204,7 +204,6 @@ namespace VeltaRio.Common
                 var ndErrors = default(System.Xml.XmlElement);
 
                 var xmldoc = new System.Xml.XmlDocument();
-                var xml = default(string);
 
                 var asiError = default(VeltaRio.Common.ASIErrorItem);
 
@@ -245,8 +244,7 @@ namespace VeltaRio.Common
                 ndApperror.AppendChild(ndDealersnap);
                 ndApperror.AppendChild(ndErrors);
 
-                xml = xmldoc.OuterXml;
-                return xml;
+                return xmldoc.OuterXml;
             }
         }
 
@@ -268,8 +266,8 @@ namespace VeltaRio.Common
         public void Send()
         {
 
-            var webRequest = default(System.Net.WebClient);
-            var postData = default(byte[]);
+            var webClient = default(System.Net.WebClient);
+            var responseData = default(byte[]);
             var url = default(string);
 
             url = "http://post.example/webrequests/default.aspx";
@@ -278,11 +276,11 @@ namespace VeltaRio.Common
             if (!string.IsNullOrEmpty(System.Configuration.ConfigurationManager.AppSettings["ASIErrorSubmitUrl"]))
                 url = System.Configuration.ConfigurationManager.AppSettings["ASIErrorSubmitUrl"];
 
-            webRequest = new System.Net.WebClient();
+            webClient = new System.Net.WebClient();
 
             // ASCII encoding turns any non-ASCII character in the report into '?'.
-            postData = webRequest.UploadData(url, "POST", System.Text.Encoding.ASCII.GetBytes(XML));
-            this.mResponseText = System.Text.Encoding.ASCII.GetString(postData);
+            responseData = webClient.UploadData(url, "POST", System.Text.Encoding.ASCII.GetBytes(XML));
+            this.mResponseText = System.Text.Encoding.ASCII.GetString(responseData);
         }
 
     }

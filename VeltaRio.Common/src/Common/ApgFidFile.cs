@@ -100,7 +100,7 @@ namespace VeltaRio.Common
         {
             // The reader is closed only at the end of a successful parse; on an exception the file
             // handle stays open until finalised.
-            var brDat = new BinaryReader(new FileStream(Filename, FileMode.Open, FileAccess.Read));
+            var brFid = new BinaryReader(new FileStream(Filename, FileMode.Open, FileAccess.Read));
 
             int offset, recordLength;
 
@@ -111,69 +111,69 @@ namespace VeltaRio.Common
             mFilename = Filename;
 
             string buffer;
-            buffer = Encoding.ASCII.GetString(brDat.ReadBytes(3));
+            buffer = Encoding.ASCII.GetString(brFid.ReadBytes(3));
             if (string.Compare("BRI", buffer) != 0)
                 throw new Exception("Invalid file type");
 
             // Skips one header byte after the "BRI" signature before the version byte.
-            brDat.BaseStream.Seek(1L, System.IO.SeekOrigin.Current);
-            byte g = brDat.ReadByte();
+            brFid.BaseStream.Seek(1L, System.IO.SeekOrigin.Current);
+            byte g = brFid.ReadByte();
             if (g != 96)
                 throw new Exception("Invalid file version");
 
-            g = brDat.ReadByte();
+            g = brFid.ReadByte();
             if (g != 2)
                 throw new Exception("Invalid file type");
 
-            byte[] b = brDat.ReadBytes(2);
+            byte[] b = brFid.ReadBytes(2);
             // Two bytes little-endian: high byte then low byte, each padded to two hex digits, e.g.
             // 0x34,0x12 gives "12"+"34" = 0x1234 = 4660.
             buffer = Conversion.Hex(b[1]).PadLeft(2, '0');
             buffer += Conversion.Hex(b[0]).PadLeft(2, '0');
             recordLength = System.Convert.ToInt32(buffer, 16);
 
-            b = brDat.ReadBytes(2);
+            b = brFid.ReadBytes(2);
             buffer = Conversion.Hex(b[1]).PadLeft(2, '0');
             buffer += Conversion.Hex(b[0]).PadLeft(2, '0');
             fieldCount = System.Convert.ToInt32(buffer, 16);
 
-            g = brDat.ReadByte();
+            g = brFid.ReadByte();
             buffer = Conversion.Hex(g).PadLeft(2, '0');
             indexCount = System.Convert.ToInt32(buffer, 16);
 
             // Skips the rest of the header so field entries start at a fixed position.
-            brDat.BaseStream.Seek(9L, System.IO.SeekOrigin.Current);
+            brFid.BaseStream.Seek(9L, System.IO.SeekOrigin.Current);
 
             int i;
             var loopTo = fieldCount;
             for (i = 1; i <= loopTo; i++)
             {
                 var fld = new VeltaRio.Common.ApgFidField();
-                fld.NAME = GetByteString(brDat.ReadBytes(10));
-                fld.TYPE = GetByteString(brDat.ReadBytes(1));
-                fld.JUST = GetByteString(brDat.ReadBytes(1));
-                b = brDat.ReadBytes(2);
+                fld.NAME = GetByteString(brFid.ReadBytes(10));
+                fld.TYPE = GetByteString(brFid.ReadBytes(1));
+                fld.JUST = GetByteString(brFid.ReadBytes(1));
+                b = brFid.ReadBytes(2);
                 // Here the low byte is padded and the high byte prepended, so 0x05,0x01 reads
                 // correctly as 0x0105 = 261.
                 buffer = Conversion.Hex(b[0]).PadLeft(2, '0');
                 buffer = Conversion.Hex(b[1]) + buffer;
                 fld.OFFSET = System.Convert.ToInt32(buffer, 16);
-                b = brDat.ReadBytes(2);
+                b = brFid.ReadBytes(2);
                 buffer = Conversion.Hex(b[0]).PadLeft(2, '0');
                 buffer = Conversion.Hex(b[1]) + buffer;
                 fld.SIZE = System.Convert.ToInt32(buffer, 16);
-                b = brDat.ReadBytes(2);
+                b = brFid.ReadBytes(2);
                 buffer = Conversion.Hex(b[0]).PadLeft(2, '0');
                 buffer = Conversion.Hex(b[1]) + buffer;
                 fld.REPS = System.Convert.ToInt32(buffer, 16);
 
-                brDat.BaseStream.Seek(2L, System.IO.SeekOrigin.Current);
+                brFid.BaseStream.Seek(2L, System.IO.SeekOrigin.Current);
 
                 // Descriptions are read byte by byte up to a line feed (10); a missing terminator
                 // leaves ReadBytes returning empty and b[0] throws.
                 while (true)
                 {
-                    b = brDat.ReadBytes(1);
+                    b = brFid.ReadBytes(1);
                     if (b[0] == 10)
                         break;
                     fld.DESCRIPTION += GetByteString(b);
@@ -191,7 +191,7 @@ namespace VeltaRio.Common
             for (i = 1; i <= loopTo1; i++)
             {
                 int j;
-                b = brDat.ReadBytes(84);
+                b = brFid.ReadBytes(84);
                 var idx = new ApgFidIndex();
                 byte[] b2 = new byte[10];
                 j = 0;
@@ -249,7 +249,7 @@ namespace VeltaRio.Common
                 this.mIndexes.Add(idx, idx.NAME);
             }
 
-            brDat.Close();
+            brFid.Close();
         }
 
         /// <summary>

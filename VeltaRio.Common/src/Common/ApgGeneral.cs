@@ -15,7 +15,7 @@ namespace VeltaRio.Common
         {
             // A trailing backslash is dropped first so LastIndexOf finds the separator before the
             // last folder name, not the trailing one.
-            if (((string)(DataPath.Substring(DataPath.Length - 1, 1))) == "\\") DataPath = DataPath.Substring(0, DataPath.Length - 1);
+            if (DataPath.Substring(DataPath.Length - 1, 1) == "\\") DataPath = DataPath.Substring(0, DataPath.Length - 1);
             int intPos = DataPath.LastIndexOf("\\");
             string strFolder = DataPath.Substring(intPos + 1);
             if (string.Compare(strFolder, "AD", true) == 0)
@@ -34,7 +34,7 @@ namespace VeltaRio.Common
         /// </summary>
         public static string GetRootPath(string DataPath)
         {
-            if (((string)(DataPath.Substring(DataPath.Length - 1, 1))) == "\\") DataPath = DataPath.Substring(0, DataPath.Length - 1);
+            if (DataPath.Substring(DataPath.Length - 1, 1) == "\\") DataPath = DataPath.Substring(0, DataPath.Length - 1);
             int intPos = DataPath.LastIndexOf("\\");
             return DataPath.Substring(0, intPos) + "\\";
         }
@@ -50,8 +50,8 @@ namespace VeltaRio.Common
             if (TapePath.Length < 2) return "";
             // A drive letter is dropped, so "D:\TAPE" resolves under the data root as
             // "C:\APG\TAPE" for data folder "C:\APG\DATA".
-            if (TapePath.Length > 2 && ((string)(TapePath.Substring(1, 2))) == ":\\") TapePath = TapePath.Substring(2);
-            if (((string)(TapePath.Substring(0, 1))) == "\\")
+            if (TapePath.Length > 2 && TapePath.Substring(1, 2) == ":\\") TapePath = TapePath.Substring(2);
+            if (TapePath.Substring(0, 1) == "\\")
             {
                 return GetRootPath(DataPath) + TapePath.Substring(1, TapePath.Length - 1);
             }
@@ -118,8 +118,7 @@ namespace VeltaRio.Common
                     break;
                 case System.PlatformID.Win32Windows:
                     // Win9x versions are told apart only by the minor number: 0, 10 and 90.
-                    int intMinor = osInfo.Version.Minor;
-                    switch (intMinor)
+                    switch (osInfo.Version.Minor)
                     {
                         case 0:
                             strOS = "WIN95";
@@ -141,8 +140,7 @@ namespace VeltaRio.Common
 
         public static Version GetAssemblyVersion(string AssemblyFile)
         {
-            System.Reflection.AssemblyName aName = System.Reflection.AssemblyName.GetAssemblyName(AssemblyFile);
-            return aName.Version;
+            return System.Reflection.AssemblyName.GetAssemblyName(AssemblyFile).Version;
         }
 
         public ApgGeneral()

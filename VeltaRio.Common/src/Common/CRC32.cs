@@ -26,8 +26,7 @@ namespace VeltaRio.Common
                size = stream.Read(buf, 0, BUFFER_SIZE);
             }
                 
-            int result = ~crc32;
-            return result;
+            return ~crc32;
         }
 
         private int[] crc32Table;
@@ -36,7 +35,7 @@ namespace VeltaRio.Common
         public CRC32()
         {
             // This is the reflected standard CRC-32 polynomial, so bits are taken low bit first.
-            int value = unchecked((int)0xEDB88320);
+            int polynomial = unchecked((int)0xEDB88320);
             crc32Table = new int[256 + 1];
             int i = 0;
             do 
@@ -49,7 +48,7 @@ namespace VeltaRio.Common
                     {
                         // The mask clears the sign bit that the arithmetic shift copies in.
                         temp = (int)((temp >> 1) & 0x7FFFFFFFL);
-                        temp ^= value;
+                        temp ^= polynomial;
                     } 
                     else
                     {

@@ -39,7 +39,7 @@ namespace VeltaRio.Common
                     values[i] = "";
                 if (values[i].IndexOf("\"") > -1)
                 {
-                    values[i] = ((string)(values[i].Replace("\"", "\"\"")));
+                    values[i] = values[i].Replace("\"", "\"\"");
                     IsQuoted = true;
                 }
                 if (values[i].IndexOf(",") > -1)
@@ -64,11 +64,11 @@ namespace VeltaRio.Common
             // Trailing characters outside printable ASCII 33..126 are stripped one at a time, so a
             // stray CR, Ctrl-Z or other control byte at the end does not become part of the last
             // field.
-            var Char = value.Length == 0 ? 0 : Strings.Asc(value.Substring(value.Length - 1, 1));
-            while (!(value.Length == 0 | Char >= 33 & Char <= 126))
+            var lastCode = value.Length == 0 ? 0 : Strings.Asc(value.Substring(value.Length - 1, 1));
+            while (!(value.Length == 0 | lastCode >= 33 & lastCode <= 126))
             {
                 value = value.Substring(0, value.Length - 1);
-                Char = value.Length == 0 ? 0 : Strings.Asc(value.Substring(value.Length - 1, 1));
+                lastCode = value.Length == 0 ? 0 : Strings.Asc(value.Substring(value.Length - 1, 1));
             }
 
             // Each "field" capture is one column. A quoted field may contain doubled quotes and

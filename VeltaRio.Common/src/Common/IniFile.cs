@@ -115,8 +115,7 @@ namespace VeltaRio.Common
             Retval = GetPrivateProfileSection(ref ApplicationName, ref sBuffer, BUFFER_LENGTH, ref File);
             // The section comes back as key=value entries, each ending in a NUL character; a
             // section larger than the buffer is cut off.
-            sBuffer = sBuffer.Substring(0, Retval);
-            return sBuffer;
+            return sBuffer.Substring(0, Retval);
         }
 
         public static Hashtable ReadSectionHashTable(string File, string ApplicationName)
@@ -127,22 +126,22 @@ namespace VeltaRio.Common
             // Splitting on NUL leaves a trailing empty entry, which is skipped because it has no
             // "=".
             sec_array = str2parse.Split('\0');
-            int s;
+            int eqPos;
             string line;
             string[] keyvalue;
             foreach (var currentLine in sec_array)
             {
                 line = currentLine;
-                s = line.IndexOf("=");
+                eqPos = line.IndexOf("=");
                 // Lines starting with "#" are skipped. A key that repeats in the section makes
                 // Hashtable.Add throw.
-                if (s > -1 && !line.StartsWith("#"))
+                if (eqPos > -1 && !line.StartsWith("#"))
                 {
                     keyvalue = new string[2];
                     // The text is split at the first "=" only, so the value may itself contain
                     // "=".
-                    keyvalue[0] = line.Substring(0, s);
-                    keyvalue[1] = line.Substring(s + 1);
+                    keyvalue[0] = line.Substring(0, eqPos);
+                    keyvalue[1] = line.Substring(eqPos + 1);
                     ht.Add(keyvalue[0], keyvalue[1]);
                 }
             }
@@ -157,7 +156,7 @@ namespace VeltaRio.Common
         public static void WriteKey(string File, string ApplicationName, string KeyName, string Value)
         {
             // The native return value is not checked, so a failed write is silent.
-            int Retval = WritePrivateProfileString(ref ApplicationName, ref KeyName, ref Value, ref File);
+            WritePrivateProfileString(ref ApplicationName, ref KeyName, ref Value, ref File);
         }
 
 

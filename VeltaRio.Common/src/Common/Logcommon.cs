@@ -97,8 +97,7 @@ namespace VeltaRio.Common
 
 		public static void WriteExceptionFile(string path, Exception Ex)
 		{
-			string s = GetExceptionText(Ex);
-			WriteFile(path, s);
+			WriteFile(path, GetExceptionText(Ex));
 		}
 
 		/// <summary>
@@ -225,9 +224,9 @@ namespace VeltaRio.Common
 
             string response;
 		    using (var lresponse = (HttpWebResponse)webRequest.GetResponse()) {
-                StreamReader responseStream = new StreamReader(lresponse.GetResponseStream());
-                response = responseStream.ReadToEnd();
-                responseStream.Close();
+                StreamReader responseReader = new StreamReader(lresponse.GetResponseStream());
+                response = responseReader.ReadToEnd();
+                responseReader.Close();
 		    }
 
 
@@ -261,8 +260,7 @@ namespace VeltaRio.Common
 		        }
 		    }
 
-			byte[] mCompressed = msCompressed.ToArray();
-			return mCompressed;
+			return msCompressed.ToArray();
 		}
 
 		/// <summary>

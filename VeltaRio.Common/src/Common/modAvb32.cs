@@ -281,7 +281,7 @@ namespace VeltaRio.Common
             string NewFidName = FidName.ToUpper();
             // The returned int is a pointer to text held by avb32.dll, not a managed string. It
             // has to be turned into text at once, before another library call can replace it.
-            int iptr = modAvb32.AVBfiditemstub(ref NewFidName, (short)FileNum, (int)Index);
+            int iptr = modAvb32.AVBfiditemstub(ref NewFidName, FileNum, Index);
             return AVBcs(iptr);
         }
 
@@ -301,7 +301,7 @@ namespace VeltaRio.Common
             // lstrcpy writes the characters and a terminating zero into the marshalled copy of
             // pString, and the marshaller copies the text back on return. The result value is not
             // used.
-            int res = modAvb32.lstrcpy(ref pString, Ptr);
+            modAvb32.lstrcpy(ref pString, Ptr);
             // Left keeps exactly plen characters, dropping anything past the measured length that
             // came back through marshalling.
             return Strings.Left(pString, plen);

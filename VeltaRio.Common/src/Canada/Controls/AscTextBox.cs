@@ -21,8 +21,8 @@ namespace VeltaRio.Canada.Controls
         {
             InitializeComponent();
 
-			this.KeyPress += new KeyPressEventHandler(ApgTextbox_KeyPress);
-			this.KeyUp += new KeyEventHandler(ApgTextBox_KeyUp);
+			this.KeyPress += new KeyPressEventHandler(AscTextBox_KeyPress);
+			this.KeyUp += new KeyEventHandler(AscTextBox_KeyUp);
 			
 			this.LostFocus += new EventHandler(AscTextBox_LostFocus);
 			this.TextChanged += new EventHandler(AscTextBox_TextChanged);
@@ -54,18 +54,17 @@ namespace VeltaRio.Canada.Controls
 				this.Parent.SelectNextControl(this, true, true, true, true);
 		}
 
-		private void ApgTextbox_KeyPress(object sender, KeyPressEventArgs e)
+		private void AscTextBox_KeyPress(object sender, KeyPressEventArgs e)
 		{
 			if (this.ReadOnly)
 				return;
 			// Typing a printable character with the caret at the start replaces the whole text.
-			Int32 k = Convert.ToInt32(e.KeyChar);
-			if (k >= 32 & this.SelectionStart == 0)
+			if (e.KeyChar >= 32 & this.SelectionStart == 0)
 				this.Text = "";
 			AscUserControlCommon.HandleKeyPress(this.FIELDTYPE, e);
 		}
 
-		private void ApgTextBox_KeyUp(object sender, KeyEventArgs e)
+		private void AscTextBox_KeyUp(object sender, KeyEventArgs e)
 		{
 			if (this.ReadOnly)
 				return;
