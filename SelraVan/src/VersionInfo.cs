@@ -224,11 +224,11 @@ namespace SelraVan
 
         private static bool DownloadUpdate(string updateUrl, string updateFileLoc)
         {
-            WebClient updateFile = new WebClient();
+            WebClient webClient = new WebClient();
             try
             {
                 if (updateUrl != string.Empty)
-                    updateFile.DownloadFile(updateUrl, updateFileLoc);
+                    webClient.DownloadFile(updateUrl, updateFileLoc);
                 else
                     return false;
             }
@@ -275,7 +275,7 @@ namespace SelraVan
             {
                 // Unzip all - don't change working directory
                 FastZip unzipAll = new FastZip();
-                unzipAll.ExtractZip(updateFileLoc, RootPath + @"\ASIP\Lanromex\GarbeTro\SQL\", null);
+                unzipAll.ExtractZip(updateFileLoc, SqlDir, null);
             }
             catch (Exception)
             {
