@@ -77,13 +77,13 @@ namespace GarbeTro
 
 				// The trace files are only located beside the executable, not copied, so an
 				// existing trace file is zipped and then deleted with the rest.
-				sFileName = CopyWebTraceFile(sCurrentDirectory, TRACEFILE_INPUT);
+				sFileName = GetWebTraceFilePath(sCurrentDirectory, TRACEFILE_INPUT);
 				if ((sFileName.Length > 0) && (File.Exists(sFileName)))
 				{
 					fileList.Add(sFileName);
 				}
 
-				sFileName = CopyWebTraceFile(sCurrentDirectory, TRACEFILE_OUTPUT);
+				sFileName = GetWebTraceFilePath(sCurrentDirectory, TRACEFILE_OUTPUT);
 				if ((sFileName.Length > 0) && (File.Exists(sFileName)))
 				{
 					fileList.Add(sFileName);
@@ -199,11 +199,9 @@ namespace GarbeTro
 			return sFileName;
 		}
 
-		private static string CopyWebTraceFile(string currentDirectory, string traceFileName)
+		private static string GetWebTraceFilePath(string currentDirectory, string traceFileName)
 		{
-			string target = Path.Combine(currentDirectory, traceFileName);
-
-			return target;
+			return Path.Combine(currentDirectory, traceFileName);
 		}
 
 		private static string CreateZipFile(string accountNumber, string currentDirectory, StringCollection fileList)

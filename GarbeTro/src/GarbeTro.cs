@@ -108,8 +108,8 @@ namespace GarbeTro
 				// folder, so each public entry point calls this method first.
 				_mstrData = oApg.FidGet("DATPAT", 0).Trim();
 				
-				char[] testSpace = new char[] { '\\' };
-				string[] patharr = _mstrData.Split(testSpace);
+				char[] pathSeparators = new char[] { '\\' };
+				string[] patharr = _mstrData.Split(pathSeparators);
 				_mstrAd = "";
 			    // Keeps all but the last two path segments. With a trailing backslash,
 			    // "C:\X\DATA\" splits to "C:", "X", "DATA", "", so the ad folder becomes "C:\X\".
@@ -150,9 +150,9 @@ namespace GarbeTro
                 for (int x = 0; x < dmsRos.Rows.Count; x++)
                 {
                     // A repair order is copied only when no SQL row matches its number, open date
-                    // and BAC. NewROFromDMS also returns false when the lookup itself fails, so a
+                    // and BAC. RoExistsInSql also returns false when the lookup itself fails, so a
                     // database error makes the order look new.
-                    if (!NewROFromDMS(dmsRos.Rows[x]["RO_Num"].ToString(), dmsRos.Rows[x]["Open_Date"].ToString(), DMS.DMSIGM.ROBAC()))
+                    if (!RoExistsInSql(dmsRos.Rows[x]["RO_Num"].ToString(), dmsRos.Rows[x]["Open_Date"].ToString(), DMS.DMSIGM.ROBAC()))
                     {
                         // Orders whose DL_Status is "D" are never copied.
                         if (dmsRos.Rows[x]["DL_Status"].ToString() != "D")
@@ -270,7 +270,7 @@ namespace GarbeTro
 		/// Returns true only when a matching SQL row exists. Any exception is reported and the
 		/// method returns false.
 		/// </summary>
-		private bool NewROFromDMS(string roNum, string openDate, string bac)
+		private bool RoExistsInSql(string roNum, string openDate, string bac)
 		{
             using (SqlConnection connection = new SqlConnection(OWSConfigManager.ConnectionString))
             {
@@ -567,7 +567,7 @@ namespace GarbeTro
 				CacheManager.FromROList = false;
 				MSSQLDbHelper.CONNECTIONSTRING = OWSConfigManager.ConnectionString;
 				GarbeTro.Common.ModComm.GetRoListFromMSSQL(bac);
-				if (!NewROFromDMS(roNum, openDate, bac))
+				if (!RoExistsInSql(roNum, openDate, bac))
 				{
 					DMSIGM.MoveRoFromDmstoMSSQL(roNum);
 				}

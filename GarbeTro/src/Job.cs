@@ -624,25 +624,25 @@ namespace GarbeTro
                     if (_partsList == null)
                         _partsList = new Dictionary<int, Part>();
 
-                    Part pList = new Part();
+                    Part part = new Part();
 
-                    pList.PartPrefix = Parts.Rows[i]["Part_Prefix"].ToString();
-                    pList.PartBase = Parts.Rows[i]["Part_Base"].ToString();
-                    pList.PartSuffix = Parts.Rows[i]["Part_Suffix"].ToString();
-                    pList.ItemQty = (decimal)Parts.Rows[i]["Item_Quantity"];
-                    pList.CoreAmt = (decimal)Parts.Rows[i]["Core_Amt"];
-                    pList.ExtendedAmt = (decimal)Parts.Rows[i]["Part_Extended_Amt"];
-                    pList.AppealActionCode = Parts.Rows[i]["Appeal_Code"].ToString();
-                    pList.OldSerialNum = Parts.Rows[i]["Original_Serial_Num"].ToString();
-                    pList.NewSerialNum = Parts.Rows[i]["New_Serial_Num"].ToString();
-                    pList.InvoiceNum = Parts.Rows[i]["Part_Invoice_Num"].ToString();
-                    pList.CausalPart = (bool)Parts.Rows[i]["Failed_Part"];
-                    pList.ConditionCode = Parts.Rows[i]["Condition_Code"].ToString();
-                    pList.DiscountPercent = (decimal)Parts.Rows[i]["Discount_Percent"];
+                    part.PartPrefix = Parts.Rows[i]["Part_Prefix"].ToString();
+                    part.PartBase = Parts.Rows[i]["Part_Base"].ToString();
+                    part.PartSuffix = Parts.Rows[i]["Part_Suffix"].ToString();
+                    part.ItemQty = (decimal)Parts.Rows[i]["Item_Quantity"];
+                    part.CoreAmt = (decimal)Parts.Rows[i]["Core_Amt"];
+                    part.ExtendedAmt = (decimal)Parts.Rows[i]["Part_Extended_Amt"];
+                    part.AppealActionCode = Parts.Rows[i]["Appeal_Code"].ToString();
+                    part.OldSerialNum = Parts.Rows[i]["Original_Serial_Num"].ToString();
+                    part.NewSerialNum = Parts.Rows[i]["New_Serial_Num"].ToString();
+                    part.InvoiceNum = Parts.Rows[i]["Part_Invoice_Num"].ToString();
+                    part.CausalPart = (bool)Parts.Rows[i]["Failed_Part"];
+                    part.ConditionCode = Parts.Rows[i]["Condition_Code"].ToString();
+                    part.DiscountPercent = (decimal)Parts.Rows[i]["Discount_Percent"];
 
                     // Count is used as the key so that parts keep their table row order for
                     // Write_ServiceParts.
-                    _partsList.Add(_partsList.Count, pList);
+                    _partsList.Add(_partsList.Count, part);
                 }
             }
         }

@@ -45,16 +45,16 @@ namespace GarbeTro
         /// </summary>
         internal bool CreateFile(string FileName)
         {
-            XmlWriterSettings elementFormat = new XmlWriterSettings();
+            XmlWriterSettings settings = new XmlWriterSettings();
 
-            elementFormat.Indent = true;
+            settings.Indent = true;
             // Each attribute goes on its own line, so the envelope attributes stay readable when
             // the file is inspected by hand.
-            elementFormat.NewLineOnAttributes = true;
+            settings.NewLineOnAttributes = true;
             try
             {
                 //Add Document to Process Service
-                using (XmlWriter writer = XmlWriter.Create(FileName, elementFormat))
+                using (XmlWriter writer = XmlWriter.Create(FileName, settings))
                 {
                     // The envelope and the application area must be written before the data area,
                     // because the reader and the service expect that element order.

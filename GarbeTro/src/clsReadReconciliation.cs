@@ -101,7 +101,7 @@ namespace GarbeTro
                 _serviceAdvisoryList = new Dictionary<int, ReconciliationAdvisory>();
             }
 
-            ReconciliationAdvisory advisoryList = new ReconciliationAdvisory();
+            ReconciliationAdvisory advisory = new ReconciliationAdvisory();
 
             foreach (XmlNode item in node)
             {
@@ -112,31 +112,31 @@ namespace GarbeTro
                         // An unparseable generation date becomes DateTime.MinValue before the
                         // conversion to UTC.
                         if (!DateTime.TryParse(item.InnerText, out generationDate)) { generationDate = new DateTime(); }
-                        advisoryList.GenerationDate = generationDate.ToUniversalTime();
+                        advisory.GenerationDate = generationDate.ToUniversalTime();
                         break;
                     case "PaymentCycleEndDate":
                         DateTime rangeEndDate;
                         // An unparseable range date falls back to the same default that
                         // ReconciliationAdvisory sets in its field initialisers.
                         if (!DateTime.TryParse(item.InnerText, out rangeEndDate)) { rangeEndDate = new DateTime(1977, 12, 31); }
-                        advisoryList.RangeEndDate = rangeEndDate.ToUniversalTime();
+                        advisory.RangeEndDate = rangeEndDate.ToUniversalTime();
                         break;
                     case "PaymentCycleStartDate":
                         DateTime rangeStartDate;
                         if (!DateTime.TryParse(item.InnerText, out rangeStartDate)) { rangeStartDate = new DateTime(1977, 12, 31); }
-                        advisoryList.RangeStartDate = rangeStartDate.ToUniversalTime();
+                        advisory.RangeStartDate = rangeStartDate.ToUniversalTime();
                         break;
                     case "DealerParty":
 
-                        foreach (XmlNode bac in item)
+                        foreach (XmlNode partyNode in item)
                         {
-                            switch (bac.LocalName)
+                            switch (partyNode.LocalName)
                             {
                                 case "PartyID":
-                                    advisoryList.Bac = bac.InnerText.ToString();
+                                    advisory.Bac = partyNode.InnerText.ToString();
                                     break;
                                 case "LocationID":
-                                    advisoryList.LocationId = bac.InnerText.ToString();
+                                    advisory.LocationId = partyNode.InnerText.ToString();
                                     break;
                                 default:
                                     break;
@@ -144,7 +144,7 @@ namespace GarbeTro
                         }
                         break;
                     case "DispositionPaymentsExtended":
-                        advisoryList.ReadDisposition(item);
+                        advisory.ReadDisposition(item);
                         break;
                     default:
                         break;
@@ -152,7 +152,7 @@ namespace GarbeTro
             }
             
             // Keys are insertion indexes from 0, so the dictionary acts as an ordered list.
-            _serviceAdvisoryList.Add(_serviceAdvisoryList.Count, advisoryList);
+            _serviceAdvisoryList.Add(_serviceAdvisoryList.Count, advisory);
 
         }
 

@@ -137,24 +137,20 @@ namespace GarbeTro
 		private void btnPrint_Click(object sender, System.EventArgs e)
 		{
 			PrintStatus cprs = new PrintStatus();
-			System.Drawing.Printing.PrintDocument prtDoc1 = new System.Drawing.Printing.PrintDocument();
-
-			prtDoc1 = GenerateReport(false, cprs);
-
-            printDocument1 = prtDoc1;
+			printDocument1 = GenerateReport(false, cprs);
             
 			if(printDocument1 != null)
 			{
 				// The page handler is attached only after the null check, because GenerateReport
 				// returns null on failure.
-				prtDoc1.PrintPage += new System.Drawing.Printing.PrintPageEventHandler(cprs.PrtDocPrintPage);
+				printDocument1.PrintPage += new System.Drawing.Printing.PrintPageEventHandler(cprs.PrtDocPrintPage);
 
 				if(this.printDialog1.ShowDialog() == DialogResult.OK)
 				{
 					// Only the chosen printer's name is copied from the dialog; the other dialog
 					// settings are not applied to the document.
-					prtDoc1.PrinterSettings.PrinterName = this.printDialog1.PrinterSettings.PrinterName;
-					prtDoc1.Print();
+					printDocument1.PrinterSettings.PrinterName = this.printDialog1.PrinterSettings.PrinterName;
+					printDocument1.Print();
 				}
 			}
 			else
@@ -297,39 +293,39 @@ namespace GarbeTro
 			panJob.Visible = true;
 
 			// ActiveRow must be set; grdJobs_Click checks ActiveCell before calling this.
-			int ActiveRow = grdJobs.ActiveRow.Index;
+			int activeRowIndex = grdJobs.ActiveRow.Index;
 			
-			txtJobNum.Text = grdJobs.Rows[ActiveRow].Cells["JobNum"].Text;
-			txtApprovedAmt.Text = grdJobs.Rows[ActiveRow].Cells["ApprovedAmount"].Text;
-			txtClaimSource.Text = grdJobs.Rows[ActiveRow].Cells["ClaimSource"].Text;
+			txtJobNum.Text = grdJobs.Rows[activeRowIndex].Cells["JobNum"].Text;
+			txtApprovedAmt.Text = grdJobs.Rows[activeRowIndex].Cells["ApprovedAmount"].Text;
+			txtClaimSource.Text = grdJobs.Rows[activeRowIndex].Cells["ClaimSource"].Text;
 			
 
             // Dates not later than 31 Dec 1977 are treated as unset and shown blank. The literal
             // is built from year, month and day, so it does not depend on the regional setting.
-            if ((DateTime)grdJobs.Rows[ActiveRow].Cells["ScheduledDeleteDate"].Value > new DateTime(1977, 12, 31))
+            if ((DateTime)grdJobs.Rows[activeRowIndex].Cells["ScheduledDeleteDate"].Value > new DateTime(1977, 12, 31))
             {
-                txtScheduledDeleteDate.Text = ((DateTime)grdJobs.Rows[ActiveRow].Cells["ScheduledDeleteDate"].Value).ToShortDateString();
+                txtScheduledDeleteDate.Text = ((DateTime)grdJobs.Rows[activeRowIndex].Cells["ScheduledDeleteDate"].Value).ToShortDateString();
             }
             else
             {
                 txtScheduledDeleteDate.Text = String.Empty;
             }
 
-            if ((DateTime)grdJobs.Rows[ActiveRow].Cells["ClaimProcessingPeriod"].Value > new DateTime(1977, 12, 31))
+            if ((DateTime)grdJobs.Rows[activeRowIndex].Cells["ClaimProcessingPeriod"].Value > new DateTime(1977, 12, 31))
             {
-                txtClaimProcessingPeriod.Text = ((DateTime)grdJobs.Rows[ActiveRow].Cells["ClaimProcessingPeriod"].Value).ToShortDateString();
+                txtClaimProcessingPeriod.Text = ((DateTime)grdJobs.Rows[activeRowIndex].Cells["ClaimProcessingPeriod"].Value).ToShortDateString();
             }
             else
             {
                 txtClaimProcessingPeriod.Text = String.Empty;
             }
 
-			txtStatusCode.Text = grdJobs.Rows[ActiveRow].Cells["StatusCode"].Text;
-			txtStatusDesc.Text = grdJobs.Rows[ActiveRow].Cells["StatusDesc"].Text;
+			txtStatusCode.Text = grdJobs.Rows[activeRowIndex].Cells["StatusCode"].Text;
+			txtStatusDesc.Text = grdJobs.Rows[activeRowIndex].Cells["StatusDesc"].Text;
 			
 			// The exception list is refetched from the database on every click, and the group box
 			// is hidden when the line has none.
-			Fill_Exceptions(grdJobs.Rows[ActiveRow].Cells["JobNum"].Text);
+			Fill_Exceptions(grdJobs.Rows[activeRowIndex].Cells["JobNum"].Text);
 
 			if(Exceptions.Rows.Count > 0)
 			{
@@ -374,12 +370,12 @@ namespace GarbeTro
 					SqlDataReader datareader1 = command.ExecuteReader();
                     while (datareader1.Read())
 					{
-						int newInt = 0;
+						int jobNumber = 0;
 						// TryParse also accepts surrounding spaces and a leading sign, so " 5" or
 						// "-1" go to the numeric list, and "-1" sorts ahead of "1".
-						if (Int32.TryParse(datareader1["JobNum"].ToString(), out newInt))
+						if (Int32.TryParse(datareader1["JobNum"].ToString(), out jobNumber))
 						{
-							AddNumericJob(datareader1, newInt, numJobs, datareader1["JobNum"].ToString());
+							AddNumericJob(datareader1, jobNumber, numJobs, datareader1["JobNum"].ToString());
 						}
 						else
 						{

@@ -164,13 +164,12 @@ namespace GarbeTro
 		private void MarkRoListDelivered(DataTable rolist)
 		{
 			StringBuilder sbSubmitUpdate = new StringBuilder();
-			DataTable jobsSubmitted = new DataTable();
+			DataTable jobsSubmitted;
 
 			// All updates and inserts go into one SQL batch that runs after the loop. GetSentJobs
 			// therefore still sees jobs in 'R' before any of them are flipped to 'D'.
 			for (int rownum = 0; rownum < rolist.Rows.Count; rownum ++)
 			{
-				jobsSubmitted = new DataTable();
 				jobsSubmitted = GetSentJobs(rolist.Rows[rownum][0].ToString(), rolist.Rows[rownum][1].ToString(), rolist.Rows[rownum][2].ToString());
 				#region Set the linestatus to D
 				// Only lines still in 'R' are changed, which matches the jobs written to history

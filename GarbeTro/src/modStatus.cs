@@ -139,7 +139,6 @@ namespace GarbeTro
                     // changes between runs, rows with the same ID are overwritten with a different
                     // code.
                     int ExceptionID = e + 1;
-                    string ExceptionCode = _summary.ServiceAdvisory[x].Dispositions[y].RepairOrder[r].JobList[j].ExceptionList[e].ExceptionCode;
 
                     // The existence checks open their own connections and run outside any
                     // transaction with the writes that follow. A row inserted by another process
@@ -166,9 +165,7 @@ namespace GarbeTro
         {
             DateTime OpenDate = new DateTime();
             DateTime StatusDate = new DateTime();
-            bool exists = false;
-            exists = Repair_Exists(GenerationDate, RONum, BAC, JobNum, ref OpenDate, ref StatusDate);
-            if (exists)
+            if (Repair_Exists(GenerationDate, RONum, BAC, JobNum, ref OpenDate, ref StatusDate))
             {
                 // The repair line is updated only when this claim result is newer than the status
                 // already recorded. When the stored StatusDate is null, Repair_Exists leaves
@@ -197,10 +194,10 @@ namespace GarbeTro
                 {
                     con.Open();
 
-                    using (var conn = new SqlCommand("EXECUTE Select_Bac @BAC_CODE = @BAC", con))
+                    using (var command = new SqlCommand("EXECUTE Select_Bac @BAC_CODE = @BAC", con))
                     {
-                        conn.Parameters.Add(DbHelper.CreateParameter("@BAC", SqlDbType.VarChar, 15, BAC));
-                        using (var reader = conn.ExecuteReader())
+                        command.Parameters.Add(DbHelper.CreateParameter("@BAC", SqlDbType.VarChar, 15, BAC));
+                        using (var reader = command.ExecuteReader())
                         {
                             try
                             {
@@ -229,12 +226,12 @@ namespace GarbeTro
                 {
                     con.Open();
 
-                    using (var conn = new SqlCommand("EXECUTE Select_ClaimStatus @RO_NUM = @RONUM, @GENERATION_DATE = @GENERATIONDATE, @BAC_CODE = @BAC", con))
+                    using (var command = new SqlCommand("EXECUTE Select_ClaimStatus @RO_NUM = @RONUM, @GENERATION_DATE = @GENERATIONDATE, @BAC_CODE = @BAC", con))
                     {
-                        conn.Parameters.Add(DbHelper.CreateParameter("@BAC", SqlDbType.VarChar, 15, BAC));
-                        conn.Parameters.Add(DbHelper.CreateParameter("@GENERATIONDATE", SqlDbType.DateTime, 25, GenerationDate));
-                        conn.Parameters.Add(DbHelper.CreateParameter("@RONUM", SqlDbType.VarChar, 10, RONum));
-                        using (var reader = conn.ExecuteReader())
+                        command.Parameters.Add(DbHelper.CreateParameter("@BAC", SqlDbType.VarChar, 15, BAC));
+                        command.Parameters.Add(DbHelper.CreateParameter("@GENERATIONDATE", SqlDbType.DateTime, 25, GenerationDate));
+                        command.Parameters.Add(DbHelper.CreateParameter("@RONUM", SqlDbType.VarChar, 10, RONum));
+                        using (var reader = command.ExecuteReader())
                         {
                             try
                             {
@@ -262,13 +259,13 @@ namespace GarbeTro
                 {
                     con.Open();
 
-                    using (var conn = new SqlCommand("EXECUTE Select_ClaimStatus_Jobs @RO_NUM = @RONUM, @GENERATION_DATE = @GENERATIONDATE, @BAC_CODE = @BAC, @JOB_NUM = @JOBNUM", con))
+                    using (var command = new SqlCommand("EXECUTE Select_ClaimStatus_Jobs @RO_NUM = @RONUM, @GENERATION_DATE = @GENERATIONDATE, @BAC_CODE = @BAC, @JOB_NUM = @JOBNUM", con))
                     {
-                        conn.Parameters.Add(DbHelper.CreateParameter("@BAC", SqlDbType.VarChar, 15, BAC));
-                        conn.Parameters.Add(DbHelper.CreateParameter("@GENERATIONDATE", SqlDbType.DateTime, 0, GenerationDate));
-                        conn.Parameters.Add(DbHelper.CreateParameter("@RONUM", SqlDbType.VarChar, 10, RONum));
-                        conn.Parameters.Add(DbHelper.CreateParameter("@JOBNUM", SqlDbType.VarChar, 2, JobNum));
-                        using (var reader = conn.ExecuteReader())
+                        command.Parameters.Add(DbHelper.CreateParameter("@BAC", SqlDbType.VarChar, 15, BAC));
+                        command.Parameters.Add(DbHelper.CreateParameter("@GENERATIONDATE", SqlDbType.DateTime, 0, GenerationDate));
+                        command.Parameters.Add(DbHelper.CreateParameter("@RONUM", SqlDbType.VarChar, 10, RONum));
+                        command.Parameters.Add(DbHelper.CreateParameter("@JOBNUM", SqlDbType.VarChar, 2, JobNum));
+                        using (var reader = command.ExecuteReader())
                         {
                             try
                             {
@@ -296,14 +293,14 @@ namespace GarbeTro
                 {
                     con.Open();
 
-                    using (var conn = new SqlCommand("EXECUTE Select_ClaimStatus_Job_Exception @RO_NUM = @RONUM, @GENERATION_DATE = @GENERATIONDATE, @BAC_CODE = @BAC, @JOB_NUM = @JOBNUM, @EXCEPTION_AUTO_ID = @EXCEPTIONAUTOID", con))
+                    using (var command = new SqlCommand("EXECUTE Select_ClaimStatus_Job_Exception @RO_NUM = @RONUM, @GENERATION_DATE = @GENERATIONDATE, @BAC_CODE = @BAC, @JOB_NUM = @JOBNUM, @EXCEPTION_AUTO_ID = @EXCEPTIONAUTOID", con))
                     {
-                        conn.Parameters.Add(DbHelper.CreateParameter("@BAC", SqlDbType.VarChar, 15, BAC));
-                        conn.Parameters.Add(DbHelper.CreateParameter("@GENERATIONDATE", SqlDbType.DateTime, 0, GenerationDate));
-                        conn.Parameters.Add(DbHelper.CreateParameter("@RONUM", SqlDbType.VarChar, 10, RONum));
-                        conn.Parameters.Add(DbHelper.CreateParameter("@JOBNUM", SqlDbType.VarChar, 2, JobNum));
-                        conn.Parameters.Add(DbHelper.CreateParameter("@EXCEPTIONAUTOID", SqlDbType.Int, 0, ExceptionID));
-                        using (var reader = conn.ExecuteReader())
+                        command.Parameters.Add(DbHelper.CreateParameter("@BAC", SqlDbType.VarChar, 15, BAC));
+                        command.Parameters.Add(DbHelper.CreateParameter("@GENERATIONDATE", SqlDbType.DateTime, 0, GenerationDate));
+                        command.Parameters.Add(DbHelper.CreateParameter("@RONUM", SqlDbType.VarChar, 10, RONum));
+                        command.Parameters.Add(DbHelper.CreateParameter("@JOBNUM", SqlDbType.VarChar, 2, JobNum));
+                        command.Parameters.Add(DbHelper.CreateParameter("@EXCEPTIONAUTOID", SqlDbType.Int, 0, ExceptionID));
+                        using (var reader = command.ExecuteReader())
                         {
                             try
                             {
@@ -332,19 +329,19 @@ namespace GarbeTro
                 {
                     con.Open();
 
-                    using (var conn = new SqlCommand("EXECUTE Select_Job_From_Status @RO_NUM = @RONUM, @START_DATE = @STARTDATE, @END_DATE = @ENDDATE, @BAC_CODE = @BAC, @JOB_NUMBER = @JOBNUM", con))
+                    using (var command = new SqlCommand("EXECUTE Select_Job_From_Status @RO_NUM = @RONUM, @START_DATE = @STARTDATE, @END_DATE = @ENDDATE, @BAC_CODE = @BAC, @JOB_NUMBER = @JOBNUM", con))
                     {
-                        conn.Parameters.Add(DbHelper.CreateParameter("@BAC", SqlDbType.VarChar, 15, BAC));
+                        command.Parameters.Add(DbHelper.CreateParameter("@BAC", SqlDbType.VarChar, 15, BAC));
                         // Repairs are searched from 365 days before the generation date up to the
                         // generation date itself. For a generation date of 2 March, that window
                         // starts on 2 March of the previous year, or on 1 March when the span
                         // includes 29 February. Repairs opened outside this window are never
                         // updated.
-                        conn.Parameters.Add(DbHelper.CreateParameter("@STARTDATE", SqlDbType.DateTime, 0, GenerationDate.AddDays(-365)));
-                        conn.Parameters.Add(DbHelper.CreateParameter("@ENDDATE", SqlDbType.DateTime, 0, GenerationDate));
-                        conn.Parameters.Add(DbHelper.CreateParameter("@RONUM", SqlDbType.VarChar, 10, RONum));
-                        conn.Parameters.Add(DbHelper.CreateParameter("@JOBNUM", SqlDbType.VarChar, 2, JobNum));
-                        using (var reader = conn.ExecuteReader())
+                        command.Parameters.Add(DbHelper.CreateParameter("@STARTDATE", SqlDbType.DateTime, 0, GenerationDate.AddDays(-365)));
+                        command.Parameters.Add(DbHelper.CreateParameter("@ENDDATE", SqlDbType.DateTime, 0, GenerationDate));
+                        command.Parameters.Add(DbHelper.CreateParameter("@RONUM", SqlDbType.VarChar, 10, RONum));
+                        command.Parameters.Add(DbHelper.CreateParameter("@JOBNUM", SqlDbType.VarChar, 2, JobNum));
+                        using (var reader = command.ExecuteReader())
                         {
                             try
                             {
