@@ -179,15 +179,15 @@ namespace GarbeTro
     /// </summary>
     private void PickupDealershipState()
     {
-      AppDomain testDomain = AppDomain.CreateDomain("Read DMS Files");
+      AppDomain dmsDomain = AppDomain.CreateDomain("Read DMS Files");
 
-      Worker worker = (Worker)testDomain.CreateInstanceAndUnwrap(
+      Worker worker = (Worker)dmsDomain.CreateInstanceAndUnwrap(
       Assembly.GetExecutingAssembly().FullName, "GarbeTro.Worker");
 
       DealerState = worker.DealerState();
 
       // The domain is unloaded only on success. If the call throws, the domain stays loaded.
-      AppDomain.Unload(testDomain);
+      AppDomain.Unload(dmsDomain);
     }
     #endregion
   }

@@ -81,7 +81,7 @@ namespace GarbeTro
                 _dispositionList = new Dictionary<int, ReconciliationDisposition>();
             }
 
-            ReconciliationDisposition dispList = new ReconciliationDisposition();
+            ReconciliationDisposition disposition = new ReconciliationDisposition();
 
             foreach (XmlNode item in node)
             {
@@ -90,22 +90,22 @@ namespace GarbeTro
                     case "ProcessDate":
                         DateTime dateClaimPaid;
                         if (!DateTime.TryParse(item.InnerText, out dateClaimPaid)) { dateClaimPaid = new DateTime(1977, 12, 31); }
-                        dispList.DateClaimPaid = dateClaimPaid;
+                        disposition.DateClaimPaid = dateClaimPaid;
                         break;
                     case "ESPRegistrationAmount":
                         decimal espRegistrationAmt;
                         // A malformed amount is stored as 0, so it cannot be told apart from a
                         // real zero.
                         if (!decimal.TryParse(item.InnerText, NumberStyles.Number, CultureInfo.InvariantCulture, out espRegistrationAmt)) { espRegistrationAmt = 0; }
-                        dispList.EspRegistrationAmt = espRegistrationAmt;
+                        disposition.EspRegistrationAmt = espRegistrationAmt;
                         break;
                     case "RepairOrderReconciliation":
-                        dispList.ReadRepairOrder(item);
+                        disposition.ReadRepairOrder(item);
                         break;
                 }
             }
 
-            _dispositionList.Add(_dispositionList.Count, dispList);
+            _dispositionList.Add(_dispositionList.Count, disposition);
         }
 
         

@@ -57,30 +57,30 @@ namespace GarbeTro
                 _repairOrderList = new Dictionary<int, ReconciliationRepairOrder>();
             }
 
-            ReconciliationRepairOrder repairOrderList = new ReconciliationRepairOrder();
+            ReconciliationRepairOrder repairOrder = new ReconciliationRepairOrder();
 
             foreach (XmlNode item in Node)
             {
                 switch (item.LocalName)
                 {
                     case "DocumentID":
-                        repairOrderList.RONum = item.InnerText;
+                        repairOrder.RONum = item.InnerText;
                         break;
                     case "JobReconciliationExtended":
-                        repairOrderList.ReadJobReconciliation(item);
+                        repairOrder.ReadJobReconciliation(item);
                         break;
                     case "WarrantyClaimReconciliation":
-                        repairOrderList.ReadWarrantyClaims(item);
+                        repairOrder.ReadWarrantyClaims(item);
                         break;
                     case "VIN":
-                        repairOrderList.Vin = item.InnerText;
+                        repairOrder.Vin = item.InnerText;
                         break;
                     default:
                         break;
                 }
             }
 
-            _repairOrderList.Add(_repairOrderList.Count, repairOrderList);
+            _repairOrderList.Add(_repairOrderList.Count, repairOrder);
         }
 
 

@@ -1511,7 +1511,7 @@ namespace GarbeTro
             RepairOrderData.Delete(ro, opendate, bac, null);
         }
 
-        internal static void Delete(string rolist, string opendate, string bac, SqlTransaction st)
+        internal static void Delete(string ro, string opendate, string bac, SqlTransaction st)
         {
             // delete from database
             string[] arrTables = { "ro" };
@@ -1521,7 +1521,7 @@ namespace GarbeTro
             foreach (string strTable in arrTables)
             {
                 SqlParameter[] cp = new SqlParameter[3];
-                cp[0] = MSSQLDbHelper.CreateSqlParameter("@RONUM", SqlDbType.VarChar, 10, rolist);
+                cp[0] = MSSQLDbHelper.CreateSqlParameter("@RONUM", SqlDbType.VarChar, 10, ro);
                 cp[1] = MSSQLDbHelper.CreateSqlParameter("@OPENDATE", SqlDbType.VarChar, 25, opendate);
                 cp[2] = MSSQLDbHelper.CreateSqlParameter("@BAC", SqlDbType.VarChar, 15, bac);
                 string strSql = "DELETE FROM [" + strTable + "] WHERE [ronum] = @RONUM AND [opendate] = @OPENDATE AND [bac] = @BAC";

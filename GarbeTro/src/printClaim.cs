@@ -133,7 +133,7 @@ namespace GarbeTro
 
 				int xLeftMargin = 25;
 				int yBottomMargin;
-				int xTopMargin = 25;
+				int yTopMargin = 25;
 				int xRightMargin;
 
 				// In landscape the paper's width and height swap roles, so the right and bottom
@@ -150,7 +150,7 @@ namespace GarbeTro
 					yBottomMargin = e.PageSettings.PaperSize.Height - 25;
 				}
 
-				Process_RO(e, xLeftMargin, xRightMargin, xTopMargin, yBottomMargin, ref yPos, ref xPos);
+				Process_RO(e, xLeftMargin, xRightMargin, yTopMargin, yBottomMargin, ref yPos, ref xPos);
 			}
 			catch (Exception ex)
 			{
@@ -172,7 +172,7 @@ namespace GarbeTro
 			//the value holder for the fetched database value
 			string fetchedValue = string.Empty;
 			//the number of jobs on the ro
-			int pageCounter = 0;
+			int jobCount = 0;
 
 			Font RespFont = new Font(FONT, DETAIL_FONT_SIZE);
 
@@ -214,7 +214,7 @@ namespace GarbeTro
 			_LinesPerPage = (_FooterYPos - _LinesYPos) / _LineHeight;
 
 			//Count the job amount
-			pageCounter = _RoData.REPAIRORDERJOB.Rows.Count;
+			jobCount = _RoData.REPAIRORDERJOB.Rows.Count;
 
 			// The cover page always asks for another page, even when the order has no jobs, so at
 			// least one job page is requested.
@@ -238,7 +238,7 @@ namespace GarbeTro
 				// z begins at _JobIndex, so a job that overflowed on the previous page is resumed
 				// rather than restarted. Once a page is marked full, the remaining iterations do
 				// nothing.
-				for (int z = _JobIndex; z < pageCounter; z++)
+				for (int z = _JobIndex; z < jobCount; z++)
 				{
 					if (!e.HasMorePages) //page hasn't overrun
 					{
@@ -252,7 +252,7 @@ namespace GarbeTro
 
 						// After a job completes, another page is requested whenever jobs remain,
 						// so each job starts on a fresh page.
-						if (_JobIndex < pageCounter)
+						if (_JobIndex < jobCount)
 							e.HasMorePages = true;
 					}
 				}

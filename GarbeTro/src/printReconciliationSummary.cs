@@ -330,11 +330,11 @@ namespace GarbeTro
             yPos = yPos + _LineHeight;//used for LineCount
 
             int x1 = LeftMargin - 5;
-            int x2 = _LinesYPos - 4;
-            int x3 = _LineLength;
-            int x4 = _LinesYPos - 4;
+            int y1 = _LinesYPos - 4;
+            int x2 = _LineLength;
+            int y2 = _LinesYPos - 4;
             System.Drawing.Pen myPen = new System.Drawing.Pen(Color.Black, 2);
-            e.Graphics.DrawLine(myPen, x1, x2, x3, x4);
+            e.Graphics.DrawLine(myPen, x1, y1, x2, y2);
             yPos = _LinesYPos;
         }
 
@@ -353,11 +353,11 @@ namespace GarbeTro
             // detail lines.
             yPos = _FooterYPos;
             int x1 = LeftMargin - 5;
-            int x2 = yPos;
-            int x3 = _LineLength;
-            int x4 = yPos; 
+            int y1 = yPos;
+            int x2 = _LineLength;
+            int y2 = yPos; 
 
-            e.Graphics.DrawLine(_drPen2, x1, x2, x3, x4);
+            e.Graphics.DrawLine(_drPen2, x1, y1, x2, y2);
             _labels = new StringBuilder("Page No. ");
             _labels.Append(strPageNo);
             // The print timestamp is right-padded away from the page number by _DatePad
@@ -737,41 +737,41 @@ namespace GarbeTro
 
         private void AddNumericJob(SqlDataReader dr, int JobNum, DataTable dt)
         {
-            int LaborAmt = dr.GetOrdinal("LaborAmt");
-            int PartsAmt = dr.GetOrdinal("PartsAmt");
-            int MiscAmt = dr.GetOrdinal("MiscAmt");
-            int TaxAmt = dr.GetOrdinal("TaxAmt");
-            int TotalClaimAmt = dr.GetOrdinal("TotalClaimAmt");
+            int laborAmtOrdinal = dr.GetOrdinal("LaborAmt");
+            int partsAmtOrdinal = dr.GetOrdinal("PartsAmt");
+            int miscAmtOrdinal = dr.GetOrdinal("MiscAmt");
+            int taxAmtOrdinal = dr.GetOrdinal("TaxAmt");
+            int totalClaimAmtOrdinal = dr.GetOrdinal("TotalClaimAmt");
             DataRow newJob = dt.NewRow();
             newJob["JobNum"] = JobNum;
             newJob["ClaimType"] = dr["ClaimType"].ToString();
             newJob["ClaimStatus"] = dr["ClaimStatus"].ToString();
             // GetDecimal throws on a null amount. The exception is caught in Get_JobInfo, and the
             // remaining rows of that order are skipped.
-            newJob["LaborAmt"] = dr.GetDecimal(LaborAmt);
-            newJob["PartsAmt"] = dr.GetDecimal(PartsAmt);
-            newJob["MiscAmt"] = dr.GetDecimal(MiscAmt);
-            newJob["TaxAmt"] = dr.GetDecimal(TaxAmt);
-            newJob["TotalClaimAmt"] = dr.GetDecimal(TotalClaimAmt);
+            newJob["LaborAmt"] = dr.GetDecimal(laborAmtOrdinal);
+            newJob["PartsAmt"] = dr.GetDecimal(partsAmtOrdinal);
+            newJob["MiscAmt"] = dr.GetDecimal(miscAmtOrdinal);
+            newJob["TaxAmt"] = dr.GetDecimal(taxAmtOrdinal);
+            newJob["TotalClaimAmt"] = dr.GetDecimal(totalClaimAmtOrdinal);
             dt.Rows.Add(newJob);
         }
 
         private void AddAlphaJob(SqlDataReader dr, string JobNum, DataTable dt)
         {
-            int LaborAmt = dr.GetOrdinal("LaborAmt");
-            int PartsAmt = dr.GetOrdinal("PartsAmt");
-            int MiscAmt = dr.GetOrdinal("MiscAmt");
-            int TaxAmt = dr.GetOrdinal("TaxAmt");
-            int TotalClaimAmt = dr.GetOrdinal("TotalClaimAmt");
+            int laborAmtOrdinal = dr.GetOrdinal("LaborAmt");
+            int partsAmtOrdinal = dr.GetOrdinal("PartsAmt");
+            int miscAmtOrdinal = dr.GetOrdinal("MiscAmt");
+            int taxAmtOrdinal = dr.GetOrdinal("TaxAmt");
+            int totalClaimAmtOrdinal = dr.GetOrdinal("TotalClaimAmt");
             DataRow newJob = dt.NewRow();
             newJob["JobNum"] = JobNum.ToString();
             newJob["ClaimType"] = dr["ClaimType"].ToString();
             newJob["ClaimStatus"] = dr["ClaimStatus"].ToString();
-            newJob["LaborAmt"] = dr.GetDecimal(LaborAmt);
-            newJob["PartsAmt"] = dr.GetDecimal(PartsAmt);
-            newJob["MiscAmt"] = dr.GetDecimal(MiscAmt);
-            newJob["TaxAmt"] = dr.GetDecimal(TaxAmt);
-            newJob["TotalClaimAmt"] = dr.GetDecimal(TotalClaimAmt);
+            newJob["LaborAmt"] = dr.GetDecimal(laborAmtOrdinal);
+            newJob["PartsAmt"] = dr.GetDecimal(partsAmtOrdinal);
+            newJob["MiscAmt"] = dr.GetDecimal(miscAmtOrdinal);
+            newJob["TaxAmt"] = dr.GetDecimal(taxAmtOrdinal);
+            newJob["TotalClaimAmt"] = dr.GetDecimal(totalClaimAmtOrdinal);
             dt.Rows.Add(newJob);
         }
 

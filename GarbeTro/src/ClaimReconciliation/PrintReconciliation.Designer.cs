@@ -1089,13 +1089,13 @@ namespace GarbeTro.ClaimReconciliation
 
         private void FillJobNumList()
         {
-            var alphaJobs = new DataTable();
             var numericJobs = new DataTable();
+            var alphaJobs = new DataTable();
 
             var conn = new SqlConnection(OWSConfigManager.ConnectionString);
 
-            CreateJobColumnsNumeric(alphaJobs);
-            CreateJobColumnsNonNumeric(numericJobs);
+            CreateJobColumnsNumeric(numericJobs);
+            CreateJobColumnsNonNumeric(alphaJobs);
             CreateJobColumnsNonNumeric(_jobs);
 
             try
@@ -1126,11 +1126,11 @@ namespace GarbeTro.ClaimReconciliation
 
                         if (Int32.TryParse(dr["JobNum"].ToString(), out var jobNum))
                         {
-                            AddNumericJob(dr, jobNum, claimId, alphaJobs);
+                            AddNumericJob(dr, jobNum, claimId, numericJobs);
                         }
                         else
                         {
-                            AddAlphaJob(dr, dr["JobNum"].ToString(), claimId, numericJobs);
+                            AddAlphaJob(dr, dr["JobNum"].ToString(), claimId, alphaJobs);
                         }
                     }
                 }
@@ -1147,7 +1147,7 @@ namespace GarbeTro.ClaimReconciliation
             }
             finally
             {
-                CopyListsToJobs(numericJobs, alphaJobs);
+                CopyListsToJobs(alphaJobs, numericJobs);
 
                 conn.Close();
             }

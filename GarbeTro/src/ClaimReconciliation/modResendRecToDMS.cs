@@ -199,15 +199,15 @@ namespace GarbeTro.ClaimReconciliation
 				labor.Rows.Clear();
 
 
-				SqlCommand selectL_Labor_Command = new SqlCommand("EXECUTE Select_CR_RO_Labor @BAC_CODE = @BAC, @DATE_CLAIM_PAID = @DATECLAIMPAID, @RO_NUM = @RONUM", cnnData);
+				SqlCommand selectRO_Labor_Command = new SqlCommand("EXECUTE Select_CR_RO_Labor @BAC_CODE = @BAC, @DATE_CLAIM_PAID = @DATECLAIMPAID, @RO_NUM = @RONUM", cnnData);
 
-				selectL_Labor_Command.Parameters.Add(DbHelper.CreateParameter("@BAC", SqlDbType.VarChar, 15, bac));
-				selectL_Labor_Command.Parameters.Add(DbHelper.CreateParameter("@DATECLAIMPAID", SqlDbType.DateTime, 0, claimPaidDate));
-				selectL_Labor_Command.Parameters.Add(DbHelper.CreateParameter("@RONUM", SqlDbType.VarChar, 10, roNum));
+				selectRO_Labor_Command.Parameters.Add(DbHelper.CreateParameter("@BAC", SqlDbType.VarChar, 15, bac));
+				selectRO_Labor_Command.Parameters.Add(DbHelper.CreateParameter("@DATECLAIMPAID", SqlDbType.DateTime, 0, claimPaidDate));
+				selectRO_Labor_Command.Parameters.Add(DbHelper.CreateParameter("@RONUM", SqlDbType.VarChar, 10, roNum));
 
 				try
 				{
-					SqlDataAdapter adapter = new SqlDataAdapter(selectL_Labor_Command);
+					SqlDataAdapter adapter = new SqlDataAdapter(selectRO_Labor_Command);
 					adapter.Fill(labor);
 				}
 				catch (Exception ex)
@@ -235,15 +235,15 @@ namespace GarbeTro.ClaimReconciliation
 
 				parts.Rows.Clear();
 
-				SqlCommand selectRO_Jobs_Command = new SqlCommand("EXECUTE Select_CR_RO_Parts @BAC_CODE = @BAC, @DATE_CLAIM_PAID = @DATECLAIMPAID, @RO_NUM = @RONUM", cnnData);
+				SqlCommand selectRO_Parts_Command = new SqlCommand("EXECUTE Select_CR_RO_Parts @BAC_CODE = @BAC, @DATE_CLAIM_PAID = @DATECLAIMPAID, @RO_NUM = @RONUM", cnnData);
 
-				selectRO_Jobs_Command.Parameters.Add(DbHelper.CreateParameter("@BAC", SqlDbType.VarChar, 15, bac));
-				selectRO_Jobs_Command.Parameters.Add(DbHelper.CreateParameter("@DATECLAIMPAID", SqlDbType.DateTime, 0, claimPaidDate));
-				selectRO_Jobs_Command.Parameters.Add(DbHelper.CreateParameter("@RONUM", SqlDbType.VarChar, 10, roNum));
+				selectRO_Parts_Command.Parameters.Add(DbHelper.CreateParameter("@BAC", SqlDbType.VarChar, 15, bac));
+				selectRO_Parts_Command.Parameters.Add(DbHelper.CreateParameter("@DATECLAIMPAID", SqlDbType.DateTime, 0, claimPaidDate));
+				selectRO_Parts_Command.Parameters.Add(DbHelper.CreateParameter("@RONUM", SqlDbType.VarChar, 10, roNum));
 
 				try
 				{
-					SqlDataAdapter adapter = new SqlDataAdapter(selectRO_Jobs_Command);
+					SqlDataAdapter adapter = new SqlDataAdapter(selectRO_Parts_Command);
 					adapter.Fill(parts);
 				}
 				catch (Exception ex)
@@ -271,15 +271,15 @@ namespace GarbeTro.ClaimReconciliation
 
 				misc.Rows.Clear();
 
-				SqlCommand selectRO_Jobs_Command = new SqlCommand("EXECUTE Select_CR_RO_MiscExpenses @BAC_CODE = @BAC, @DATE_CLAIM_PAID = @DATECLAIMPAID, @RO_NUM = @RONUM", cnnData);
+				SqlCommand selectRO_Misc_Command = new SqlCommand("EXECUTE Select_CR_RO_MiscExpenses @BAC_CODE = @BAC, @DATE_CLAIM_PAID = @DATECLAIMPAID, @RO_NUM = @RONUM", cnnData);
 
-				selectRO_Jobs_Command.Parameters.Add(DbHelper.CreateParameter("@BAC", SqlDbType.VarChar, 15, bac));
-				selectRO_Jobs_Command.Parameters.Add(DbHelper.CreateParameter("@DATECLAIMPAID", SqlDbType.DateTime, 0, claimPaidDate));
-				selectRO_Jobs_Command.Parameters.Add(DbHelper.CreateParameter("@RONUM", SqlDbType.VarChar, 10, roNum));
+				selectRO_Misc_Command.Parameters.Add(DbHelper.CreateParameter("@BAC", SqlDbType.VarChar, 15, bac));
+				selectRO_Misc_Command.Parameters.Add(DbHelper.CreateParameter("@DATECLAIMPAID", SqlDbType.DateTime, 0, claimPaidDate));
+				selectRO_Misc_Command.Parameters.Add(DbHelper.CreateParameter("@RONUM", SqlDbType.VarChar, 10, roNum));
 
 				try
 				{
-					SqlDataAdapter adapter = new SqlDataAdapter(selectRO_Jobs_Command);
+					SqlDataAdapter adapter = new SqlDataAdapter(selectRO_Misc_Command);
 					adapter.Fill(misc);
 				}
 				catch (Exception ex)
@@ -308,16 +308,16 @@ namespace GarbeTro.ClaimReconciliation
 
 				taxes.Rows.Clear();
 
-				SqlCommand selectRO_Jobs_Command = new SqlCommand("EXECUTE Select_CR_RO_Taxes @BAC_CODE = @BAC, @DATE_CLAIM_PAID = @DATECLAIMPAID, @RO_NUM = @RONUM", cnnData);
+				SqlCommand selectRO_Taxes_Command = new SqlCommand("EXECUTE Select_CR_RO_Taxes @BAC_CODE = @BAC, @DATE_CLAIM_PAID = @DATECLAIMPAID, @RO_NUM = @RONUM", cnnData);
 
-				selectRO_Jobs_Command.Parameters.Add(DbHelper.CreateParameter("@BAC", SqlDbType.VarChar, 15, bac));
-				selectRO_Jobs_Command.Parameters.Add(DbHelper.CreateParameter("@DATECLAIMPAID", SqlDbType.DateTime, 0, claimPaidDate));
-				selectRO_Jobs_Command.Parameters.Add(DbHelper.CreateParameter("@RONUM", SqlDbType.VarChar, 10, roNum));
+				selectRO_Taxes_Command.Parameters.Add(DbHelper.CreateParameter("@BAC", SqlDbType.VarChar, 15, bac));
+				selectRO_Taxes_Command.Parameters.Add(DbHelper.CreateParameter("@DATECLAIMPAID", SqlDbType.DateTime, 0, claimPaidDate));
+				selectRO_Taxes_Command.Parameters.Add(DbHelper.CreateParameter("@RONUM", SqlDbType.VarChar, 10, roNum));
 
 
 				try
 				{
-					SqlDataAdapter adapter = new SqlDataAdapter(selectRO_Jobs_Command);
+					SqlDataAdapter adapter = new SqlDataAdapter(selectRO_Taxes_Command);
 					adapter.Fill(taxes);
 				}
 				catch (Exception ex)
