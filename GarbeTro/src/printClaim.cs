@@ -294,8 +294,7 @@ namespace GarbeTro
 
 			_PrintFont = new Font(FONT, TITLE_FONT_SIZE, FontStyle.Bold);
 
-			double height = Math.Round(_PrintFont.GetHeight(e.Graphics));
-			if (!int.TryParse(height.ToString(), out _LineHeight))
+			if (!int.TryParse(Math.Round(_PrintFont.GetHeight(e.Graphics)).ToString(), out _LineHeight))
 			{
 				_LineHeight = 0;
 			}
@@ -577,8 +576,7 @@ namespace GarbeTro
 			string PageNum = _PageNbr.ToString();
 
 			//Footer Line
-			double _Line = Math.Round(_PrintFont.GetHeight(e.Graphics));
-			if (!int.TryParse(_Line.ToString(), out _LineHeight))
+			if (!int.TryParse(Math.Round(_PrintFont.GetHeight(e.Graphics)).ToString(), out _LineHeight))
 			{
 				_LineHeight = 0;
 			}

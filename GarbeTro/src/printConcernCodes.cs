@@ -172,7 +172,7 @@ namespace GarbeTro
             
             // Uses _LinesYPos left over from the previous page, because that value is only set
             // further down. _LinesPerPage is not read anywhere else.
-            _LinesPerPage = (int)(_FooterYPos - _LinesYPos) / _LineHeight;
+            _LinesPerPage = (_FooterYPos - _LinesYPos) / _LineHeight;
 
             
             _count = Top_Level_Concern_Codes.Rows.Count;
@@ -243,15 +243,15 @@ namespace GarbeTro
             e.Graphics.DrawString(_labels.ToString(), _PrintFont, Brushes.Black, xPos, yPos, new StringFormat());
 
             // this sets the pen that we make the lines with.
-            float fpLeftMargin = LeftMargin - 5;
+            float x1 = LeftMargin - 5;
             // The rule under the title sits 55 px below the top margin. For example, with
             // TopMargin 25 it is at y=80, just above the first body line at 90.
-            float fpTopMargin = TopMargin + 55;
-            float fpRightMargin = _LineLength;
-            float fpBottomMargin = TopMargin + 55;
+            float y1 = TopMargin + 55;
+            float x2 = _LineLength;
+            float y2 = TopMargin + 55;
             Pen drPen = new Pen(Color.Black, 2);
             // This section will draw a line after the headings.
-            e.Graphics.DrawLine(drPen, fpLeftMargin, fpTopMargin, fpRightMargin, fpBottomMargin);
+            e.Graphics.DrawLine(drPen, x1, y1, x2, y2);
             yPos = _LinesYPos;
         }
         #endregion
@@ -270,12 +270,12 @@ namespace GarbeTro
 
             yPos = _FooterYPos;
             // this sets the pen that we make the lines with.
-            float fpLeftMargin = LeftMargin - 5;
-            float fpTopMargin = yPos;
-            float fpRightMargin = _LineLength;
-            float fpBottomMargin = yPos;
+            float x1 = LeftMargin - 5;
+            float y1 = yPos;
+            float x2 = _LineLength;
+            float y2 = yPos;
             // This section will draw a line above the footer.
-            e.Graphics.DrawLine(_drPen2, fpLeftMargin, fpTopMargin, fpRightMargin, fpBottomMargin);
+            e.Graphics.DrawLine(_drPen2, x1, y1, x2, y2);
 
             // This will print the Page number and the date,
             _labels = new StringBuilder("Page No. ");

@@ -530,8 +530,7 @@ namespace GarbeTro
         /// </summary>
         private void Get_ROs()
         {
-            string connectionString = OWSConfigManager.ConnectionString;
-            SqlConnection cn = new SqlConnection(connectionString);
+            SqlConnection cn = new SqlConnection(OWSConfigManager.ConnectionString);
             _ROs.Rows.Clear();
 
             try
@@ -617,8 +616,7 @@ namespace GarbeTro
 
         private void Get_Deductible(string RONum)
         {
-            string connectionString = OWSConfigManager.ConnectionString;
-            SqlConnection cn = new SqlConnection(connectionString);
+            SqlConnection cn = new SqlConnection(OWSConfigManager.ConnectionString);
             _Deductible.Rows.Clear();
 
             try
@@ -659,8 +657,7 @@ namespace GarbeTro
             DataTable NumericJobs = new DataTable();
             DataTable AlphaJobs = new DataTable();
 
-            string connectionString = OWSConfigManager.ConnectionString;
-            SqlConnection cn = new SqlConnection(connectionString);
+            SqlConnection cn = new SqlConnection(OWSConfigManager.ConnectionString);
 
             CreateJobColumnsNumeric(NumericJobs);
             CreateJobColumnsNonNumeric(AlphaJobs);
@@ -795,9 +792,8 @@ namespace GarbeTro
             {
                 DataRow[] rows = null;
                 {
-                    string sortExpression = "JobNum";
                     // A null filter selects all rows, sorted ascending by the int JobNum.
-                    rows = NumericJobs.Select(null, sortExpression);
+                    rows = NumericJobs.Select(null, "JobNum");
                     foreach (DataRow dr in rows)
                     {
                         NewJob = _Jobs.NewRow();

@@ -230,8 +230,7 @@ namespace GarbeTro.ClaimReconciliation
 
                 _printFont = new Font(Font, TitleFontSize, FontStyle.Bold);
 
-                double height = Math.Round(_printFont.GetHeight(e.Graphics));
-                if (!Int32.TryParse(height.ToString(), out _lineHeight))
+                if (!Int32.TryParse(Math.Round(_printFont.GetHeight(e.Graphics)).ToString(), out _lineHeight))
                 {
                     _lineHeight = 0;
                 }
@@ -569,11 +568,9 @@ namespace GarbeTro.ClaimReconciliation
                     }
                 }
 
-                var fromx = yPos;
-                var fromy = yPos;
                 if (_laborIndex >= drs.Length)
                 {
-                    e.Graphics.DrawLine(_drPen1, 600, fromx, 700, fromy);
+                    e.Graphics.DrawLine(_drPen1, 600, yPos, 700, yPos);
 
                     yPos = yPos + 4;
 
@@ -598,11 +595,9 @@ namespace GarbeTro.ClaimReconciliation
             }
             else
             {
-                var fromx = yPos;
-                var fromy = yPos;
                 if ((yPos + _lineHeight) < _footerYPos)
                 {
-                    e.Graphics.DrawLine(_drPen1, 600, fromx, 700, fromy);
+                    e.Graphics.DrawLine(_drPen1, 600, yPos, 700, yPos);
 
                     yPos = yPos + 4;
 
@@ -688,11 +683,9 @@ namespace GarbeTro.ClaimReconciliation
                     }
                 }
 
-                var fromx = yPos;
-                var fromy = yPos;
                 if (_partsIndex >= drs.Length)
                 {
-                    e.Graphics.DrawLine(_drPen1, 600, fromx, 700, fromy);
+                    e.Graphics.DrawLine(_drPen1, 600, yPos, 700, yPos);
 
                     yPos = yPos + 4;
 
@@ -717,11 +710,9 @@ namespace GarbeTro.ClaimReconciliation
             }
             else
             {
-                var fromx = yPos;
-                var fromy = yPos;
                 if ((yPos + _lineHeight) < _footerYPos)
                 {
-                    e.Graphics.DrawLine(_drPen1, 600, fromx, 700, fromy);
+                    e.Graphics.DrawLine(_drPen1, 600, yPos, 700, yPos);
 
                     yPos = yPos + 4;
 
@@ -803,11 +794,9 @@ namespace GarbeTro.ClaimReconciliation
                     }
                 }
 
-                var fromx = yPos;
-                var fromy = yPos;
                 if (_miscIndex >= drs.Length)
                 {
-                    e.Graphics.DrawLine(_drPen1, 600, fromx, 700, fromy);
+                    e.Graphics.DrawLine(_drPen1, 600, yPos, 700, yPos);
 
                     yPos = yPos + 4;
 
@@ -832,11 +821,9 @@ namespace GarbeTro.ClaimReconciliation
             }
             else
             {
-                var fromx = yPos;
-                var fromy = yPos;
                 if ((yPos + _lineHeight) < _footerYPos)
                 {
-                    e.Graphics.DrawLine(_drPen1, 600, fromx, 700, fromy);
+                    e.Graphics.DrawLine(_drPen1, 600, yPos, 700, yPos);
 
                     yPos = yPos + 4;
 
@@ -922,11 +909,9 @@ namespace GarbeTro.ClaimReconciliation
                     }
                 }
 
-                var fromx = yPos;
-                var fromy = yPos;
                 if (_taxIndex >= drs.Length)
                 {
-                    e.Graphics.DrawLine(_drPen1, 600, fromx, 700, fromy);
+                    e.Graphics.DrawLine(_drPen1, 600, yPos, 700, yPos);
 
                     yPos = yPos + 4;
 
@@ -951,11 +936,9 @@ namespace GarbeTro.ClaimReconciliation
             }
             else
             {
-                var fromx = yPos;
-                var fromy = yPos;
                 if ((yPos + _lineHeight) < _footerYPos)
                 {
-                    e.Graphics.DrawLine(_drPen1, 600, fromx, 700, fromy);
+                    e.Graphics.DrawLine(_drPen1, 600, yPos, 700, yPos);
 
                     yPos = yPos + 4;
 

@@ -95,8 +95,8 @@ namespace GarbeTro.ClaimStatus
 
         internal void PrtDocPrintPage(object sender, PrintPageEventArgs e)
         {
-            int xPos = (int)default(int);
-            int yPos = (int)default(int);
+            int xPos = 0;
+            int yPos = 0;
 
             try
             {
@@ -104,20 +104,20 @@ namespace GarbeTro.ClaimStatus
 
                 this._PrintFont = new Font(_FONT, _DetailFONTSize);
  
-                int bottomMargin, rtnVal;
+                int rightMargin, bottomMargin;
 
                 if (e.PageSettings.Landscape)
                 {
-                    rtnVal = e.PageSettings.PaperSize.Width - 25;
-                    bottomMargin = e.PageSettings.PaperSize.Height - 25;
+                    bottomMargin = e.PageSettings.PaperSize.Width - 25;
+                    rightMargin = e.PageSettings.PaperSize.Height - 25;
                 }
                 else
                 {
-                    rtnVal = e.PageSettings.PaperSize.Height - 25;
-                    bottomMargin = e.PageSettings.PaperSize.Width - 25;
+                    bottomMargin = e.PageSettings.PaperSize.Height - 25;
+                    rightMargin = e.PageSettings.PaperSize.Width - 25;
                 }
 
-                this.ProcessRO(e, 25, bottomMargin, 25, rtnVal, ref xPos, ref yPos);
+                this.ProcessRO(e, 25, rightMargin, 25, bottomMargin, ref xPos, ref yPos);
             }
                    
             catch (Exception ex)
@@ -152,7 +152,7 @@ namespace GarbeTro.ClaimStatus
 
                 #region [Rectangle]
 
-                this._LineLength = ((int)rightMargin + 9);
+                this._LineLength = rightMargin + 9;
                 this._FooterYPos = 1065;
                 this._DatePad = 100;
 
@@ -495,7 +495,7 @@ namespace GarbeTro.ClaimStatus
 
             DataRow[] dataRow = this._Exceptions.Select(_RowFilter.ToString());
 
-            if ((int)dataRow.Length > 0)
+            if (dataRow.Length > 0)
             {
                 this._PrintFont = new Font(_FONT, _DetailFONTSize, FontStyle.Bold);
                 if (!int.TryParse(Math.Round(this._PrintFont.GetHeight(e.Graphics)).ToString(System.Globalization.CultureInfo.InvariantCulture), out this._LineHeight))
@@ -526,7 +526,7 @@ namespace GarbeTro.ClaimStatus
 
                 this._PrintFont = new Font(_FONT, _DetailFONTSize, FontStyle.Regular);
 
-                for (int j = this._ExceptionIndex; j < (int)dataRow.Length; j++)
+                for (int j = this._ExceptionIndex; j < dataRow.Length; j++)
                 {
                     if (!e.HasMorePages)
                     {
@@ -547,11 +547,9 @@ namespace GarbeTro.ClaimStatus
                             {
                                 if (longText.Length > 90)
                                 {
-                                    int idx = (int)default(int);
+                                    int idx = 90;
 
-                                    idx = 90;
-
-                                    while (idx > 0 && longText.Contains(" ") && longText[idx] != (char)' ') { idx--; }
+                                    while (idx > 0 && longText.Contains(" ") && longText[idx] != ' ') { idx--; }
 
                                     if (idx <= 0)
                                         idx = 90;
@@ -594,7 +592,7 @@ namespace GarbeTro.ClaimStatus
 
                 #endregion
 
-                if (this._ExceptionIndex >= (int)dataRow.Length)
+                if (this._ExceptionIndex >= dataRow.Length)
                     this._ExceptionInfoPrinted = true;
             }
             else

@@ -399,8 +399,7 @@ namespace GarbeTro.ClaimStatus
             ref int xPos, ref int yPos)
         {
             _printFont = new Font(FONT, TitleFONTSize, FontStyle.Bold);
-            var textHeight = Math.Round(_printFont.GetHeight(e.Graphics));
-            if (!int.TryParse(textHeight.ToString(CultureInfo.InvariantCulture), out _lineHeight)) _lineHeight = 0;
+            if (!int.TryParse(Math.Round(_printFont.GetHeight(e.Graphics)).ToString(CultureInfo.InvariantCulture), out _lineHeight)) _lineHeight = 0;
             xPos = leftMargin;
             yPos = topMargin;
             // The logo is right aligned against the end of the horizontal rule, 110 units back
@@ -471,8 +470,7 @@ namespace GarbeTro.ClaimStatus
             _printFont = new Font(FONT, DetailFONTSize, FontStyle.Bold);
             xPos = leftMargin;
             var pageNbr = _pageNbr.ToString(CultureInfo.InvariantCulture);
-            var textHeight = Math.Round(_printFont.GetHeight(e.Graphics));
-            if (!int.TryParse(textHeight.ToString(CultureInfo.InvariantCulture), out _lineHeight)) _lineHeight = 0;
+            if (!int.TryParse(Math.Round(_printFont.GetHeight(e.Graphics)).ToString(CultureInfo.InvariantCulture), out _lineHeight)) _lineHeight = 0;
             // The footer is drawn at a fixed y on every page before any data, so data lines are
             // stopped before they reach it.
             yPos = _footerYPos;

@@ -26,13 +26,11 @@ namespace GarbeTro.Communications
             StringBuilder dealerCode;
             int codeIndex;
             bool prodEnvironment;
-            FOWSRequestType client;
             StringBuilder siteCode;
             string messageName;
             XmlDocument bod;
             FOWSResponseType response;
             TextWriter writer;
-            Transmitter transmit;
             FOWSRequestType request;
             string result;
             TextWriter writer2;
@@ -40,9 +38,8 @@ namespace GarbeTro.Communications
 
             try
             {
-                transmit = new Transmitter();
-                transmit.MessageType = messageType;
-                transmitter = transmit;
+                transmitter = new Transmitter();
+                transmitter.MessageType = messageType;
 
                 dealerCode = new StringBuilder("FOWS");
                 // BACCode must contain '!'. Without it IndexOf returns -1, Substring throws, and
@@ -74,7 +71,6 @@ namespace GarbeTro.Communications
                 // create BOD
                 request = new FOWSRequestType();
                 request.FOWSMeta = new FOWSMetaType();
-                client = request;
                 siteCode = new StringBuilder();
                 // This is the same prefix as the sender id but without the "FOWS" in front. It
                 // goes into the envelope as the site code.
@@ -102,17 +98,17 @@ namespace GarbeTro.Communications
                         messageName = "v1/TransmitWarrantyClaim";
                         break;
                 }
-                client.FOWSMeta.FordSiteCode = siteCode.ToString();
-                client.FOWSMeta.BODElementName = bodElementName;
-                client.FOWSMeta.BODElementNamespace = "http://www.starstandard.org/STAR/5";
-                client.FOWSMeta.Version = version;
-                client.FOWSMeta.MessageName = messageName;
+                request.FOWSMeta.FordSiteCode = siteCode.ToString();
+                request.FOWSMeta.BODElementName = bodElementName;
+                request.FOWSMeta.BODElementNamespace = "http://www.starstandard.org/STAR/5";
+                request.FOWSMeta.Version = version;
+                request.FOWSMeta.MessageName = messageName;
                 // The environment flag in the envelope follows the same switch as the URL, so the
                 // two always agree.
                 if (prodEnvironment)
-                    client.FOWSMeta.Environment = EnvironmentTypeEnum.Prod;
+                    request.FOWSMeta.Environment = EnvironmentTypeEnum.Prod;
                 else
-                    client.FOWSMeta.Environment = EnvironmentTypeEnum.Test;
+                    request.FOWSMeta.Environment = EnvironmentTypeEnum.Test;
 
                 bod = new XmlDocument();
                 // Setting XmlResolver to null stops the loader from fetching external DTDs or
@@ -121,7 +117,7 @@ namespace GarbeTro.Communications
                 bod.Load(inputFile);
                 // The loaded root element becomes the payload. The input file must hold a single
                 // well-formed XML document.
-                client.Any = bod.DocumentElement;
+                request.Any = bod.DocumentElement;
 
                 response = transmitter.Transmit<FOWSRequestType, FOWSResponseType>(request);
                 if (response.Any != null)

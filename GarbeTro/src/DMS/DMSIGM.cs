@@ -176,8 +176,7 @@ namespace GarbeTro.DMS
 			int jobNum = int.Parse(Field(_asrofwd, "JOB"));
 			decimal hours = Amount(_asrofwd, "HRS");
 			decimal laborAmt = Amount(_asrofwd, "LAMT");
-			SqlParameter job = Prm(P.JOB_NUM, SqlDbType.Int, 0, jobNum);
-			Execute(SqlConstants.Execute_Command.Insert.JOB, Key(ro, openDate, bac), job, Prm(P.COMPLETION_DATE, SqlDbType.DateTime, 0, null));
+			Execute(SqlConstants.Execute_Command.Insert.JOB, Key(ro, openDate, bac), Prm(P.JOB_NUM, SqlDbType.Int, 0, jobNum), Prm(P.COMPLETION_DATE, SqlDbType.DateTime, 0, null));
 			Execute("UPDATE RO_Jobs SET ComplaintDesc = @COMPLAINTDESC, LaborTotal = @LABORTOTAL, LineTotal = @LINETOTAL, LineStatus = '' " +
 				"WHERE RONum = @RONUM AND OpenDate = @OPENDATE AND BAC = @BAC AND JobNum = @JOBNUM", Key(ro, openDate, bac), Prm(P.JOB_NUM, SqlDbType.Int, 0, jobNum),
 				Prm(P.COMPLAINT_DESC, SqlDbType.VarChar, 40, Field(_asrofwd, "DESC")),
