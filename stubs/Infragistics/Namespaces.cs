@@ -5,7 +5,7 @@ namespace Infragistics.Win.UltraWinToolTip
 {
 	/// <summary>
 	/// Makes the namespace exist for <c>using Infragistics.Win.UltraWinToolTip;</c> in
-	/// EditClaims/FrmJob.10.cs, which uses nothing from it.
+	/// EditClaims/FrmJob.TotalsAndHelpers.cs, which uses nothing from it.
 	/// </summary>
 	internal static class NamespaceMarker
 	{
@@ -16,7 +16,7 @@ namespace Infragistics.Win.UltraWinPrintPreviewDialog
 {
 	/// <summary>
 	/// Makes the namespace exist for <c>using Infragistics.Win.UltraWinPrintPreviewDialog;</c> in
-	/// EditClaims/FrmJob.3.cs, which uses nothing from it.
+	/// EditClaims/FrmJob.InputEvents.cs, which uses nothing from it.
 	/// </summary>
 	internal static class NamespaceMarker
 	{
