@@ -57,9 +57,8 @@ namespace GarbeTro.EditClaims
 
             txtG_PreDefinedRepairCode.Text = _repairTable.Rows[0]["PreDefined_Repair_Code"].ToString();
             // 12/31/1977 is the stored placeholder for a missing date; when it matches, the editor
-            // is left empty instead of showing that date. DateTime.Parse reads the literal with
-            // the current culture, so the comparison depends on a month/day culture being in
-            // effect. The same check appears for every date field in these methods.
+            // is left empty instead of showing that date. The same check appears for every date
+            // field in these methods.
             if((DateTime)_repairTable.Rows[0]["Completion_Date"] == new DateTime(1977, 12, 31))
             {
                 dtG_CompletionDate.Value = string.Empty;

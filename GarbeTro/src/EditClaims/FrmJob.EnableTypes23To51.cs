@@ -28,8 +28,7 @@ namespace GarbeTro.EditClaims
             lblG_OrigInstallDate.Visible = true;
             dtG_OrigInstallDate.Visible = true;
             // 12/31/1977 is the stored value for "no date", so the picker is left blank instead of
-            // showing it. DateTime.Parse reads this string with the current culture, so the month
-            // must come first in that culture or the parse fails.
+            // showing it.
             if ((DateTime)_repairTable.Rows[0]["Install_Date"] != new DateTime(1977, 12, 31))
             {
                 dtG_OrigInstallDate.DateTime = (DateTime)_repairTable.Rows[0]["Install_Date"];
