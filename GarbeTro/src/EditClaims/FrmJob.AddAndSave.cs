@@ -156,63 +156,63 @@ namespace GarbeTro.EditClaims
                     // that is not a number falls back to row 0.
                     if (this.btnLT_NewLaborOp.Tag.ToString() != "")
                     {
-                        int aID;
-                        if (!Int32.TryParse(this.btnLT_NewLaborOp.Tag.ToString(), out aID))
+                        int laborRowIndex;
+                        if (!Int32.TryParse(this.btnLT_NewLaborOp.Tag.ToString(), out laborRowIndex))
                         {
-                            aID = 0;
+                            laborRowIndex = 0;
                         }
                         // Tag holds a row index into _laborTable, not a Labor_Auto_ID. Those two
                         // values are the same only while no rows have been deleted or reordered.
-                        _laborTable.Rows[aID]["Labor_Op"] = this.txtLT_LaborOp.Text;
+                        _laborTable.Rows[laborRowIndex]["Labor_Op"] = this.txtLT_LaborOp.Text;
                         if (this.txtLT_Hours.Text != "")
                         {
-                            _laborTable.Rows[aID]["Time"] = this.txtLT_Hours.Text;
+                            _laborTable.Rows[laborRowIndex]["Time"] = this.txtLT_Hours.Text;
                         }
                         else
                         {
-                            _laborTable.Rows[aID]["Time"] = 0;
+                            _laborTable.Rows[laborRowIndex]["Time"] = 0;
                         }
                         if (this.cmbLT_LaborLevel.SelectedIndex > -1)
                         {
                             DataRowView drv = (DataRowView)this.cmbLT_LaborLevel.SelectedItem;
-                            _laborTable.Rows[aID]["Labor_Level"] = drv.Row["desc"].ToString().Substring(0, 1);
-                            _laborTable.Rows[aID]["Labor_Rate"] = this.txtLT_LaborRate.Text.Replace('$', ' ');
+                            _laborTable.Rows[laborRowIndex]["Labor_Level"] = drv.Row["desc"].ToString().Substring(0, 1);
+                            _laborTable.Rows[laborRowIndex]["Labor_Rate"] = this.txtLT_LaborRate.Text.Replace('$', ' ');
                         }
                         else
                         {
-                            _laborTable.Rows[aID]["Labor_Level"] = "";
-                            _laborTable.Rows[aID]["Labor_Rate"] = 0;
+                            _laborTable.Rows[laborRowIndex]["Labor_Level"] = "";
+                            _laborTable.Rows[laborRowIndex]["Labor_Rate"] = 0;
                         }
                         if (this.txtLT_LaborAmt.Text.Replace('$', ' ').Trim() != "")
                         {
-                            _laborTable.Rows[aID]["Labor_Amt"] = this.txtLT_LaborAmt.Text.Replace('$', ' ');
+                            _laborTable.Rows[laborRowIndex]["Labor_Amt"] = this.txtLT_LaborAmt.Text.Replace('$', ' ');
                         }
                         else
                         {
-                            _laborTable.Rows[aID]["Labor_Amt"] = 0;
+                            _laborTable.Rows[laborRowIndex]["Labor_Amt"] = 0;
                         }
                         if (this.cmbG_ClaimType.SelectedItem.ToString() == "A1 - Appeal")
                         {
-                            _laborTable.Rows[aID]["Appeal_Code"] = this.cmbLT_AppealCode.SelectedItem.ToString().Substring(0, 1);
+                            _laborTable.Rows[laborRowIndex]["Appeal_Code"] = this.cmbLT_AppealCode.SelectedItem.ToString().Substring(0, 1);
                         }
                         else
                         {
-                            _laborTable.Rows[aID]["Appeal_Code"] = "";
+                            _laborTable.Rows[laborRowIndex]["Appeal_Code"] = "";
                         }
                         if (this.cmbG_ClaimType.SelectedItem.ToString() == "61 - Fleet")
                         {
                             if (this.txtLT_FleetDiscount.Text.Replace('%', ' ').Trim() != "")
                             {
-                                _laborTable.Rows[aID]["Fleet_Discount"] = this.txtLT_FleetDiscount.Text.Replace('%', ' ').Trim();
+                                _laborTable.Rows[laborRowIndex]["Fleet_Discount"] = this.txtLT_FleetDiscount.Text.Replace('%', ' ').Trim();
                             }
                             else
                             {
-                                _laborTable.Rows[aID]["Fleet_Discount"] = 0;
+                                _laborTable.Rows[laborRowIndex]["Fleet_Discount"] = 0;
                             }
                         }
                         else
                         {
-                            _laborTable.Rows[aID]["Fleet_Discount"] = 0;
+                            _laborTable.Rows[laborRowIndex]["Fleet_Discount"] = 0;
                         }
                         // The techs linked to this labor op are removed and rebuilt from the
                         // checked list rather than merged. An unchecked tech therefore disappears,
@@ -220,7 +220,7 @@ namespace GarbeTro.EditClaims
                         // nothing was removed, because Remove shifts the following rows down.
                         for (int i = 0; i < _techTable.Rows.Count; )
                         {
-                            if (_techTable.Rows[i]["Labor_Auto_ID"].ToString() == _laborTable.Rows[aID]["Labor_Auto_ID"].ToString())
+                            if (_techTable.Rows[i]["Labor_Auto_ID"].ToString() == _laborTable.Rows[laborRowIndex]["Labor_Auto_ID"].ToString())
                             {
                                 _techTable.Rows.Remove(_techTable.Rows[i]);
                             }
@@ -236,7 +236,7 @@ namespace GarbeTro.EditClaims
                             drTech["Open_Date"] = this.OpenDate;
                             drTech["BAC"] = this.Bac;
                             drTech["Line_Number"] = this.LINENUMBER;
-                            drTech["Labor_Auto_ID"] = _laborTable.Rows[aID]["Labor_Auto_ID"].ToString();
+                            drTech["Labor_Auto_ID"] = _laborTable.Rows[laborRowIndex]["Labor_Auto_ID"].ToString();
                             DataRowView drv2 = (DataRowView)this.clboLT_Techs.CheckedItems[i];
                             drTech["TechID_DMS"] = drv2["ID"].ToString();
                             _techTable.Rows.Add(drTech);
@@ -246,7 +246,7 @@ namespace GarbeTro.EditClaims
                         // temporary sublet table are copied back in.
                         for (int i = 0; i < _subletTable.Rows.Count; )
                         {
-                            if (_subletTable.Rows[i]["Labor_Auto_ID"].ToString() == _laborTable.Rows[aID]["Labor_Auto_ID"].ToString())
+                            if (_subletTable.Rows[i]["Labor_Auto_ID"].ToString() == _laborTable.Rows[laborRowIndex]["Labor_Auto_ID"].ToString())
                             {
                                 _subletTable.Rows.Remove(_subletTable.Rows[i]);
                             }
@@ -290,7 +290,7 @@ namespace GarbeTro.EditClaims
         /// </summary>
         private void BtnCNewCodeClick(object sender, System.EventArgs e)
         {
-            bool bFlag = false;
+            bool limitReached = false;
             string strMsg = String.Empty;
 
             if (this.cmbC_CodeType.SelectedIndex > -1)
@@ -314,21 +314,21 @@ namespace GarbeTro.EditClaims
                     case "Powertrain KOER DTC":
                         if (foundCodeRows.Length >= 10)
                         {
-                            bFlag = true;
+                            limitReached = true;
                             strMsg = "There is a max of 10 codes allowed for this type.  Please edit an existing code or choose a different code type.";
                         }
                         break;
                     case "Required Measurement or Results":
                         if (foundCodeRows.Length >= 16)
                         {
-                            bFlag = true;
+                            limitReached = true;
                             strMsg = "There is a max of 16 codes allowed for this type.  Please edit an existing code or choose a different code type.";
                         }
                         break;
                     case "Batt Code":
                         if (foundCodeRows.Length >= 2)
                         {
-                            bFlag = true;
+                            limitReached = true;
                             strMsg = "There is a max of 2 codes allowed for this type.  Please edit an existing code or choose a different code type.";
                         }
                         break;
@@ -336,7 +336,7 @@ namespace GarbeTro.EditClaims
                     case "Replacement Tire Dot Code":
                         if (foundCodeRows.Length >= 7)
                         {
-                            bFlag = true;
+                            limitReached = true;
                             strMsg = "There is a max of 7 codes allowed for this type.  Please edit an existing code or choose a different code type.";
                         }
                         break;
@@ -345,7 +345,7 @@ namespace GarbeTro.EditClaims
 
             if (this.btnC_NewCode.Text == "&New Code")
             {
-                if (!bFlag)
+                if (!limitReached)
                 {
                     DataRow drCodes = _codesTable.NewRow();
                     drCodes["BAC"] = this.Bac;
@@ -373,18 +373,18 @@ namespace GarbeTro.EditClaims
                 {
                     if (this.btnC_NewCode.Tag.ToString() != "")
                     {
-                        int cID;
-                        if (!Int32.TryParse(this.btnC_NewCode.Tag.ToString(), out cID))
+                        int codeRowIndex;
+                        if (!Int32.TryParse(this.btnC_NewCode.Tag.ToString(), out codeRowIndex))
                         {
-                            cID = 0;
+                            codeRowIndex = 0;
                         }
                         // When saving an edit, hitting the limit only blocks a change to a
                         // different type. Keeping the row's current type is always allowed, since
                         // it does not raise that type's count.
-                        if (!bFlag || (bFlag && this.cmbC_CodeType.SelectedItem.ToString() == _codesTable.Rows[cID]["Code_Type"].ToString()))
+                        if (!limitReached || (limitReached && this.cmbC_CodeType.SelectedItem.ToString() == _codesTable.Rows[codeRowIndex]["Code_Type"].ToString()))
                         {
-                            _codesTable.Rows[cID]["Code_Type"] = Convert.ToString(this.cmbC_CodeType.SelectedItem);
-                            _codesTable.Rows[cID]["Code"] = this.txtC_Code.Text;
+                            _codesTable.Rows[codeRowIndex]["Code_Type"] = Convert.ToString(this.cmbC_CodeType.SelectedItem);
+                            _codesTable.Rows[codeRowIndex]["Code"] = this.txtC_Code.Text;
                         }
                         else
                         {
@@ -442,12 +442,12 @@ namespace GarbeTro.EditClaims
                 {
                     if (this.btnC_AddApprovalCode.Tag.ToString() != "")
                     {
-                        int cID;
-                        if (!Int32.TryParse(this.btnC_AddApprovalCode.Tag.ToString(), out cID))
+                        int approvalRowIndex;
+                        if (!Int32.TryParse(this.btnC_AddApprovalCode.Tag.ToString(), out approvalRowIndex))
                         {
-                            cID = 0;
+                            approvalRowIndex = 0;
                         }
-                        _approvalCodesTable.Rows[cID]["Approval_Code"] = this.txtC_ApprovalCode.Text;
+                        _approvalCodesTable.Rows[approvalRowIndex]["Approval_Code"] = this.txtC_ApprovalCode.Text;
                         this.btnC_AddApprovalCode.Tag = "";
                         this.txtC_ApprovalCode.Text = "";
                         this.btnC_AddApprovalCode.Text = "&New Code";
@@ -596,22 +596,22 @@ namespace GarbeTro.EditClaims
                 {
                     if (this.btnP_Save.Tag.ToString() != "")
                     {
-                        int pID;
-                        if (!Int32.TryParse(this.btnP_Save.Tag.ToString(), out pID))
+                        int partRowIndex;
+                        if (!Int32.TryParse(this.btnP_Save.Tag.ToString(), out partRowIndex))
                         {
-                            pID = 0;
+                            partRowIndex = 0;
                         }
 
-                        _partsTable.Rows[pID]["Part_Prefix"] = this.txtP_PartPrefix.Text;
-                        _partsTable.Rows[pID]["Part_Base"] = this.txtP_PartBase.Text;
-                        _partsTable.Rows[pID]["Part_Suffix"] = this.txtP_PartSuffix.Text;
-                        _partsTable.Rows[pID]["Part_Number"] = (this.txtP_PartPrefix.Text.Trim() + this.txtP_PartBase.Text.Trim() + this.txtP_PartSuffix.Text.Trim());
-                        _partsTable.Rows[pID]["Failed_Part"] = this.chkP_CausalPart.Checked;
+                        _partsTable.Rows[partRowIndex]["Part_Prefix"] = this.txtP_PartPrefix.Text;
+                        _partsTable.Rows[partRowIndex]["Part_Base"] = this.txtP_PartBase.Text;
+                        _partsTable.Rows[partRowIndex]["Part_Suffix"] = this.txtP_PartSuffix.Text;
+                        _partsTable.Rows[partRowIndex]["Part_Number"] = (this.txtP_PartPrefix.Text.Trim() + this.txtP_PartBase.Text.Trim() + this.txtP_PartSuffix.Text.Trim());
+                        _partsTable.Rows[partRowIndex]["Failed_Part"] = this.chkP_CausalPart.Checked;
                         if (this.chkP_CausalPart.Checked)
                         {
                             for (int i = 0; i < _partsTable.Rows.Count; i++)
                             {
-                                if (i != pID)
+                                if (i != partRowIndex)
                                 {
                                     _partsTable.Rows[i]["Failed_Part"] = false;
                                 }
@@ -619,65 +619,65 @@ namespace GarbeTro.EditClaims
                         }
                         if (this.cmbP_ConditionCode.SelectedIndex > -1)
                         {
-                            _partsTable.Rows[pID]["Condition_Code"] = this.cmbP_ConditionCode.SelectedItem.ToString();
+                            _partsTable.Rows[partRowIndex]["Condition_Code"] = this.cmbP_ConditionCode.SelectedItem.ToString();
                         }
                         else
                         {
-                            _partsTable.Rows[pID]["Condition_Code"] = string.Empty;
+                            _partsTable.Rows[partRowIndex]["Condition_Code"] = string.Empty;
                         }
                         if (this.txtP_Qty.Value.ToString().Trim() != string.Empty)
                         {
-                            _partsTable.Rows[pID]["Item_Quantity"] = this.txtP_Qty.Text;
+                            _partsTable.Rows[partRowIndex]["Item_Quantity"] = this.txtP_Qty.Text;
                         }
                         else
                         {
-                            _partsTable.Rows[pID]["Item_Quantity"] = 0;
+                            _partsTable.Rows[partRowIndex]["Item_Quantity"] = 0;
                         }
                         if (this.txtP_UnitCost.Value.ToString().Trim() != string.Empty)
                         {
-                            _partsTable.Rows[pID]["Unit_Cost"] = this.txtP_UnitCost.Value.ToString().Replace('$', ' ');
+                            _partsTable.Rows[partRowIndex]["Unit_Cost"] = this.txtP_UnitCost.Value.ToString().Replace('$', ' ');
                         }
                         else
                         {
-                            _partsTable.Rows[pID]["Unit_Cost"] = 0;
+                            _partsTable.Rows[partRowIndex]["Unit_Cost"] = 0;
                         }
                         if (this.txtP_UnitPrice.Value.ToString().Trim() != string.Empty)
                         {
-                            _partsTable.Rows[pID]["Unit_Price"] = this.txtP_UnitPrice.Value.ToString().Replace('$', ' ');
+                            _partsTable.Rows[partRowIndex]["Unit_Price"] = this.txtP_UnitPrice.Value.ToString().Replace('$', ' ');
                         }
                         else
                         {
-                            _partsTable.Rows[pID]["Unit_Price"] = 0;
+                            _partsTable.Rows[partRowIndex]["Unit_Price"] = 0;
                         }
                         // On save, the extended amount is written even when it is blank. It has no
                         // 0 fallback, unlike the other amounts.
-                        _partsTable.Rows[pID]["Part_Extended_Amt"] = this.txtP_ExtendedAmt.Value.ToString().Replace('$', ' ');
+                        _partsTable.Rows[partRowIndex]["Part_Extended_Amt"] = this.txtP_ExtendedAmt.Value.ToString().Replace('$', ' ');
                         if (this.txtP_CoreAmt.Value.ToString().Trim() != string.Empty)
                         {
-                            _partsTable.Rows[pID]["Core_Amt"] = this.txtP_CoreAmt.Value.ToString().Replace('$', ' ');
+                            _partsTable.Rows[partRowIndex]["Core_Amt"] = this.txtP_CoreAmt.Value.ToString().Replace('$', ' ');
                         }
                         else
                         {
-                            _partsTable.Rows[pID]["Core_Amt"] = 0;
+                            _partsTable.Rows[partRowIndex]["Core_Amt"] = 0;
                         }
-                        _partsTable.Rows[pID]["Original_Serial_Num"] = this.txtP_OldSerialNumber.Text;
-                        _partsTable.Rows[pID]["New_Serial_Num"] = this.txtP_NewSerialNumber.Text;
-                        _partsTable.Rows[pID]["Part_Invoice_Num"] = this.txtP_InvoiceNum.Text;
+                        _partsTable.Rows[partRowIndex]["Original_Serial_Num"] = this.txtP_OldSerialNumber.Text;
+                        _partsTable.Rows[partRowIndex]["New_Serial_Num"] = this.txtP_NewSerialNumber.Text;
+                        _partsTable.Rows[partRowIndex]["Part_Invoice_Num"] = this.txtP_InvoiceNum.Text;
                         if (this.cmbP_AppealCode.SelectedIndex > -1)
                         {
-                            _partsTable.Rows[pID]["Appeal_Code"] = this.cmbP_AppealCode.SelectedItem.ToString().Substring(0, 1);
+                            _partsTable.Rows[partRowIndex]["Appeal_Code"] = this.cmbP_AppealCode.SelectedItem.ToString().Substring(0, 1);
                         }
                         else
                         {
-                            _partsTable.Rows[pID]["Appeal_Code"] = string.Empty;
+                            _partsTable.Rows[partRowIndex]["Appeal_Code"] = string.Empty;
                         }
                         if (this.txtP_FleetDiscount.Value.ToString().Replace('%', ' ').Trim() != string.Empty)
                         {
-                            _partsTable.Rows[pID]["Discount_Percent"] = this.txtP_FleetDiscount.Value.ToString().Replace('%', ' ');
+                            _partsTable.Rows[partRowIndex]["Discount_Percent"] = this.txtP_FleetDiscount.Value.ToString().Replace('%', ' ');
                         }
                         else
                         {
-                            _partsTable.Rows[pID]["Discount_Percent"] = 0;
+                            _partsTable.Rows[partRowIndex]["Discount_Percent"] = 0;
                         }
                     }
                 }
@@ -776,46 +776,46 @@ namespace GarbeTro.EditClaims
                 {
                     if (this.btnM_NewExpense.Tag.ToString() != "")
                     {
-                        int pID;
-                        if (!Int32.TryParse(this.btnM_NewExpense.Tag.ToString(), out pID))
+                        int expenseRowIndex;
+                        if (!Int32.TryParse(this.btnM_NewExpense.Tag.ToString(), out expenseRowIndex))
                         {
-                            pID = 0;
+                            expenseRowIndex = 0;
                         }
-                        _miscExpensesTable.Rows[pID]["Expense_Code"] = this.txtM_ExpenseCode.Text;
-                        _miscExpensesTable.Rows[pID]["Expense_Description"] = this.txtM_ExpenseDescription.Text;
+                        _miscExpensesTable.Rows[expenseRowIndex]["Expense_Code"] = this.txtM_ExpenseCode.Text;
+                        _miscExpensesTable.Rows[expenseRowIndex]["Expense_Description"] = this.txtM_ExpenseDescription.Text;
                         if (this.txtM_ExpenseAmt.Value.ToString().Replace('$', ' ').Trim() != string.Empty)
                         {
-                            _miscExpensesTable.Rows[pID]["Expense_Amt"] = this.txtM_ExpenseAmt.Value.ToString().Replace('$', ' ');
+                            _miscExpensesTable.Rows[expenseRowIndex]["Expense_Amt"] = this.txtM_ExpenseAmt.Value.ToString().Replace('$', ' ');
                         }
                         else
                         {
-                            _miscExpensesTable.Rows[pID]["Expense_Amt"] = 0;
+                            _miscExpensesTable.Rows[expenseRowIndex]["Expense_Amt"] = 0;
                         }
                         if (this.txtM_ExpenseHours.Value.ToString().Trim() != string.Empty)
                         {
-                            _miscExpensesTable.Rows[pID]["Expense_Hours"] = this.txtM_ExpenseHours.Value.ToString();
+                            _miscExpensesTable.Rows[expenseRowIndex]["Expense_Hours"] = this.txtM_ExpenseHours.Value.ToString();
                         }
                         else
                         {
-                            _miscExpensesTable.Rows[pID]["Expense_Hours"] = 0;
+                            _miscExpensesTable.Rows[expenseRowIndex]["Expense_Hours"] = 0;
                         }
                         if (this.cmbM_AppealCode.SelectedIndex > -1)
                         {
-                            _miscExpensesTable.Rows[pID]["Appeal_Code"] = this.cmbM_AppealCode.SelectedItem.ToString().Substring(0, 1);
+                            _miscExpensesTable.Rows[expenseRowIndex]["Appeal_Code"] = this.cmbM_AppealCode.SelectedItem.ToString().Substring(0, 1);
                         }
                         else
                         {
-                            _miscExpensesTable.Rows[pID]["Appeal_Code"] = string.Empty;
+                            _miscExpensesTable.Rows[expenseRowIndex]["Appeal_Code"] = string.Empty;
                         }
-                        _miscExpensesTable.Rows[pID]["Invoice_Num"] = this.txtM_InvoiceNum.Text;
-                        _miscExpensesTable.Rows[pID]["Expense_Days"] = this.txtM_Days.Text;
+                        _miscExpensesTable.Rows[expenseRowIndex]["Invoice_Num"] = this.txtM_InvoiceNum.Text;
+                        _miscExpensesTable.Rows[expenseRowIndex]["Expense_Days"] = this.txtM_Days.Text;
                         if (this.txtM_FleetDiscount.Value.ToString().Replace('%', ' ').Trim() != string.Empty)
                         {
-                            _miscExpensesTable.Rows[pID]["Fleet_Discount"] = this.txtM_FleetDiscount.Value.ToString().Replace('%', ' ');
+                            _miscExpensesTable.Rows[expenseRowIndex]["Fleet_Discount"] = this.txtM_FleetDiscount.Value.ToString().Replace('%', ' ');
                         }
                         else
                         {
-                            _miscExpensesTable.Rows[pID]["Fleet_Discount"] = 0;
+                            _miscExpensesTable.Rows[expenseRowIndex]["Fleet_Discount"] = 0;
                         }
                     }
                 }

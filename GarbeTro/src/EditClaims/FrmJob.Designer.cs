@@ -1254,7 +1254,7 @@ namespace GarbeTro.EditClaims
             this.cmbLT_LaborLevel.Name = "cmbLT_LaborLevel";
             this.cmbLT_LaborLevel.Size = new System.Drawing.Size(180, 21);
             this.cmbLT_LaborLevel.TabIndex = 1;
-            this.cmbLT_LaborLevel.SelectedIndexChanged += new System.EventHandler(this.CmbLtLaborRateSelectedIndexChanged);
+            this.cmbLT_LaborLevel.SelectedIndexChanged += new System.EventHandler(this.CmbLtLaborLevelSelectedIndexChanged);
             // 
             // lblG_LaborRate
             // 
@@ -2321,7 +2321,7 @@ namespace GarbeTro.EditClaims
             this.ShowInTaskbar = false;
             this.StartPosition = System.Windows.Forms.FormStartPosition.Manual;
             this.Text = "Edit Job";
-            this.Load += new System.EventHandler(this.FrmClaimLoad);
+            this.Load += new System.EventHandler(this.FrmJobLoad);
             this.Shown += new System.EventHandler(this.FrmJobShown);
             ((System.ComponentModel.ISupportInitialize)(this.grdM_MiscExpenses)).EndInit();
             this.panMiscWarning.ResumeLayout(false);

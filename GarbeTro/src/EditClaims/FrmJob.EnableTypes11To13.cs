@@ -148,30 +148,30 @@ namespace GarbeTro.EditClaims
             // Break out the full code into the three levels to insert the code in the appropiate box
             if (_repairTable.Rows[0]["Complaint_Code"].ToString() != "")
             {
-                string D2Code;
-                string D1Code;
+                string midParent;
+                string topParent;
 
-                // GetParentCode is applied twice to walk up the code tree. D2Code is the parent of
-                // the stored code and D1Code is the grandparent. An empty result means that level
+                // GetParentCode is applied twice to walk up the code tree. midParent is the parent of
+                // the stored code and topParent is the grandparent. An empty result means that level
                 // doesn't exist, and the matching box is cleared below.
-                D2Code = GetParentCode(_repairTable.Rows[0]["Complaint_Code"].ToString());
-                D1Code = GetParentCode(D2Code);
+                midParent = GetParentCode(_repairTable.Rows[0]["Complaint_Code"].ToString());
+                topParent = GetParentCode(midParent);
 
-                if (D1Code != String.Empty)
+                if (topParent != String.Empty)
                 {
                     // The "^" is stripped before searching the top-level list. When FindString
                     // finds no item it returns -1, which clears the selection instead of leaving
                     // an earlier choice in place.
-                    cmbCom_ComplaintCode_Top.SelectedIndex = cmbCom_ComplaintCode_Top.FindString(D1Code.Replace("^",""));
+                    cmbCom_ComplaintCode_Top.SelectedIndex = cmbCom_ComplaintCode_Top.FindString(topParent.Replace("^",""));
                 }
                 else
                 {
                     cmbCom_ComplaintCode_Top.SelectedIndex = -1;
                 }
 
-                if (D2Code != String.Empty)
+                if (midParent != String.Empty)
                 {
-                    cmbCom_ComplaintCode_Mid.SelectedIndex = cmbCom_ComplaintCode_Mid.FindString(D2Code.Replace("^", ""));
+                    cmbCom_ComplaintCode_Mid.SelectedIndex = cmbCom_ComplaintCode_Mid.FindString(midParent.Replace("^", ""));
                 }
                 else
                 {
@@ -638,26 +638,26 @@ namespace GarbeTro.EditClaims
             // Break out the full code into the three levels to insert the code in the appropiate box
             if (_repairTable.Rows[0]["Complaint_Code"].ToString() != "")
             {
-                string D2Code;
-                string D1Code;
+                string midParent;
+                string topParent;
 
-                // Same walk up the tree as for hold code 11: D2Code is the parent and D1Code the
+                // Same walk up the tree as for hold code 11: midParent is the parent and topParent the
                 // grandparent. An empty string stops that level from being selected.
-                D2Code = GetParentCode(_repairTable.Rows[0]["Complaint_Code"].ToString());
-                D1Code = GetParentCode(D2Code);
+                midParent = GetParentCode(_repairTable.Rows[0]["Complaint_Code"].ToString());
+                topParent = GetParentCode(midParent);
 
-                if (D1Code != String.Empty)
+                if (topParent != String.Empty)
                 {
-                    cmbCom_ComplaintCode_Top.SelectedIndex = cmbCom_ComplaintCode_Top.FindString(D1Code.Replace("^", ""));
+                    cmbCom_ComplaintCode_Top.SelectedIndex = cmbCom_ComplaintCode_Top.FindString(topParent.Replace("^", ""));
                 }
                 else
                 {
                     cmbCom_ComplaintCode_Top.SelectedIndex = -1;
                 }
 
-                if (D2Code != String.Empty)
+                if (midParent != String.Empty)
                 {
-                    cmbCom_ComplaintCode_Mid.SelectedIndex = cmbCom_ComplaintCode_Mid.FindString(D2Code.Replace("^", ""));
+                    cmbCom_ComplaintCode_Mid.SelectedIndex = cmbCom_ComplaintCode_Mid.FindString(midParent.Replace("^", ""));
                 }
                 else
                 {

@@ -312,7 +312,6 @@ namespace GarbeTro.EditClaims
             // A new table replaces the field, so any control still bound to the old table will not
             // see these rows. Columns must be created before the fill, and the fill must run
             // before the refresh, or the refresh shows an empty or unshaped list.
-            _fieldServiceCodesTable = new DataTable();
             Create_FieldServiceCodes_Columns();
             Fill_FieldServiceCodesTable();
             RefreshFieldActionCodes();

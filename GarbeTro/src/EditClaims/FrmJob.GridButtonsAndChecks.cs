@@ -61,7 +61,7 @@ namespace GarbeTro.EditClaims
         }
         #endregion
 
-        #region Widget
+        #region Field Service Action Codes
         private void RefreshFieldActionCodes()
         {
             // Set DataSource to null first so the grid fully rebinds to the new copy instead of
@@ -309,15 +309,15 @@ namespace GarbeTro.EditClaims
                     {
                         // Tick every tech in the checked list whose ID matches any TechID_DMS tied
                         // to this op. Checks that are already set are never cleared here.
-                        for (int iConx = 0; iConx < clboLT_Techs.Items.Count; iConx++)
+                        for (int techIndex = 0; techIndex < clboLT_Techs.Items.Count; techIndex++)
                         {
-                            DataRowView row = (DataRowView)clboLT_Techs.Items[iConx];
+                            DataRowView row = (DataRowView)clboLT_Techs.Items[techIndex];
                             string tech = row["ID"].ToString();
                             for (int j = 0; j < drTech.Length; j++)
                             {
                                 if (tech == drTech[j]["TechID_DMS"].ToString())
                                 {
-                                    clboLT_Techs.SetItemChecked(iConx, true);
+                                    clboLT_Techs.SetItemChecked(techIndex, true);
                                     // Stop at the first match, since one hit is enough to check
                                     // this tech.
                                     break;

@@ -268,7 +268,7 @@ namespace GarbeTro.EditClaims
             CanSaveLabor();
         }
 
-        private void CmbLtLaborRateSelectedIndexChanged(object sender, EventArgs e)
+        private void CmbLtLaborLevelSelectedIndexChanged(object sender, EventArgs e)
         {
             // The labor rate comes from the WCSR column of the selected labor level row. When
             // nothing is selected, the rate text is cleared rather than left stale.
@@ -572,7 +572,7 @@ namespace GarbeTro.EditClaims
         }
         #endregion
 
-        #region Damage Codes
+        #region Approval Codes
         private void TxtCApprovalCodeTextChanged(object sender, EventArgs e)
         {
             // There is no trim here, so an approval code made only of spaces still enables the add

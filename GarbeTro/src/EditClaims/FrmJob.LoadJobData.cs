@@ -452,7 +452,7 @@ namespace GarbeTro.EditClaims
                     var iQty = reader.GetOrdinal("Qty");
                     var iDiscount = reader.GetOrdinal("DiscountPercent");
                     var iCore = reader.GetOrdinal("CoreAmt");
-                    var iValue = reader.GetOrdinal("PartExtendedAmt");
+                    var iExtendedAmt = reader.GetOrdinal("PartExtendedAmt");
                     var iCost = reader.GetOrdinal("UnitCost");
                     var iUnitPrice = reader.GetOrdinal("UnitPrice");
                     var iCausal = reader.GetOrdinal("CausalPart");
@@ -479,7 +479,7 @@ namespace GarbeTro.EditClaims
                     newRow["Condition_Code"] = reader["ConditionCode"].ToString();
                     newRow["Discount_Percent"] = reader.GetDecimal(iDiscount);
                     newRow["Core_Amt"] = reader.GetDecimal(iCore);
-                    newRow["Part_Extended_Amt"] = reader.GetDecimal(iValue);
+                    newRow["Part_Extended_Amt"] = reader.GetDecimal(iExtendedAmt);
                     newRow["Unit_Cost"] = reader.GetDecimal(iCost);
                     newRow["Unit_Price"] = reader.GetDecimal(iUnitPrice);
                     newRow["Appeal_Code"] = reader["AppealAction"].ToString();

@@ -56,23 +56,23 @@ namespace GarbeTro.EditClaims
 			Save_ServiceCampaign_Data();
 
 			SqlConnection sqlConn = new SqlConnection(OWSConfigManager.ConnectionString);
-			SqlConnection sqlConn1 = new SqlConnection(OWSConfigManager.ConnectionString);
+			SqlConnection deleteConn = new SqlConnection(OWSConfigManager.ConnectionString);
 			SqlTransaction trans = null;
 			try
 			{
 				sqlConn.Open();
-				sqlConn1.Open();
-				// Only sqlConn carries the transaction. sqlConn1 is opened beside it and passed to
+				deleteConn.Open();
+				// Only sqlConn carries the transaction. deleteConn is opened beside it and passed to
 				// the Update_ steps with it.
 				trans = sqlConn.BeginTransaction();
 				Update_Repair(ref sqlConn, ref trans);
-				Update_Transport(ref sqlConn, ref sqlConn1, ref trans);
-				Update_ServiceCampaign(ref sqlConn, ref sqlConn1, ref trans);
-				Update_LaborTime(ref sqlConn, ref sqlConn1, ref trans);
-				Update_Codes(ref sqlConn, ref sqlConn1, ref trans);
-				Update_Parts(ref sqlConn, ref sqlConn1, ref trans);
-				Update_Misc(ref sqlConn, ref sqlConn1, ref trans);
-				Update_Splits(ref sqlConn, ref sqlConn1, ref trans);
+				Update_Transport(ref sqlConn, ref deleteConn, ref trans);
+				Update_ServiceCampaign(ref sqlConn, ref deleteConn, ref trans);
+				Update_LaborTime(ref sqlConn, ref deleteConn, ref trans);
+				Update_Codes(ref sqlConn, ref deleteConn, ref trans);
+				Update_Parts(ref sqlConn, ref deleteConn, ref trans);
+				Update_Misc(ref sqlConn, ref deleteConn, ref trans);
+				Update_Splits(ref sqlConn, ref deleteConn, ref trans);
 				// Commit is reached only if every Update_ step returns without throwing.
 				trans.Commit();
 				return true;
@@ -90,7 +90,7 @@ namespace GarbeTro.EditClaims
 			{
 				// Both connections are closed on every path, including after a failed Open.
 				sqlConn.Close();
-				sqlConn1.Close();
+				deleteConn.Close();
 			}
 		}
 
@@ -132,12 +132,12 @@ namespace GarbeTro.EditClaims
 			{
 				if (cmbCom_ComplaintCode.SelectedIndex > -1)
 				{
-					int nChars;
-					// Items look like "CODE - text". Cutting at nChars - 1 drops the space before
+					int dashIndex;
+					// Items look like "CODE - text". Cutting at dashIndex - 1 drops the space before
 					// the dash, and Trim removes any padding left over. For example, "ABC - Noise"
 					// has its dash at index 4, so Substring(0, 3) gives "ABC".
-					nChars = cmbCom_ComplaintCode.SelectedItem.ToString().IndexOf('-');
-					_repairTable.Rows[0]["Complaint_Code"] = cmbCom_ComplaintCode.SelectedItem.ToString().Substring(0, nChars - 1).Trim();
+					dashIndex = cmbCom_ComplaintCode.SelectedItem.ToString().IndexOf('-');
+					_repairTable.Rows[0]["Complaint_Code"] = cmbCom_ComplaintCode.SelectedItem.ToString().Substring(0, dashIndex - 1).Trim();
 				}
 				else
 				{

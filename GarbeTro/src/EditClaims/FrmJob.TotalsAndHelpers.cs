@@ -153,12 +153,12 @@ namespace GarbeTro.EditClaims
         {
             value = value.Replace("$", "");
             value = value.Trim();
-            decimal i;
+            decimal result;
             // Parsing follows the current culture, so the separators depend on the machine's
             // regional settings.
-            if (decimal.TryParse(value, out i))
+            if (decimal.TryParse(value, out result))
             {
-                return i;
+                return result;
             }
             else
             {
@@ -189,11 +189,11 @@ namespace GarbeTro.EditClaims
                     while (datareader.Read())
                     {
                         StringBuilder item = new StringBuilder();
-                        int submitteddate = datareader.GetOrdinal("ClaimSubmittedDate");
+                        int iSubmittedDate = datareader.GetOrdinal("ClaimSubmittedDate");
                         // DateTime.ToString() uses the current culture's general format. A DBNull
                         // date throws here; the catch below reports it, and the list keeps the
                         // rows read so far.
-                        item.Append(datareader.GetDateTime(submitteddate).ToString());
+                        item.Append(datareader.GetDateTime(iSubmittedDate).ToString());
 
                         lboPreviouslySubmitted.Items.Add(item.ToString());
                     }
@@ -305,14 +305,11 @@ namespace GarbeTro.EditClaims
             {
                 decimal partquantity = new decimal(0);
                 decimal partprice = new decimal(0);
-                decimal partamt = new decimal(0);
 
                 if (!decimal.TryParse(txtP_Qty.Value.ToString(), out partquantity)) { partquantity = new decimal(0); }
                 if (!decimal.TryParse(txtP_UnitPrice.Value.ToString().Replace('$', ' '), out partprice)) { partprice = new decimal(0); }
 
-                partamt = partquantity * partprice;
-
-                txtP_ExtendedAmt.Value = partamt;
+                txtP_ExtendedAmt.Value = partquantity * partprice;
             }
             else
             {
@@ -457,7 +454,7 @@ namespace GarbeTro.EditClaims
         /// <summary>
         /// Finds the parent ConcernCode of a supplied ConcernCode
         /// </summary>
-        private string GetParentCode(string ChildCode)
+        private string GetParentCode(string childCode)
         {
             // Stays empty when no parent is found or the query fails, because errors are only
             // reported through HandleException and never thrown to the caller.
@@ -468,7 +465,7 @@ namespace GarbeTro.EditClaims
                 conn.Open();
                 SqlCommand cmd = new SqlCommand(
                     "EXECUTE Select_ConcernCode_Parent @CONCERN_CODE_VALUE = @CONCERNCODEVALUE", conn);
-                cmd.Parameters.Add(MSSQLDbHelper.CreateSqlParameter("@CONCERNCODEVALUE", SqlDbType.VarChar, 20, ChildCode));
+                cmd.Parameters.Add(MSSQLDbHelper.CreateSqlParameter("@CONCERNCODEVALUE", SqlDbType.VarChar, 20, childCode));
                 SqlDataReader datareader = cmd.ExecuteReader();
                 try
                 {
@@ -515,10 +512,10 @@ namespace GarbeTro.EditClaims
                 // The text up to the first hyphen is the key: "A1 - Noise" gives "A1 " (the space
                 // before the hyphen is kept). With no hyphen, Substring throws outside the try
                 // below.
-                int splitnum = cmbCom_ComplaintCode_Top.SelectedItem.ToString().IndexOf('-');
+                int dashIndex = cmbCom_ComplaintCode_Top.SelectedItem.ToString().IndexOf('-');
                 // The procedure is given the code with a leading '^'. Children go into the middle
                 // list with every '^' removed, and the middle handler adds it back the same way.
-                string concerncode = "^" + cmbCom_ComplaintCode_Top.SelectedItem.ToString().Substring(0, splitnum);
+                string concerncode = "^" + cmbCom_ComplaintCode_Top.SelectedItem.ToString().Substring(0, dashIndex);
 
                 SqlConnection conn = new SqlConnection(OWSConfigManager.ConnectionString);
                 try
@@ -573,14 +570,14 @@ namespace GarbeTro.EditClaims
             if (cmbCom_ComplaintCode_Top.SelectedIndex > -1)
             {
                 cmbCom_ComplaintCode.Items.Clear();
-                int splitnum = 0;
+                int dashIndex = 0;
                 string concerncode = string.Empty;
                 // With no middle selection, for instance just after the list was cleared,
                 // concerncode stays empty and the query below still runs with it.
                 if (cmbCom_ComplaintCode_Mid.SelectedItem != null)
                 {
-                    splitnum = cmbCom_ComplaintCode_Mid.SelectedItem.ToString().IndexOf('-');
-                    concerncode = "^" + cmbCom_ComplaintCode_Mid.SelectedItem.ToString().Substring(0, splitnum);
+                    dashIndex = cmbCom_ComplaintCode_Mid.SelectedItem.ToString().IndexOf('-');
+                    concerncode = "^" + cmbCom_ComplaintCode_Mid.SelectedItem.ToString().Substring(0, dashIndex);
                 }
                 SqlConnection conn = new SqlConnection(OWSConfigManager.ConnectionString);
                 try

@@ -293,7 +293,7 @@ namespace GarbeTro.EditClaims
 
         #region Event Handlers
 
-        private void FrmClaimLoad(object sender, EventArgs e)
+        private void FrmJobLoad(object sender, EventArgs e)
         {
             SetContextMenus();
 
