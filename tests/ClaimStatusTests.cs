@@ -86,28 +86,20 @@ namespace GarbeTro.Tests
 		public void StatusCode04MarksTheJobDeleted()
 		{
 			AddRepairOrder();
-			string reply = Path.GetTempFileName();
-			File.WriteAllText(reply,
-				"<star:ShowServiceProcessingAdvisory xmlns:star=\"http://www.starstandard.org/STAR/5\" xmlns:ows=\"urn:ford/WarrantyClaim/Extended/ServiceProcessingAdvisory/v1.0\">" +
-				"<star:ShowServiceProcessingAdvisoryDataArea><star:ServiceProcessingAdvisory><ows:ServiceProcessingAdvisoryHeaderExtended>" +
-				"<star:DocumentDateTime>" + DateTime.Now.ToString("s") + "</star:DocumentDateTime>" +
-				"<star:DealerParty><star:PartyID>" + _bac + "</star:PartyID><star:LocationID>USA</star:LocationID></star:DealerParty>" +
-				"<ows:DispositionPaymentsExtended><ows:RepairOrderReconciliation><star:DocumentID>" + _ro + "</star:DocumentID>" +
-				string.Concat(new[] { "01", "02", "03" }.Select(job =>
-					"<ows:JobReconciliationExtended><star:JobNumberString>" + job + "</star:JobNumberString><star:ApprovedAmount>0.00</star:ApprovedAmount>" +
-					"<ows:DispositionReasonExtended><star:DispositionStatusString>Deleted</star:DispositionStatusString>" +
-					"<star:DispositionStatusCode>04</star:DispositionStatusCode></ows:DispositionReasonExtended></ows:JobReconciliationExtended>")) +
-				"</ows:RepairOrderReconciliation></ows:DispositionPaymentsExtended>" +
-				"</ows:ServiceProcessingAdvisoryHeaderExtended></star:ServiceProcessingAdvisory></star:ShowServiceProcessingAdvisoryDataArea>" +
-				"</star:ShowServiceProcessingAdvisory>");
-			clsReadStatus status = new clsReadStatus();
-			Assert.True(status.LoadFile(reply));
-			File.Delete(reply);
-
-			modStatus.ProcessTransSummary(status);
+			ProcessStatusReply("04", "04", "04");
 
 			// K is Deleted, as CacheManager.GetJobStatusByStatusCode maps 04 (D would be Sent).
 			Assert.Equal(new[] { "K", "K", "K" }, LineStatuses());
+		}
+
+		[Fact]
+		public void UnmappedStatusCodeLeavesTheLineStatusEmptyAndTheOtherJobsAreWritten()
+		{
+			AddRepairOrder();
+			ProcessStatusReply("08", "02", "03");
+
+			Assert.Equal(new[] { "", "E", "N" }, LineStatuses());
+			Assert.Equal(string.Empty, _dialogs.Messages);
 		}
 
 		[Fact]
@@ -242,6 +234,33 @@ namespace GarbeTro.Tests
 			{
 				form.Close();
 			}
+		}
+
+		/// <summary>
+		/// A status reply for jobs 01, 02 and 03 of the repair order with these status codes, read
+		/// and stored as Get Claim Status does.
+		/// </summary>
+		private void ProcessStatusReply(params string[] codes)
+		{
+			string reply = Path.GetTempFileName();
+			File.WriteAllText(reply,
+				"<star:ShowServiceProcessingAdvisory xmlns:star=\"http://www.starstandard.org/STAR/5\" xmlns:ows=\"urn:ford/WarrantyClaim/Extended/ServiceProcessingAdvisory/v1.0\">" +
+				"<star:ShowServiceProcessingAdvisoryDataArea><star:ServiceProcessingAdvisory><ows:ServiceProcessingAdvisoryHeaderExtended>" +
+				"<star:DocumentDateTime>" + DateTime.Now.ToString("s") + "</star:DocumentDateTime>" +
+				"<star:DealerParty><star:PartyID>" + _bac + "</star:PartyID><star:LocationID>USA</star:LocationID></star:DealerParty>" +
+				"<ows:DispositionPaymentsExtended><ows:RepairOrderReconciliation><star:DocumentID>" + _ro + "</star:DocumentID>" +
+				string.Concat(codes.Select((code, job) =>
+					"<ows:JobReconciliationExtended><star:JobNumberString>" + (job + 1).ToString("00") + "</star:JobNumberString><star:ApprovedAmount>0.00</star:ApprovedAmount>" +
+					"<ows:DispositionReasonExtended><star:DispositionStatusString>Code " + code + "</star:DispositionStatusString>" +
+					"<star:DispositionStatusCode>" + code + "</star:DispositionStatusCode></ows:DispositionReasonExtended></ows:JobReconciliationExtended>")) +
+				"</ows:RepairOrderReconciliation></ows:DispositionPaymentsExtended>" +
+				"</ows:ServiceProcessingAdvisoryHeaderExtended></star:ServiceProcessingAdvisory></star:ShowServiceProcessingAdvisoryDataArea>" +
+				"</star:ShowServiceProcessingAdvisory>");
+			clsReadStatus status = new clsReadStatus();
+			Assert.True(status.LoadFile(reply));
+			File.Delete(reply);
+
+			modStatus.ProcessTransSummary(status);
 		}
 
 		private DateTime LatestGenerationDate()

@@ -100,6 +100,25 @@ namespace GarbeTro.Tests
 		}
 
 		[Fact]
+		public void FailedLookupStopsTheWriteToTheDms()
+		{
+			StoreJobWithExceptions();
+			DateTime paid = new DateTime(2001, 2, 3);
+			DataTable ros = MSSQLDbHelper.ExecuteDataTable(SqlConstants.Execute_Command.Select.CR_ROS, new[] { Bac(), PaidDate(paid) });
+			string server = OWSConfigManager.Settings.ServerName;
+			// With no server named, the lookups' connections cannot be opened.
+			OWSConfigManager.Settings.ServerName = string.Empty;
+			try
+			{
+				Assert.ThrowsAny<Exception>(() => new modResendRecToDMS().ResendRecToDms(_bac, paid, 0m, ros));
+			}
+			finally
+			{
+				OWSConfigManager.Settings.ServerName = server;
+			}
+		}
+
+		[Fact]
 		public void EveryExceptionCodeOfAJobIsRead()
 		{
 			clsReadReconciliation reply = Read("<ows:JobReconciliationExtended><star:JobNumberString>01</star:JobNumberString><ows:DispositionReasonExtended>" +

@@ -200,7 +200,8 @@ namespace GarbeTro
   {
     #region Constants
     private const string OWSFILE = "OWS.xml";
-    private const string CONNECTSTRING = @"Data Source={0};Initial Catalog=GarbeTro;User ID=sa;Password=<password>;Connection Timeout=15";
+    // The login ({1}) is the app setting DatabaseLogin of GarbeTro.exe.config.
+    private const string CONNECTSTRING = @"Data Source={0};Initial Catalog=GarbeTro;{1};Connection Timeout=15";
     #endregion
 
     #region Variable Definitions
@@ -269,7 +270,7 @@ namespace GarbeTro
           return string.Empty;
         }
 
-        return string.Format(CONNECTSTRING, Settings.ServerName);
+        return string.Format(CONNECTSTRING, Settings.ServerName, System.Configuration.ConfigurationManager.AppSettings["DatabaseLogin"]);
       }
     }
     #endregion

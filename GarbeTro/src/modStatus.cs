@@ -487,10 +487,9 @@ namespace GarbeTro
                 sproc.Parameters.Add(DbHelper.CreateParameter("@STATUSDATE", SqlDbType.DateTime, 0, StatusDate));
                 
                 // This maps the service's job status code to the one-letter line status. A code
-                // that matches no case adds no @LineStatus parameter. The EXECUTE text still
-                // refers to @LineStatus, so ExecuteNonQuery then throws and the error is handled
-                // in ProcessTransactionSummary. The code "E" is compared literally and is not one
-                // of the two-digit codes.
+                // that matches no case gives an empty line status, as
+                // CacheManager.GetJobStatusByStatusCode does. The code "E" is compared literally
+                // and is not one of the two-digit codes.
                 switch (StatusCode)
                 {
                     case "01":
@@ -513,6 +512,9 @@ namespace GarbeTro
                         break;
                     case "E":
                         sproc.Parameters.Add(DbHelper.CreateParameter("@LineStatus", SqlDbType.VarChar, 1, "U"));
+                        break;
+                    default:
+                        sproc.Parameters.Add(DbHelper.CreateParameter("@LineStatus", SqlDbType.VarChar, 1, string.Empty));
                         break;
                 }
                 sproc.ExecuteNonQuery();

@@ -8,7 +8,8 @@ namespace SelraVan
     internal class OWSConfigManager
     {
         private const string OWSFILE = "OWS.xml";
-        private const string CONNECTSTRING = "Data Source={0};Initial Catalog=GarbeTro;User ID=sa;Password=DB_PASSWORD_PLACEHOLDER;Connection Timeout=15";
+        // The login ({1}) is the app setting DatabaseLogin of SelraVan.exe.config.
+        private const string CONNECTSTRING = "Data Source={0};Initial Catalog=GarbeTro;{1};Connection Timeout=15";
 
         private static OWSSettings _settings;
         private static string configFile;
@@ -67,7 +68,7 @@ namespace SelraVan
                 }
                 else
                 {
-                    return string.Format(CONNECTSTRING, Settings.ServerName);
+                    return string.Format(CONNECTSTRING, Settings.ServerName, System.Configuration.ConfigurationManager.AppSettings["DatabaseLogin"]);
                 }
             }
         }

@@ -9,11 +9,14 @@ namespace GarbeTro.ClaimReconciliation
 {
 	class modResendRecToDMS
 	{
+		// Set by a Get_ method whose lookup failed.
+		private bool _lookupFailed;
+
 		#region Public Methods
 
 		/// <summary>
-		/// Always returns true once it finishes; lookup failures are logged inside the Get_ methods
-		/// and do not change the result.
+		/// Returns true once it finishes. Lookup failures are logged inside the Get_ methods; a
+		/// repair order whose lookups failed is not written, and the call throws.
 		/// </summary>
 		internal bool ResendRecToDms(string bac, DateTime claimPaidDate, Decimal espAmt, DataTable RO_Results)
 		{
@@ -40,14 +43,19 @@ namespace GarbeTro.ClaimReconciliation
 					DataTable LaborResults = new DataTable();
 
 					// The six lookups run in this order for each repair order, each on its own
-					// connection. Each lookup logs its own database failure and returns, so a
-					// failed lookup leaves its table empty instead of stopping the run.
+					// connection. Each lookup logs its own database failure and returns; the
+					// run stops after them, before this repair order is written.
 					Get_Deductible(bac, claimPaidDate, RO_Results.Rows[zRos]["RONum"].ToString(), ref DeductibleResults);
 					Get_JobInfo(bac, claimPaidDate, RO_Results.Rows[zRos]["RONum"].ToString(), ref JobResults);
 					Get_Taxes(bac, claimPaidDate, RO_Results.Rows[zRos]["RONum"].ToString(), ref TaxResults);
 					Get_Labor(bac, claimPaidDate, RO_Results.Rows[zRos]["RONum"].ToString(), ref LaborResults);
 					Get_Parts(bac, claimPaidDate, RO_Results.Rows[zRos]["RONum"].ToString(), ref PartResults);
 					Get_Misc(bac, claimPaidDate, RO_Results.Rows[zRos]["RONum"].ToString(), ref MiscResults);
+					if (_lookupFailed)
+					{
+						AppDomain.Unload(WriteDMSDomain);
+						throw new Exception("Repair order " + RO_Results.Rows[zRos]["RONum"] + " was not written to the DMS: its reconciliation could not be read.");
+					}
 
 					// A repair order with no deductible row is written with a deductible of zero;
 					// only the first deductible row is used.
@@ -111,7 +119,7 @@ namespace GarbeTro.ClaimReconciliation
 		/// Each Get_ method clears the caller's table and then fills it from a stored procedure
 		/// keyed by BAC, paid date and repair-order number. The repair-order parameter is declared
 		/// as VarChar(10). The inner catch logs fill failures; the outer catch logs open or setup
-		/// failures; the connection is closed either way.
+		/// failures; both set _lookupFailed; the connection is closed either way.
 		/// </summary>
 		private void Get_Deductible(string bac, DateTime claimPaidDate, String roNum, ref DataTable deductible)
 		{
@@ -137,12 +145,14 @@ namespace GarbeTro.ClaimReconciliation
 				catch (Exception ex)
 				{
 					GarbeTro.Common.ModComm.HandleException(ex, bac + ", " + claimPaidDate);
+					_lookupFailed = true;
 				}
 
 			}
 			catch (Exception ex)
 			{
 				GarbeTro.Common.ModComm.HandleException(ex, bac + ", " + claimPaidDate);
+				_lookupFailed = true;
 			}
 			finally
 			{
@@ -174,12 +184,14 @@ namespace GarbeTro.ClaimReconciliation
 				catch (Exception ex)
 				{
 					GarbeTro.Common.ModComm.HandleException(ex, bac + ", " + claimPaidDate);
+					_lookupFailed = true;
 				}
 
 			}
 			catch (Exception ex)
 			{
 				GarbeTro.Common.ModComm.HandleException(ex, bac + ", " + claimPaidDate);
+				_lookupFailed = true;
 			}
 			finally
 			{
@@ -213,11 +225,13 @@ namespace GarbeTro.ClaimReconciliation
 				catch (Exception ex)
 				{
 					GarbeTro.Common.ModComm.HandleException(ex, roNum + ", " + bac + ", " + claimPaidDate);
+					_lookupFailed = true;
 				}
 			}
 			catch (Exception ex)
 			{
 				GarbeTro.Common.ModComm.HandleException(ex, roNum + ", " + bac + ", " + claimPaidDate);
+				_lookupFailed = true;
 			}
 			finally
 			{
@@ -249,11 +263,13 @@ namespace GarbeTro.ClaimReconciliation
 				catch (Exception ex)
 				{
 					GarbeTro.Common.ModComm.HandleException(ex, roNum + ", " + bac + ", " + claimPaidDate);
+					_lookupFailed = true;
 				}
 			}
 			catch (Exception ex)
 			{
 				GarbeTro.Common.ModComm.HandleException(ex, roNum + ", " + bac + ", " + claimPaidDate);
+				_lookupFailed = true;
 			}
 			finally
 			{
@@ -285,12 +301,14 @@ namespace GarbeTro.ClaimReconciliation
 				catch (Exception ex)
 				{
 					GarbeTro.Common.ModComm.HandleException(ex, roNum + ", " + bac + ", " + claimPaidDate);
+					_lookupFailed = true;
 				}
 
 			}
 			catch (Exception ex)
 			{
 				GarbeTro.Common.ModComm.HandleException(ex, roNum + ", " + bac + ", " + claimPaidDate);
+				_lookupFailed = true;
 			}
 			finally
 			{
@@ -323,12 +341,14 @@ namespace GarbeTro.ClaimReconciliation
 				catch (Exception ex)
 				{
 					GarbeTro.Common.ModComm.HandleException(ex, roNum + ", " + bac + ", " + claimPaidDate);
+					_lookupFailed = true;
 				}
 
 			}
 			catch (Exception ex)
 			{
 				GarbeTro.Common.ModComm.HandleException(ex, roNum + ", " + bac + ", " + claimPaidDate);
+				_lookupFailed = true;
 			}
 			finally
 			{
